@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty MonoBehaviour. It has no fields or methods.
+/// </summary>
+public class IOSPNS : MonoBehaviour
+{
+
+}
