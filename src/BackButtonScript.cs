@@ -330,7 +330,7 @@ public class BackButtonScript : MonoBehaviour
 				else if (GameObject.Find("MainMenu") != null)
 				{
 					GameMethods.changeScene("Intro", string.Empty, "Scene");
-					G2WAdHelper.ToggleBanner(false);
+					RALVENIXAdHelper.ToggleBanner(false);
 				}
 				else if (GameObject.Find("TimeNoCoinPopup"))
 				{

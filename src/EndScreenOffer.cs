@@ -7,6 +7,7 @@ using G2WJSONHelpers;
 using GAEnums;
 using SimpleSchemaJSON;
 using GAStructsAndEnums;
+using SimpleJSON;
 
 public class EndScreenOffer : MonoBehaviour {
     /* Start Frag Endscreen Offer FS */

@@ -379,12 +379,49 @@ public class GAHelper
 
     }
 
-    public static void LogEvent(string eventCategory, string eventAction, string eventLabel, long eventValue)
+    public static void LogEvent(string eventCategory, string eventAction, string eventLabel, long eventValue = 1)
     {
     }
 
     public static void LogScreen(string screenTitle)
     {
 
+    }
+
+    /// <summary>
+    /// Firebase event and parameter names, each equal to its own name.
+    /// </summary>
+    public class FireBase_EV
+    {
+        public const string action = "action";
+        public const string also_play = "also_play";
+        public const string appearance_counter = "appearance_counter";
+        public const string auto = "auto";
+        public const string bought_iap = "bought_iap";
+        public const string buy = "buy";
+        public const string chapter_name = "chapter_name";
+        public const string days_since_install = "days_since_install";
+        public const string discounted = "discounted";
+        public const string float_button = "float_button";
+        public const string gameplays = "gameplays";
+        public const string iap_buy = "iap_buy";
+        public const string iap_count = "iap_count";
+        public const string iap_get = "iap_get";
+        public const string iap_name = "iap_name";
+        public const string iap_packs = "iap_packs";
+        public const string iap_price = "iap_price";
+        public const string image_link = "image_link";
+        public const string install = "install";
+        public const string later = "later";
+        public const string level = "level";
+        public const string session = "session";
+        public const string shown = "shown";
+        public const string source = "source";
+        public const string style_diary = "style_diary";
+        public const string style_events = "style_events";
+        public const string total_coins_balance = "total_coins_balance";
+        public const string total_coins_earned = "total_coins_earned";
+        public const string upsell_popup = "upsell_popup";
+        public const string verified = "verified";
     }
 }

@@ -3,6 +3,7 @@ using System.Xml;
 using System.Collections;
 using System.Collections.Generic;
 using SQLite4Unity3d;
+using SQLite;
 using UnityEngine.UI;
 using System;
 using System.IO;

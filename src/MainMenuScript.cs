@@ -214,10 +214,10 @@ public class MainMenuScript : MonoBehaviour
 		// The automatic upsell is shown only once (showUpsellPopUp guards it), never in the first
 		// session, and only when an offer is running and its image is cached. The permission and
 		// privacy check keeps it from opening over those popups.
-		if (!PromotionsManager.showUpsellPopUp && (!permissionPopup.activeSelf || !privacyPolicy.g2wPrivacyPopup) && G2WGameConstants.sessionCount > 1 && PromotionsManager.FirebaseShowUpsellYOYO == 1 && PromotionsManager.runningOffer > 0 && PromoCaching.upsellLoaded)
+		if (!PromotionsManager.showUpsellPopUp && (!permissionPopup.activeSelf || !privacyPolicy.ralvenixPrivacyPopup) && G2WGameConstants.sessionCount > 1 && PromotionsManager.FirebaseShowUpsellYOYO == 1 && PromotionsManager.runningOffer > 0 && PromoCaching.upsellLoaded)
 		{
 			PromotionsManager.showUpsellPopUp = true;
-			GAHelper.LogFireBaseEvent("upsell_popup_shown", "source", "auto", firebaseOnly: false);
+			GAHelper.LogFireBaseEvent("upsell_popup_shown", "source", "auto", sendTrigger: false);
 			PromotionsManager.isUpsellPopup = true;
 			GameMethods.loadAdditive("PromotionPopUp", string.Empty);
 		}
@@ -291,7 +291,7 @@ public class MainMenuScript : MonoBehaviour
 			btnOffline.transform.SetSiblingIndex(1);
 			btnOnline.GetComponent<RectTransform>().anchoredPosition = new Vector2(btnOnline.GetComponent<RectTransform>().localPosition.x, 82f);
 			btnOffline.GetComponent<RectTransform>().anchoredPosition = new Vector2(btnOnline.GetComponent<RectTransform>().localPosition.x, -251f);
-			modeSceneImageHandler.FlipImage(multiplayer: true);
+			modeSceneImageHandler.FlipImage(isChanged: true);
 		}
 		else
 		{
@@ -300,7 +300,7 @@ public class MainMenuScript : MonoBehaviour
 			btnOffline.transform.SetSiblingIndex(0);
 			btnOnline.GetComponent<RectTransform>().anchoredPosition = new Vector2(btnOnline.GetComponent<RectTransform>().localPosition.x, -251f);
 			btnOffline.GetComponent<RectTransform>().anchoredPosition = new Vector2(btnOnline.GetComponent<RectTransform>().localPosition.x, 82f);
-			modeSceneImageHandler.FlipImage(multiplayer: false);
+			modeSceneImageHandler.FlipImage(isChanged: false);
 		}
 	}
 
@@ -310,7 +310,7 @@ public class MainMenuScript : MonoBehaviour
 	/// </summary>
 	public void handleUpsellPopup()
 	{
-		if (!EventButtonUtility.NetworkAvailable(showPopup: false))
+		if (!EventButtonUtility.NetworkAvailable(showPrompt: false))
 		{
 			IAPUpsellYOYO.SetActive(false);
 			return;
@@ -350,7 +350,7 @@ public class MainMenuScript : MonoBehaviour
 
 	public void openUpsellPopup()
 	{
-		GAHelper.LogFireBaseEvent("upsell_popup_shown", "source", "float_button", firebaseOnly: false);
+		GAHelper.LogFireBaseEvent("upsell_popup_shown", "source", "float_button", sendTrigger: false);
 		PromotionsManager.isUpsellPopup = true;
 		G2WGameConstants.isFloating = true;
 		GameMethods.loadAdditive("PromotionPopUp", string.Empty);
@@ -372,7 +372,7 @@ public class MainMenuScript : MonoBehaviour
 			checkUpdateAlert();
 			getWinners();
 		}
-		GAHelper.LogFireBaseEvent("screen", "chapter_select_screen", "tap", firebaseOnly: false);
+		GAHelper.LogFireBaseEvent("screen", "chapter_select_screen", "tap", sendTrigger: false);
 	}
 
 	private void ChangePlayServicesImage()
@@ -459,7 +459,7 @@ public class MainMenuScript : MonoBehaviour
 	public void onClickSettingBtn()
 	{
 		GAHelper.LogEvent("Open Settings", "Tap");
-		GAHelper.LogFireBaseEvent("open_setting", "1", "1", firebaseOnly: false);
+		GAHelper.LogFireBaseEvent("open_setting", "1", "1", sendTrigger: false);
 		GameMethods.loadAdditive("Settings", string.Empty);
 	}
 
@@ -468,11 +468,11 @@ public class MainMenuScript : MonoBehaviour
 		G2WGameConstants.openProfile = true;
 		if (offlinePlayPanel.activeSelf)
 		{
-			GAHelper.LogFireBaseEvent("open_profile", "source", "sd_levelselect_screen", firebaseOnly: false);
+			GAHelper.LogFireBaseEvent("open_profile", "source", "sd_levelselect_screen", sendTrigger: false);
 		}
 		else
 		{
-			GAHelper.LogFireBaseEvent("open_profile", "source", "home_ screen", firebaseOnly: false);
+			GAHelper.LogFireBaseEvent("open_profile", "source", "home_ screen", sendTrigger: false);
 		}
 		GameMethods.loadAdditive("Loading", string.Empty);
 	}
@@ -559,7 +559,7 @@ public class MainMenuScript : MonoBehaviour
 			// The first-open analytics event is sent only once, guarded by the stored ftue flag.
 			if (G2WGameConstants.ftue_chapter_name_sd != 1)
 			{
-				GAHelper.LogFireBaseEvent("ftue_chapter_name", "chapter_name", "style_diary", firebaseOnly: false);
+				GAHelper.LogFireBaseEvent("ftue_chapter_name", "chapter_name", "style_diary", sendTrigger: false);
 				G2WGameConstants.ftue_chapter_name_sd = 1;
 			}
 			Resources.UnloadUnusedAssets();
@@ -573,30 +573,30 @@ public class MainMenuScript : MonoBehaviour
 				if (!fromIngame)
 				{
 					GAHelper.LogEvent("Select - SD", "Tap");
-					GAHelper.LogFireBaseEvent("select_content", "content_type", "unlocked", firebaseOnly: false);
-					GAHelper.LogFireBaseEvent("select_content", "item_id", "style_diary", firebaseOnly: false);
-					GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.SinglePlayerPos, toCleverTap: true);
+					GAHelper.LogFireBaseEvent("select_content", "content_type", "unlocked", sendTrigger: false);
+					GAHelper.LogFireBaseEvent("select_content", "item_id", "style_diary", sendTrigger: false);
+					GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.SinglePlayerPos, sendTrigger: true);
 				}
 				else
 				{
 					fromIngame = false;
 				}
-				GameMethods.changeScene("OfflineEventsLists", "MainMenu");
+				GameMethods.changeScene("OfflineEventsLists", "MainMenu", "Scene");
 			}
 			else if (G2WGameConstants.coinBalance >= G2WGameConstants.SinglePlayeUnlock)
 			{
 				coinAmount = G2WGameConstants.SinglePlayeUnlock;
-				GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", firebaseOnly: false);
-				GAHelper.LogFireBaseEvent("select_content", "item_id", "style_diary", firebaseOnly: false);
-				GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.SinglePlayerPos, toCleverTap: true);
+				GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("select_content", "item_id", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.SinglePlayerPos, sendTrigger: true);
 				GAHelper.LogEvent("Select - SD Locked", "Tap");
 				GameMethods.loadAdditive("PopUp", "unlockStyleDiary");
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", firebaseOnly: false);
-				GAHelper.LogFireBaseEvent("select_content", "item_id", "style_diary", firebaseOnly: false);
-				GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.SinglePlayerPos, toCleverTap: true);
+				GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("select_content", "item_id", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.SinglePlayerPos, sendTrigger: true);
 				coinAmount = G2WGameConstants.SinglePlayeUnlock;
 				styleDiaryClicked = true;
 				// Any open PopUp is unloaded first so the not-enough-coins popup does not stack on
@@ -628,7 +628,7 @@ public class MainMenuScript : MonoBehaviour
 	{
 		Resources.UnloadUnusedAssets();
 		G2WGameConstants.pageNum = 1;
-		if (EventButtonUtility.NetworkAvailable(showPopup: false))
+		if (EventButtonUtility.NetworkAvailable(showPrompt: false))
 		{
 			if (G2WGameConstants.unlockAllMode || G2WGameConstants.votingUnlocked)
 			{
@@ -639,8 +639,8 @@ public class MainMenuScript : MonoBehaviour
 			else if (G2WGameConstants.coinBalance >= G2WGameConstants.votingUnlock)
 			{
 				GAHelper.LogEvent("Select - VFD Locked", "Tap");
-				GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", firebaseOnly: false);
-				GAHelper.LogFireBaseEvent("select_content", "item_id", "vote", firebaseOnly: false);
+				GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("select_content", "item_id", "vote", sendTrigger: false);
 				GameMethods.loadAdditive("PopUp", "unlockVote");
 			}
 			else
@@ -657,8 +657,8 @@ public class MainMenuScript : MonoBehaviour
 			// above suppressed.
 			EventButtonUtility.NetworkAvailable();
 			GAHelper.LogEvent("Select - VFD", "Property", "No Internet Connection Pop", 1L);
-			GAHelper.LogFireBaseEvent("select_content", "content_type", "no_internet", firebaseOnly: false);
-			GAHelper.LogFireBaseEvent("select_content", "item_id", "vote", firebaseOnly: false);
+			GAHelper.LogFireBaseEvent("select_content", "content_type", "no_internet", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("select_content", "item_id", "vote", sendTrigger: false);
 		}
 	}
 
@@ -673,7 +673,7 @@ public class MainMenuScript : MonoBehaviour
 	public void onClickWin()
 	{
 		Resources.UnloadUnusedAssets();
-		if (EventButtonUtility.NetworkAvailable(showPopup: false))
+		if (EventButtonUtility.NetworkAvailable(showPrompt: false))
 		{
 			if (G2WGameConstants.unlockAllMode || G2WGameConstants.winnerUnlocked)
 			{
@@ -684,8 +684,8 @@ public class MainMenuScript : MonoBehaviour
 			else if (G2WGameConstants.coinBalance >= G2WGameConstants.winnerUnlock)
 			{
 				GAHelper.LogEvent("Select - SW Locked", "Tap");
-				GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", firebaseOnly: false);
-				GAHelper.LogFireBaseEvent("select_content", "item_id", "winner", firebaseOnly: false);
+				GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("select_content", "item_id", "winner", sendTrigger: false);
 				GameMethods.loadAdditive("PopUp", "unlockWinner");
 			}
 			else
@@ -699,8 +699,8 @@ public class MainMenuScript : MonoBehaviour
 		else
 		{
 			EventButtonUtility.NetworkAvailable();
-			GAHelper.LogFireBaseEvent("select_content", "content_type", "no_internet", firebaseOnly: false);
-			GAHelper.LogFireBaseEvent("select_content", "item_id", "winner", firebaseOnly: false);
+			GAHelper.LogFireBaseEvent("select_content", "content_type", "no_internet", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("select_content", "item_id", "winner", sendTrigger: false);
 			GAHelper.LogEvent("Select - SW", "Property", "No Internet Connection Pop", 1L);
 		}
 	}
@@ -723,7 +723,7 @@ public class MainMenuScript : MonoBehaviour
 		instance.makeOnlineXml("VotingImgDetails.txt");
 		if (xmlNodeCount > 0)
 		{
-			GameMethods.changeScene("Voting", "MainMenu");
+			GameMethods.changeScene("Voting", "MainMenu", "Scene");
 		}
 		else
 		{
@@ -733,7 +733,7 @@ public class MainMenuScript : MonoBehaviour
 
 	public void showLeaderBoard()
 	{
-		GameMethods.changeScene("Winner", "MainMenu");
+		GameMethods.changeScene("Winner", "MainMenu", "Scene");
 	}
 
 	public void addVoteEvents()
@@ -767,13 +767,13 @@ public class MainMenuScript : MonoBehaviour
 		{
 			if (G2WGameConstants.ftue_chapter_name_se != 1)
 			{
-				GAHelper.LogFireBaseEvent("ftue_chapter_name", "chapter_name", "style_events", firebaseOnly: false);
+				GAHelper.LogFireBaseEvent("ftue_chapter_name", "chapter_name", "style_events", sendTrigger: false);
 				G2WGameConstants.ftue_chapter_name_se = 1;
 			}
 			Resources.UnloadUnusedAssets();
 			checkForUnlock();
 			GameDatas.instance.recommended = (GameDatas.instance.mustHave = new string[0]);
-			if (EventButtonUtility.NetworkAvailable(showPopup: false))
+			if (EventButtonUtility.NetworkAvailable(showPrompt: false))
 			{
 				if (G2WGameConstants.unlockAllMode || G2WGameConstants.multiPlayer_Unlocked == 1)
 				{
@@ -784,27 +784,27 @@ public class MainMenuScript : MonoBehaviour
 					// afterwards.
 					if (!G2WGameConstants.DontTriggerEvent)
 					{
-						GAHelper.LogFireBaseEvent("select_content", "content_type", "unlocked", firebaseOnly: false);
-						GAHelper.LogFireBaseEvent("select_content", "item_id", "style_events", firebaseOnly: false);
-						GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.MultiPlayerPos, toCleverTap: true);
+						GAHelper.LogFireBaseEvent("select_content", "content_type", "unlocked", sendTrigger: false);
+						GAHelper.LogFireBaseEvent("select_content", "item_id", "style_events", sendTrigger: false);
+						GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.MultiPlayerPos, sendTrigger: true);
 					}
 					G2WGameConstants.DontTriggerEvent = false;
 					GameMethods.loadAdditive("Loading", string.Empty);
 				}
 				else if (G2WGameConstants.coinBalance >= G2WGameConstants.multiplayerUnlock)
 				{
-					GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", firebaseOnly: false);
-					GAHelper.LogFireBaseEvent("select_content", "item_id", "style_events", firebaseOnly: false);
-					GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.MultiPlayerPos, toCleverTap: true);
+					GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", sendTrigger: false);
+					GAHelper.LogFireBaseEvent("select_content", "item_id", "style_events", sendTrigger: false);
+					GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.MultiPlayerPos, sendTrigger: true);
 					GAHelper.LogEvent("Select - SE Locked", "Tap");
 					coinAmount = G2WGameConstants.multiplayerUnlock;
 					GameMethods.loadAdditive("PopUp", "unlockStyleEvent");
 				}
 				else
 				{
-					GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", firebaseOnly: false);
-					GAHelper.LogFireBaseEvent("select_content", "item_id", "style_events", firebaseOnly: false);
-					GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.MultiPlayerPos, toCleverTap: false);
+					GAHelper.LogFireBaseEvent("select_content", "content_type", "locked", sendTrigger: false);
+					GAHelper.LogFireBaseEvent("select_content", "item_id", "style_events", sendTrigger: false);
+					GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.MultiPlayerPos, sendTrigger: false);
 					coinAmount = G2WGameConstants.multiplayerUnlock;
 					styleEventClicked = true;
 					GameMethods.unloadAdditive("PopUp");
@@ -813,9 +813,9 @@ public class MainMenuScript : MonoBehaviour
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("select_content", "content_type", "no_internet", firebaseOnly: false);
-				GAHelper.LogFireBaseEvent("select_content", "item_id", "style_events", firebaseOnly: false);
-				GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.MultiPlayerPos, toCleverTap: true);
+				GAHelper.LogFireBaseEvent("select_content", "content_type", "no_internet", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("select_content", "item_id", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("select_content", "position_no", G2WGameConstants.MultiPlayerPos, sendTrigger: true);
 				EventButtonUtility.NetworkAvailable();
 				GAHelper.LogEvent("Select - SE", "Property", "No Internet Connection Pop", 1L);
 			}
@@ -979,7 +979,7 @@ public class MainMenuScript : MonoBehaviour
 		{
 			Invoke("OpenNativePopup", 1f);
 		}
-		else if (MoPubAndroid.CurrentConsentStatus == MPAndroid.Consent.Unknown)
+		else if (MoPubAndroid.CurrentConsentStatus == MoPub.Consent.Status.Unknown)
 		{
 			privacyPolicy.showMoPubConsent();
 		}
@@ -998,7 +998,7 @@ public class MainMenuScript : MonoBehaviour
 	{
 		cloudSaveAlerts.cloudLoadAcknowledgement.SetActive(false);
 		cloudSaveAlerts.loadingPopup.SetActive(false);
-		privacyPolicy.g2wPrivacyPopup.SetActive(false);
+		privacyPolicy.ralvenixPrivacyPopup.SetActive(false);
 		permissionPopup.SetActive(false);
 		ShowNativePermissionPopup();
 	}

@@ -2,7 +2,6 @@ using UnityEngine;
 
 public partial class OfflineScoring
 {
-    private static OfflineScoring ins;
     public static OfflineScoring instance
     {
         get

@@ -1874,7 +1874,7 @@ public class PopUp : MonoBehaviour
 		GameMethods.unloadAdditive("PopUp");
 		// Called with flag false, presumably to check without showing a message. The plain call in
 		// the else branch is the one that reports the lack of network.
-		if (EventButtonUtility.NetworkAvailable(flag: false))
+		if (EventButtonUtility.NetworkAvailable(showPrompt: false))
 		{
 			G2WGameConstants.clickedOnVoteOtherEvent = true;
 			GameMethods.changeScene("MainMenu", "Intro", "Scene");

@@ -110,7 +110,7 @@ public class PreloaderScript : MonoBehaviour
 		}
 		GAHelper.LogFireBaseEvent("app_open");
 		GAHelper.LogFireBaseEvent("session_count", "Count", (float)RALVENIXGameConstants.sessionCount, false);
-		GAHelper.UserProperty("session_count", (float)RALVENIXGameConstants.sessionCount);
+		GAHelper.UserProperty("session_count", RALVENIXGameConstants.sessionCount);
 		bool flag2 = RALVENIXGameConstants.IAP_VIEW_COUNT > 0;
 		if (flag2)
 		{
@@ -138,7 +138,7 @@ public class PreloaderScript : MonoBehaviour
 		if (flag5)
 		{
 			RALVENIXGameConstants.ConsecutiveDay++;
-			GAHelper.UserProperty("consec_days_played", (float)RALVENIXGameConstants.ConsecutiveDay);
+			GAHelper.UserProperty("consec_days_played", RALVENIXGameConstants.ConsecutiveDay);
 			// Dates are stored as the binary form of today's date at midnight, so any relaunch on
 			// the same day compares equal.
 			bool flag6 = PlayerPrefs.GetString("lastSavedDateString") != DateTime.Now.Date.ToBinary().ToString();
@@ -152,7 +152,7 @@ public class PreloaderScript : MonoBehaviour
 			bool flag7 = DateMaster.instance.ConsecutiveDays() > 1.0;
 			if (flag7)
 			{
-				GAHelper.UserProperty("days_since_lastplay", (float)RALVENIXGameConstants.ConsecutiveDay);
+				GAHelper.UserProperty("days_since_lastplay", RALVENIXGameConstants.ConsecutiveDay);
 				RALVENIXGameConstants.ConsecutiveDay = 0;
 			}
 		}

@@ -1103,7 +1103,7 @@ public class ProfilePage : MonoBehaviour {
             {
                 GameDatas.mainEventHeaderSprite = ScoreHandlerScript.instance.OfflinelevelHeaderImageArr[singlePlayerLevelToReplay];
             };
-            GameMethods.changeScene("Ingame", MenuStates.InGameOfflineMenu.ToString());
+            GameMethods.changeScene("Ingame", MenuStates.InGameOfflineMenu.ToString(), "Scene");
         }
         catch {
             ;

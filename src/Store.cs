@@ -202,7 +202,7 @@ public class Store : MonoBehaviour
 		// One-time first-use event: it is logged only until ftue_open_store has been set to 1.
 		if (RALVENIXGameConstants.ftue_open_store != 1)
 		{
-			GAHelper.LogFireBaseEvent("ftue_open_store", "tap", "tap", isDebuggable: false);
+			GAHelper.LogFireBaseEvent("ftue_open_store", "tap", "tap", sendTrigger: false);
 			RALVENIXGameConstants.ftue_open_store = 1;
 		}
 	}
@@ -262,33 +262,33 @@ public class Store : MonoBehaviour
 			if (GameDatas.instance.onlineContest)
 			{
 				FireBaseSource = "se_ingame_store_buttton";
-				GAHelper.LogFireBaseEvent("open_store", "source", "se_ingame_store_buttton", isDebuggable: false);
+				GAHelper.LogFireBaseEvent("open_store", "source", "se_ingame_store_buttton", sendTrigger: false);
 			}
 			else
 			{
 				FireBaseSource = "sd_ingame_store_buttton";
-				GAHelper.LogFireBaseEvent("open_store", "source", "sd_ingame_store_buttton", isDebuggable: false);
+				GAHelper.LogFireBaseEvent("open_store", "source", "sd_ingame_store_buttton", sendTrigger: false);
 			}
 			break;
 		case "profile":
 			FireBaseSource = "profile";
-			GAHelper.LogFireBaseEvent("open_store", "source", FireBaseSource, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("open_store", "source", FireBaseSource, sendTrigger: false);
 			break;
 		case "End Screen":
 			if (GameDatas.instance.onlineContest)
 			{
 				FireBaseSource = "se_end_screen";
-				GAHelper.LogFireBaseEvent("open_store", "source", "se_end_screen", isDebuggable: false);
+				GAHelper.LogFireBaseEvent("open_store", "source", "se_end_screen", sendTrigger: false);
 			}
 			else
 			{
 				FireBaseSource = "sd_end_screen";
-				GAHelper.LogFireBaseEvent("open_store", "source", "sd_end_screen", isDebuggable: false);
+				GAHelper.LogFireBaseEvent("open_store", "source", "sd_end_screen", sendTrigger: false);
 			}
 			break;
 		case "MainMenu":
 			FireBaseSource = "home_screen";
-			GAHelper.LogFireBaseEvent("open_store", "source", FireBaseSource, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("open_store", "source", FireBaseSource, sendTrigger: false);
 			break;
 		case "Level Select":
 			// openWin is checked before openVote, and both are checked before onlineContest, so
@@ -296,22 +296,22 @@ public class Store : MonoBehaviour
 			if (OnlineEventsListsManager.openWin)
 			{
 				FireBaseSource = "sw_level_select";
-				GAHelper.LogFireBaseEvent("open_store", "source", "sw_level_select", isDebuggable: false);
+				GAHelper.LogFireBaseEvent("open_store", "source", "sw_level_select", sendTrigger: false);
 			}
 			else if (OnlineEventsListsManager.openVote)
 			{
 				FireBaseSource = "vt_level_select";
-				GAHelper.LogFireBaseEvent("open_store", "source", "vt_level_select", isDebuggable: false);
+				GAHelper.LogFireBaseEvent("open_store", "source", "vt_level_select", sendTrigger: false);
 			}
 			else if (GameDatas.instance.onlineContest)
 			{
 				FireBaseSource = "se_level_select";
-				GAHelper.LogFireBaseEvent("open_store", "source", "se_level_select", isDebuggable: false);
+				GAHelper.LogFireBaseEvent("open_store", "source", "se_level_select", sendTrigger: false);
 			}
 			else
 			{
 				FireBaseSource = "sd_level_select";
-				GAHelper.LogFireBaseEvent("open_store", "source", "sd_level_select", isDebuggable: false);
+				GAHelper.LogFireBaseEvent("open_store", "source", "sd_level_select", sendTrigger: false);
 			}
 			break;
 		case "locked_popup_se":
@@ -320,7 +320,7 @@ public class Store : MonoBehaviour
 		case "sd_asset_popup":
 			// These sources are passed through to analytics unchanged.
 			FireBaseSource = RALVENIXGameConstants.storeAccessed;
-			GAHelper.LogFireBaseEvent("open_store", "source", FireBaseSource, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("open_store", "source", FireBaseSource, sendTrigger: false);
 			break;
 		}
 		GAHelper.LogRichEvent("Open Store");
@@ -597,24 +597,24 @@ public class Store : MonoBehaviour
 		{
 			GAHelper.LogEvent("Get IAP Ad-Free Game Play", "SD:" + (GameDatas.instance.contestId + 1), "NONE", 1L);
 		}
-		GAHelper.LogFireBaseEvent("iap_get", "iap_name", "ads_free_gameplay", isDebuggable: false);
-		GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-		GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+		GAHelper.LogFireBaseEvent("iap_get", "iap_name", "ads_free_gameplay", sendTrigger: false);
+		GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+		GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 		if (GameDatas.instance.onlineContest)
 		{
-			GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 		}
 		else
 		{
-			GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 		}
-		GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedPrizeRemoveAd.text.ToString(), isDebuggable: false);
-		GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-		GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, isDebuggable: false);
-		// Only the last event of this set passes isDebuggable: true.
-		GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_noadsPosition, isDebuggable: true);
+		GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedPrizeRemoveAd.text.ToString(), sendTrigger: false);
+		GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+		GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, sendTrigger: false);
+		// Only the last event of this set passes sendTrigger: true.
+		GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_noadsPosition, sendTrigger: true);
 		RALVENIXGameConstants.IAP_VIEW_COUNT++;
 		if (EventButtonUtility.NetworkAvailable(true, "Please connect to the network and try again.", "OK"))
 		{
@@ -725,32 +725,32 @@ public class Store : MonoBehaviour
 			{
 				GAHelper.LogEvent("Get IAP Budget", "SD:" + (GameDatas.instance.contestId + 1), "NONE", 1L);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "budget", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "budget", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
 			// For the special offer, the logged price is the offer cost rather than this pack's
 			// regular label.
 			if (productid == 10)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack1.text.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack1.text.ToString(), sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_budgetPosition, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_budgetPosition, sendTrigger: true);
 			break;
 		case "com.ralnovan.fdus.coinpack2":
 		case "com.ralnovan.itfs.coinpack2":
@@ -776,30 +776,30 @@ public class Store : MonoBehaviour
 			{
 				GAHelper.LogEvent("Get IAP Bargain", "SD:" + (GameDatas.instance.contestId + 1), "NONE", 1L);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "bargain", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "bargain", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
 			if (productid == 10)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack2.text.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack2.text.ToString(), sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_bargainPosition, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_bargainPosition, sendTrigger: true);
 			break;
 		case "com.ralnovan.fdus.coinpack3":
 		case "com.ralnovan.itfs.coinpack3":
@@ -825,30 +825,30 @@ public class Store : MonoBehaviour
 			{
 				GAHelper.LogEvent("Get IAP Steal", "SD:" + (GameDatas.instance.contestId + 1), "NONE", 1L);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "steal", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "steal", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
 			if (productid == 10)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack3.text.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack3.text.ToString(), sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_stealPosition, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_stealPosition, sendTrigger: true);
 			break;
 		case "com.ralnovan.fdus.coinpack4":
 		case "com.ralnovan.itfs.coinpack4":
@@ -874,30 +874,30 @@ public class Store : MonoBehaviour
 			{
 				GAHelper.LogEvent("Get IAP Hot Deal", "SD:" + (GameDatas.instance.contestId + 1), "NONE", 1L);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "hot_deal", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "hot_deal", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
 			if (productid == 10)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack4.text.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack4.text.ToString(), sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_hotdealPosition, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_hotdealPosition, sendTrigger: true);
 			break;
 		case "com.ralnovan.fdus.coinpack5":
 		case "com.ralnovan.itfs.coinpack5":
@@ -923,30 +923,30 @@ public class Store : MonoBehaviour
 			{
 				GAHelper.LogEvent("Get IAP Super Sale", "SD:" + (GameDatas.instance.contestId + 1), "NONE", 1L);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "super_sale", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "super_sale", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
 			if (productid == 10)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack5.text.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack5.text.ToString(), sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_supersalePosition, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_supersalePosition, sendTrigger: true);
 			break;
 		case "com.ralnovan.fdus.coinpack6":
 		case "com.ralnovan.itfs.coinpack6":
@@ -972,30 +972,30 @@ public class Store : MonoBehaviour
 			{
 				GAHelper.LogEvent("Get IAP Buys Everything", "SD:" + (GameDatas.instance.contestId + 1), "NONE", 1L);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "buys_everything", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "buys_everything", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
 			if (productid == 10)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack6.text.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack6.text.ToString(), sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_buyallPosition, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_buyallPosition, sendTrigger: true);
 			break;
 		case "com.ralnovan.fdus.coinpack7":
 		case "com.ralnovan.itfs.coinpack7":
@@ -1021,30 +1021,30 @@ public class Store : MonoBehaviour
 			{
 				GAHelper.LogEvent("Get IAP Value Pack", "SD:" + (GameDatas.instance.contestId + 1), "NONE", 1L);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "value_pack", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "value_pack", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
 			if (productid == 10)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack7.text.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedCoinPack7.text.ToString(), sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_valuepackPosition, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "source", FireBaseSource, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "position_no", RALVENIXGameConstants.store_valuepackPosition, sendTrigger: true);
 			break;
 		case "com.ralnovan.fdus.offers":
 		case "com.ralnovan.itfs.offers":
@@ -1073,32 +1073,32 @@ public class Store : MonoBehaviour
 			{
 				GAHelper.LogEvent("Get IAP Value Pack", "SD:" + (GameDatas.instance.contestId + 1), "NONE", 1L);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "store_special_offer", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_get", "iap_name", "store_special_offer", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_get", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
 			if (productid == 10)
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", currentOfferCost.ToString(), sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedSpecialPack.text.ToString(), isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_get", "iap_price", LocalizedSpecialPack.text.ToString(), sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_get", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
 			// Special-offer events use fixed values for source and position_no, not FireBaseSource
 			// or a stored position.
-			GAHelper.LogFireBaseEvent("iap_get", "source", "store_special_offer", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_get", "position_no", 1, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_get", "source", "store_special_offer", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_get", "position_no", 1, sendTrigger: true);
 			break;
 		}
 		Debug.Log("COIN_TO_BE_ADDED***********" + RALVENIXGameConstants.IAP_COIN_TO_BE_ADDED);
@@ -1144,38 +1144,38 @@ public class Store : MonoBehaviour
 			GAHelper.LogEvent("Buy IAP Budget", "Source", RALVENIXGameConstants.storeAccessed, 1L);
 			// Reports this pack's size as both the event value and the "total_coins_earned" user
 			// property. It is not a running total.
-			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_1, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_1, sendTrigger: false);
 			GAHelper.UserProperty("total_coins_earned", RALVENIXGameConstants.CoinPack_1);
 			// The reported balance is whatever coinBalance holds when this runs, so it includes
 			// the new coins only if the caller credited them first.
 			GAHelper.UserProperty("total_coins_balance", RALVENIXGameConstants.coinBalance);
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "budget", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "budget", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (isValid)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, sendTrigger: false);
 			}
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack1.text.ToString(), isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack1.text.ToString(), sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, sendTrigger: false);
 			// The purchase counter goes up for verified and unverified results alike.
 			RALVENIXGameConstants.BUYCOUNTER++;
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, sendTrigger: true);
 			GAHelper.UserProperty("bought_iap", RALVENIXGameConstants.BUYCOUNTER);
 			if (isValid)
 			{
@@ -1214,35 +1214,35 @@ public class Store : MonoBehaviour
 			GAHelper.LogEvent("Buy IAP Bargain", "Gameplays", RALVENIXGameConstants.GamePlayCount.ToString(), 1L);
 			GAHelper.LogEvent("Buy IAP Bargain", "Install Day", DateMaster.instance.returnDays().ToString(), 1L);
 			GAHelper.LogEvent("Buy IAP Bargain", "Source", RALVENIXGameConstants.storeAccessed, 1L);
-			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_2, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_2, sendTrigger: false);
 			GAHelper.UserProperty("total_coins_earned", RALVENIXGameConstants.CoinPack_2);
 			GAHelper.UserProperty("total_coins_balance", RALVENIXGameConstants.coinBalance);
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "bargain", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "bargain", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (isValid)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, sendTrigger: false);
 			}
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack2.text.ToString(), isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack2.text.ToString(), sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, sendTrigger: false);
 			RALVENIXGameConstants.BUYCOUNTER++;
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, sendTrigger: true);
 			GAHelper.UserProperty("bought_iap", RALVENIXGameConstants.BUYCOUNTER);
 			if (isValid)
 			{
@@ -1282,35 +1282,35 @@ public class Store : MonoBehaviour
 				// disables the no-ads button.
 				MangeRemoveAds();
 			}
-			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_3, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_3, sendTrigger: false);
 			GAHelper.UserProperty("total_coins_earned", RALVENIXGameConstants.CoinPack_3);
 			GAHelper.UserProperty("total_coins_balance", RALVENIXGameConstants.coinBalance);
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "steal", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "steal", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (isValid)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, sendTrigger: false);
 			}
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack3.text.ToString(), isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack3.text.ToString(), sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, sendTrigger: false);
 			RALVENIXGameConstants.BUYCOUNTER++;
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, sendTrigger: true);
 			GAHelper.UserProperty("bought_iap", RALVENIXGameConstants.BUYCOUNTER);
 			break;
 		case "com.ralnovan.fdus.coinpack4":
@@ -1342,35 +1342,35 @@ public class Store : MonoBehaviour
 			{
 				MangeRemoveAds();
 			}
-			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_4, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_4, sendTrigger: false);
 			GAHelper.UserProperty("total_coins_earned", RALVENIXGameConstants.CoinPack_4);
 			GAHelper.UserProperty("total_coins_balance", RALVENIXGameConstants.coinBalance);
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "hot_deal", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "hot_deal", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (isValid)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, sendTrigger: false);
 			}
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack4.text.ToString(), isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack4.text.ToString(), sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, sendTrigger: false);
 			RALVENIXGameConstants.BUYCOUNTER++;
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, sendTrigger: true);
 			GAHelper.UserProperty("bought_iap", RALVENIXGameConstants.BUYCOUNTER);
 			break;
 		case "com.ralnovan.fdus.coinpack5":
@@ -1402,35 +1402,35 @@ public class Store : MonoBehaviour
 			{
 				MangeRemoveAds();
 			}
-			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_5, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_5, sendTrigger: false);
 			GAHelper.UserProperty("total_coins_earned", RALVENIXGameConstants.CoinPack_5);
 			GAHelper.UserProperty("total_coins_balance", RALVENIXGameConstants.coinBalance);
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "super_sale", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "super_sale", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (isValid)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, sendTrigger: false);
 			}
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack5.text.ToString(), isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack5.text.ToString(), sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, sendTrigger: false);
 			RALVENIXGameConstants.BUYCOUNTER++;
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, sendTrigger: true);
 			GAHelper.UserProperty("bought_iap", RALVENIXGameConstants.BUYCOUNTER);
 			break;
 		case "com.ralnovan.fdus.coinpack6":
@@ -1462,35 +1462,35 @@ public class Store : MonoBehaviour
 			{
 				MangeRemoveAds();
 			}
-			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_6, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_6, sendTrigger: false);
 			GAHelper.UserProperty("total_coins_earned", RALVENIXGameConstants.CoinPack_6);
 			GAHelper.UserProperty("total_coins_balance", RALVENIXGameConstants.coinBalance);
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "buys_everything", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "buys_everything", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (isValid)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, sendTrigger: false);
 			}
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack6.text.ToString(), isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack6.text.ToString(), sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, sendTrigger: false);
 			RALVENIXGameConstants.BUYCOUNTER++;
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, sendTrigger: true);
 			GAHelper.UserProperty("bought_iap", RALVENIXGameConstants.BUYCOUNTER);
 			break;
 		case "com.ralnovan.fdus.coinpack7":
@@ -1522,35 +1522,35 @@ public class Store : MonoBehaviour
 			{
 				MangeRemoveAds();
 			}
-			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_7, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.CoinPack_7, sendTrigger: false);
 			GAHelper.UserProperty("total_coins_earned", RALVENIXGameConstants.CoinPack_7);
 			GAHelper.UserProperty("total_coins_balance", RALVENIXGameConstants.coinBalance);
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "value_pack", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "value_pack", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (isValid)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, sendTrigger: false);
 			}
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack7.text.ToString(), isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedCoinPack7.text.ToString(), sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "source", FireBaseSource, sendTrigger: false);
 			RALVENIXGameConstants.BUYCOUNTER++;
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, sendTrigger: true);
 			GAHelper.UserProperty("bought_iap", RALVENIXGameConstants.BUYCOUNTER);
 			break;
 		// All six offer products share one branch. The amount reported is Special_Pack and the
@@ -1594,35 +1594,35 @@ public class Store : MonoBehaviour
 			{
 				MangeRemoveAds();
 			}
-			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.Special_Pack, isDebuggable: false);
+			GAHelper.LogFireBaseEvent("total_coins_earned", "iap_packs", RALVENIXGameConstants.Special_Pack, sendTrigger: false);
 			GAHelper.UserProperty("total_coins_earned", RALVENIXGameConstants.Special_Pack);
 			GAHelper.UserProperty("total_coins_balance", RALVENIXGameConstants.coinBalance);
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "store_special_offer", isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_name", "store_special_offer", sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "session", RALVENIXGameConstants.sessionCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "days_since_install", DateMaster.instance.returnDays().ToString(), sendTrigger: false);
 			if (isValid)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "verified", 0, sendTrigger: false);
 			}
 			if (GameDatas.instance.onlineContest)
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_events", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", int.Parse(GameDatas.instance.EventCount) + 1, sendTrigger: false);
 			}
 			else
 			{
-				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", isDebuggable: false);
-				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, isDebuggable: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "chapter_name", "style_diary", sendTrigger: false);
+				GAHelper.LogFireBaseEvent("iap_buy", "level", GameDatas.instance.contestId + 1, sendTrigger: false);
 			}
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedSpecialPack.text.ToString(), isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, isDebuggable: false);
-			GAHelper.LogFireBaseEvent("iap_buy", "source", "store_special_offer", isDebuggable: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_price", LocalizedSpecialPack.text.ToString(), sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "gameplays", RALVENIXGameConstants.GamePlayCount, sendTrigger: false);
+			GAHelper.LogFireBaseEvent("iap_buy", "source", "store_special_offer", sendTrigger: false);
 			RALVENIXGameConstants.BUYCOUNTER++;
-			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, isDebuggable: true);
+			GAHelper.LogFireBaseEvent("iap_buy", "iap_count", RALVENIXGameConstants.BUYCOUNTER, sendTrigger: true);
 			GAHelper.UserProperty("bought_iap", RALVENIXGameConstants.BUYCOUNTER);
 			break;
 		}

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using SQLite4Unity3d;
+using SQLite;
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,0 +1,7 @@
+// How the player is leaving a running timed event.
+public enum EventLeavingState
+{
+	None,
+	Abandon,
+	GoBack
+}

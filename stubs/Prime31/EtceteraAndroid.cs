@@ -1,0 +1,115 @@
+// Stand-in for Prime31's Etcetera Android plug-in (plain, not rebuilt): toasts, alerts, progress dialogs, local notifications, share, permissions, gallery; recorded and printed.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+namespace Prime31
+{
+	public static class EtceteraAndroid
+	{
+		public class Notification
+		{
+			public int requestCode;
+			public long secondsFromNow;
+			public string title;
+			public string subtitle;
+			public string tickerText;
+			public string extraData;
+		}
+
+		public static readonly List<Notification> ScheduledNotifications = new List<Notification>();
+		public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();
+		public static string[] AlertButtons;
+		public static string ProgressDialog;
+
+		public static void showToast(string text, bool displayAsLongToast)
+		{
+			EngineHost.Notice("toast", text);
+		}
+
+		public static void showAlert(string title, string message, string positiveButton)
+		{
+			AlertButtons = new string[] { positiveButton };
+			EngineHost.Notice("alert", title + " | " + message + " | [" + positiveButton + "]");
+		}
+
+		// Host/test side: the player presses a button of the alert on screen.
+		public static void PressAlertButton(string buttonText)
+		{
+			if (AlertButtons == null || Array.IndexOf(AlertButtons, buttonText) < 0)
+			{
+				Debug.LogWarning("Etcetera: no alert with a button \"" + buttonText + "\" is shown");
+				return;
+			}
+			AlertButtons = null;
+			Debug.Log("Etcetera: alert button pressed: " + buttonText);
+			EtceteraAndroidManager.RaiseAlertButtonClicked(buttonText);
+		}
+
+		public static void showProgressDialog(string title, string message)
+		{
+			ProgressDialog = title + " | " + message;
+			EngineHost.Notice("progress", ProgressDialog);
+		}
+
+		public static void hideProgressDialog()
+		{
+			if (ProgressDialog != null)
+			{
+				Debug.Log("Etcetera: progress dialog hidden");
+			}
+			ProgressDialog = null;
+		}
+
+		public static void scheduleNotification(long secondsFromNow, string title, string subtitle, string tickerText, string extraData, string smallIcon, string largeIcon, int requestCode)
+		{
+			ScheduledNotifications.RemoveAll(n => n.requestCode == requestCode);
+			ScheduledNotifications.Add(new Notification { requestCode = requestCode, secondsFromNow = secondsFromNow, title = title, subtitle = subtitle, tickerText = tickerText, extraData = extraData });
+			Debug.Log("Etcetera: notification " + requestCode + " scheduled in " + secondsFromNow + " s: " + title + " | " + subtitle + " | " + tickerText + " (" + extraData + ")");
+		}
+
+		public static void cancelNotification(int requestCode)
+		{
+			int removed = ScheduledNotifications.RemoveAll(n => n.requestCode == requestCode);
+			Debug.Log("Etcetera: notification " + requestCode + " cancelled" + (removed == 0 ? " (none scheduled)" : ""));
+		}
+
+		public static void checkForNotifications()
+		{
+			Debug.Log("Etcetera: checkForNotifications (the app was not opened from a notification)");
+		}
+
+		public static void shareImageWithNativeShareIntent(string pathToImage, string title)
+		{
+			EngineHost.Notice("share", title + " | " + pathToImage);
+		}
+
+		public static bool saveImageToGallery(string pathToPhoto, string title)
+		{
+			bool exists = File.Exists(pathToPhoto);
+			EngineHost.Notice("gallery", title + " | " + pathToPhoto + (exists ? "" : " (file missing)"));
+			return exists;
+		}
+
+		public static bool checkSelfPermission(string permission)
+		{
+			return GrantedPermissions.Contains(permission);
+		}
+
+		public static bool shouldShowRequestPermissionRationale(string permission)
+		{
+			return false;
+		}
+
+		// The player answers "Allow": every permission requested is granted from then on.
+		public static void requestPermissions(string[] permissions, int requestCode)
+		{
+			foreach (string permission in permissions)
+			{
+				GrantedPermissions.Add(permission);
+			}
+			Debug.Log("Etcetera: permissions requested (" + requestCode + ") and granted: " + string.Join(", ", permissions));
+		}
+	}
+}
