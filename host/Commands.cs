@@ -163,6 +163,10 @@ public static class Commands
 			scenes.Add(SceneManager.GetSceneAt(i).name);
 		}
 		output.WriteLine("scenes: " + string.Join(", ", scenes) + " (active: " + SceneManager.GetActiveScene().name + ")");
+		foreach (IGrouping<string, GameObject> scene in EngineHost.SceneObjects().Where(go => go != null && go.transform.parent == null).GroupBy(go => go.scene.name))
+		{
+			output.WriteLine("  " + scene.Key + ": " + string.Join(", ", scene.Select(go => go.name + "[" + string.Join(" ", go.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name)) + "]")));
+		}
 		foreach (Component c in ActiveComponents())
 		{
 			if (c is Text text && text.enabled)

@@ -38,6 +38,12 @@ public static class SceneTable
 		return slider;
 	}
 
+	/// <summary>An array of n empty slots, filled with blank sprites by the engine.</summary>
+	private static Sprite[] Sprites(int n)
+	{
+		return new Sprite[n];
+	}
+
 	private static void MainCamera()
 	{
 		Camera camera = Add<Camera>("Main Camera");
@@ -90,14 +96,22 @@ public static class SceneTable
 		Add<OnlineAPIHelper>("OnlineAPIHelper");
 		Add<UnityIAPManager>("UnityIAPManager");
 		Add<ThreadedWWWManager>("ThreadedWWWManager");
+		Add<PNS>("PNS");
+		Add<PNSManager>("PNSManager");
 	}
 
 	private static void Intro()
 	{
 		MainCamera();
 		Add<IntroScript>("Intro");
-		Add<FillProgressBar>("FillProgressBar");
-		Add<iOSIntroScreenManager>("iOSIntroScreenManager");
+		Add<FillProgressBar>("FillProgressBar").progressBar = Bar("ProgressBar", 100);
+		iOSIntroScreenManager screens = Add<iOSIntroScreenManager>("iOSIntroScreenManager");
+		screens.iPhoneSprite = Sprites(1);
+		screens.iPadSprite = Sprites(1);
+		screens.iPhonexSprite = Sprites(1);
+		screens.introSprites = Sprites(1);
+		screens.ratio2IntroSprites = Sprites(1);
+		screens.tabletSprite = Sprites(1);
 	}
 
 	private static void MainMenu()

@@ -28,6 +28,8 @@ namespace UnityEngine
 
 		public GameObject gameObject => this;
 
+		public UnityEngine.SceneManagement.Scene scene => new UnityEngine.SceneManagement.Scene { data = this.sceneData };
+
 		public string tag { get; set; } = "Untagged";
 
 		public bool CompareTag(string tag) => this.tag == tag;
