@@ -5,7 +5,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class SceneTable
+public static partial class SceneTable
 {
 	public static void Register()
 	{
@@ -13,6 +13,10 @@ public static class SceneTable
 		EngineHost.RegisterScene("Intro", Intro);
 		EngineHost.RegisterScene("MainMenu", MainMenu);
 		EngineHost.RegisterScene("Loading", () => Add<LoadingScene>("Loading"));
+		RegisterDiary();
+		RegisterCommunity();
+		RegisterCloud();
+		RegisterShell();
 	}
 
 	private static T Add<T>(string name, Transform parent = null) where T : Component
@@ -120,5 +124,14 @@ public static class SceneTable
 		MainMenuScript menu = Add<MainMenuScript>("MainMenu");
 		menu.offlineEventXML = Data("offline_events");
 		menu.onlineEventXML = Data("online_events");
+		ShellMainMenu(menu);
+		CloudSaveMenu(menu);
+		menu.permissionPopup = new GameObject("permissionPopup");
+		menu.permissionPopup.transform.SetParent(menu.transform, false);
+		menu.permissionPopup.SetActive(false);
+		ModeSceneImageHandler modes = Add<ModeSceneImageHandler>("modeSceneImageHandler", menu.transform);
+		modes.singlePlayerImage = Sprites(2);
+		modes.MultiplayerImage = Sprites(2);
+		menu.modeSceneImageHandler = modes;
 	}
 }

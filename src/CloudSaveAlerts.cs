@@ -107,6 +107,8 @@ public class CloudSaveAlerts : MonoBehaviour {
 			RALVENIXGameConstants.cloudLoadWarningCount++;
 			RALVENIXGameConstants.shouldLoadCloud = false;
 			cloudLoadWarning.SetActive (true);
+			localData_Text.text = "Levels: " + GameSave.localLevelsToDisplay + "\nCoins: " + GameSave.localCoinsToDisplay;
+			CloudData_Text.text = "Levels: " + GameSave.cloudLevelsToDisplay + "\nCoins: " + GameSave.cloudCoinsToDisplay;
 		}
 	}
 

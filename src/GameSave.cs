@@ -367,6 +367,10 @@ public class GameSave : MonoBehaviour
 
 						int localLevels = gameSaveData.gameValues.ContainsKey ("LevelsPlayed") ? (int)gameSaveData.gameValues ["LevelsPlayed"] : 1;
 						int localCoin = gameSaveData.gameValues.ContainsKey ("coinBalance") ? (int)gameSaveData.gameValues ["coinBalance"] : RALVENIXGameConstants.IngameCoin;
+						cloudLevelsToDisplay = levels.ToString ();
+						cloudCoinsToDisplay = coin.ToString ();
+						localLevelsToDisplay = localLevels.ToString ();
+						localCoinsToDisplay = localCoin.ToString ();
 
 						if (levels != localLevels || coin != localCoin) {
 							RALVENIXGameConstants.shouldLoadCloud = true;

@@ -21,6 +21,37 @@ public class BootTests
 	}
 
 	[Fact]
+	public void OnlineBootFetchesTheClockAndTuningKeptForTheNextOfflineStart()
+	{
+		string content = Path.Combine(Path.GetTempPath(), "content-" + Guid.NewGuid().ToString("N"));
+		CopyFolder(StandInServer.DefaultContentDir(), content);
+		string tuning = Path.Combine(content, "data", "locked_item_coin.json");
+		File.WriteAllText(tuning, File.ReadAllText(tuning).Replace("\"version\": 2", "\"version\": 5").Replace("\"dress_2\": {\"coins\": \"100\"}", "\"dress_2\": {\"coins\": \"150\"}"));
+		string data;
+		using (StandInServer server = new StandInServer(Program.FreePort(), content, Path.Combine(content, "state")))
+		using (GameSession online = new GameSession(server.Url))
+		{
+			Assert.Contains("scenes: Intro", online.Run("wait 2", "show"));
+			Assert.False((bool)Field(online.Static("DateMaster", "instance"), "isErrorConnect"));
+			Assert.Equal(5f, online.Static("RALVENIXGameConstants", "LockItemCoinDataVersion"));
+			Assert.Equal(1, online.Static("RALVENIXGameConstants", "sessionCount"));
+			data = online.DataDir;
+		}
+		using GameSession offline = new GameSession(dataDir: data);
+		offline.Run("wait 2");
+		Assert.Equal(2, offline.Static("RALVENIXGameConstants", "sessionCount"));
+		Assert.Equal("\"150\"", Field(offline.Static("GameDatas", "instance"), "itemCoinage").ToString().Split("dress_2")[1].Split(':')[2].Split('}')[0]);
+	}
+
+	[Fact]
+	public void TappingTheIntroOpensTheMainMenuAtOnce()
+	{
+		using GameSession game = new GameSession();
+		game.Run("wait 2");
+		Assert.Contains("scenes: MainMenu", game.Run("tap IntroScript.onTapped", "show"));
+	}
+
+	[Fact]
 	public void BackKeyOpensAndClosesTheExitPanelAndYesEnds()
 	{
 		using GameSession game = new GameSession();
@@ -32,6 +63,21 @@ public class BootTests
 		Assert.Null(game.Call("UnityEngine.GameObject", "Find", "exitPanel"));
 		game.Run("tap IntroScript.yesExit");
 		Assert.True((bool)game.Static("UnityEngine.EngineHost", "QuitRequested"));
+	}
+
+	private static object Field(object target, string name)
+	{
+		return target.GetType().GetField(name).GetValue(target);
+	}
+
+	private static void CopyFolder(string from, string to)
+	{
+		foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+		{
+			string target = Path.Combine(to, Path.GetRelativePath(from, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(target));
+			File.Copy(file, target);
+		}
 	}
 
 	[Fact]

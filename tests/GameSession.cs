@@ -27,6 +27,21 @@ public sealed class GameSession : IDisposable
 		commands.GetMethod("Boot").Invoke(null, null);
 	}
 
+	/// <summary>
+	/// The tests run in the repository's folder, found from this file's place in it, so that the game finds
+	/// Resources/ and the server its content, whatever the output folder.
+	/// </summary>
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void RunInRepository()
+	{
+		Directory.SetCurrentDirectory(RepoRoot());
+	}
+
+	private static string RepoRoot([System.Runtime.CompilerServices.CallerFilePath] string here = "")
+	{
+		return Path.GetDirectoryName(Path.GetDirectoryName(here));
+	}
+
 	/// <summary>Runs the commands, one a line, and returns what they printed.</summary>
 	public string Run(params string[] lines)
 	{

@@ -20,6 +20,11 @@ namespace Prime31
 			if (authenticationSucceededEvent != null) authenticationSucceededEvent(playerId);
 		}
 
+		internal static void RaiseAuthenticationFailed(string error)
+		{
+			if (authenticationFailedEvent != null) authenticationFailedEvent(error);
+		}
+
 		internal static void RaiseUnlockAchievementSucceeded(string achievementId, bool newlyUnlocked)
 		{
 			if (unlockAchievementSucceededEvent != null) unlockAchievementSucceededEvent(achievementId, newlyUnlocked);

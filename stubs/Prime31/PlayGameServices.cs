@@ -20,6 +20,9 @@ namespace Prime31
 		};
 		static bool signedIn;
 
+		// Test side: the player dismisses the sign-in dialog (every sign-in fails) while this is set.
+		public static bool DeclineSignIn;
+
 		public static readonly List<string> UnlockedAchievements = new List<string>();
 
 		public static string CloudDir
@@ -47,6 +50,12 @@ namespace Prime31
 
 		static void SignIn()
 		{
+			if (DeclineSignIn)
+			{
+				Debug.Log("PlayGames: sign-in declined by the player");
+				GPGManager.RaiseAuthenticationFailed("sign-in declined");
+				return;
+			}
 			signedIn = true;
 			Debug.Log("PlayGames: signed in as " + localPlayer.playerId + " (" + localPlayer.name + ")");
 			GPGManager.RaiseAuthenticationSucceeded(localPlayer.playerId);

@@ -103,13 +103,134 @@ public class StandInServer : IDisposable
 			Reply(context, 200, "text/plain", Encoding.UTF8.GetBytes("OK"));
 			return;
 		}
+		if (HandleContest(context, path, body))
+		{
+			return;
+		}
 		string file = Path.GetFullPath(Path.Combine(ContentDir, path.TrimStart('/')));
+		System.Text.RegularExpressions.Match pack = System.Text.RegularExpressions.Regex.Match(path, @"/allAssets_v(\d+)\.zip$");
+		if (pack.Success && !File.Exists(file))
+		{
+			Reply(context, 200, "application/zip", ContentPack(int.Parse(pack.Groups[1].Value)));
+			return;
+		}
 		if (file.StartsWith(Path.GetFullPath(ContentDir)) && File.Exists(file))
 		{
 			Reply(context, 200, "application/octet-stream", File.ReadAllBytes(file));
 			return;
 		}
 		Reply(context, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
+	}
+
+	/// <summary>Item types of the packs: image folder, thumbnail folder.</summary>
+	private static readonly string[][] PackTypes =
+	{
+		new[] { "dress", "dress" }, new[] { "top", "top" }, new[] { "bottom", "bottom" }, new[] { "bag", "bag" }, new[] { "Hair", "hair" },
+		new[] { "shoes", "shoes" }, new[] { "accessory", "accessory" }, new[] { "swim", "swim" }, new[] { "jewellery", "jewellery" }, new[] { "prop", "prop" },
+	};
+
+	/// <summary>Items up to this number are bundled with the game; content pack N brings item BundledItems + N of each type.</summary>
+	public const int BundledItems = 6;
+
+	/// <summary>
+	/// Content pack N, made on request: a zip whose root folder allAssets_vN/ holds, for each item type,
+	/// type/type_n.png.bytes and type_thumb/type_thumb_n.png.bytes (blank placeholder images).
+	/// </summary>
+	public static byte[] ContentPack(int version)
+	{
+		int item = BundledItems + version;
+		using MemoryStream memory = new MemoryStream();
+		using (System.IO.Compression.ZipArchive zip = new System.IO.Compression.ZipArchive(memory, System.IO.Compression.ZipArchiveMode.Create, true))
+		{
+			foreach (string[] type in PackTypes)
+			{
+				foreach (string entry in new[] { type[0] + "/" + type[0] + "_" + item, type[1] + "_thumb/" + type[1] + "_thumb_" + item })
+				{
+					using Stream stream = zip.CreateEntry("allAssets_v" + version + "/" + entry + ".png.bytes").Open();
+					stream.Write(BlankPng, 0, BlankPng.Length);
+				}
+			}
+		}
+		return memory.ToArray();
+	}
+
+	/// <summary>A 1x1 transparent PNG: the placeholder art.</summary>
+	public static readonly byte[] BlankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+
+	/// <summary>The online-contest API: contest lists and leaderboards from www/contests/, a player's wins and looks
+	/// from the state folder (wins/&lt;user_id&gt;.xml, looks/&lt;user_id&gt;.xml), registrations and votes kept.</summary>
+	private bool HandleContest(HttpListenerContext context, string path, byte[] body)
+	{
+		Dictionary<string, string> query = Form(context.Request.Url.Query.TrimStart('?'));
+		string contest = query.GetValueOrDefault("contest_id", "");
+		string user = Path.GetFileName(query.GetValueOrDefault("user_id", ""));
+		string list = null;
+		if (path.EndsWith("/users/register"))
+		{
+			Keep("register", body);
+			list = "OK";
+		}
+		else if (path.EndsWith("/uploads/vote"))
+		{
+			Keep("votes", body);
+			string[] votes = Form(Encoding.UTF8.GetString(body)).GetValueOrDefault("votes", "").Split(',');
+			lock (this)
+			{
+				for (int i = 0; i + 3 < votes.Length; i += 4)
+				{
+					File.AppendAllText(Path.Combine(StateDir, "tally.txt"), votes[i + 1] + " " + votes[i + 3] + "\n");
+				}
+			}
+			list = "OK";
+		}
+		else if (path.EndsWith("/contests/voting") || path.EndsWith("/contests/winners"))
+		{
+			list = Xml(Path.Combine(ContentDir, "contests", path.Substring(path.LastIndexOf('/') + 1) + ".xml"));
+		}
+		else if (path.EndsWith("/contests/images") || path.EndsWith("/contests/leaderboard"))
+		{
+			list = Xml(Path.Combine(ContentDir, "contests", path.Substring(path.LastIndexOf('/') + 1) + "_" + Path.GetFileName(contest) + ".xml"));
+		}
+		else if (path.EndsWith("/users/wins") || path.EndsWith("/users/looks"))
+		{
+			list = Xml(Path.Combine(StateDir, path.Substring(path.LastIndexOf('/') + 1), user + ".xml"));
+		}
+		if (list == null)
+		{
+			return false;
+		}
+		Reply(context, 200, "text/xml", Encoding.UTF8.GetBytes(list));
+		return true;
+	}
+
+	/// <summary>The hearts counted for an image id, over every vote posted.</summary>
+	public int Votes(string imageId)
+	{
+		string file = Path.Combine(StateDir, "tally.txt");
+		int total = 0;
+		foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
+		{
+			string[] parts = line.Split(' ');
+			total += parts[0] == imageId ? int.Parse(parts[1]) : 0;
+		}
+		return total;
+	}
+
+	private static string Xml(string file)
+	{
+		return File.Exists(file) ? File.ReadAllText(file) : "<data></data>";
+	}
+
+	/// <summary>A url-encoded form or query, decoded.</summary>
+	public static Dictionary<string, string> Form(string text)
+	{
+		Dictionary<string, string> fields = new Dictionary<string, string>();
+		foreach (string pair in text.Split('&', StringSplitOptions.RemoveEmptyEntries))
+		{
+			int eq = pair.IndexOf('=');
+			fields[Uri.UnescapeDataString((eq < 0 ? pair : pair.Substring(0, eq)).Replace('+', ' '))] = eq < 0 ? "" : Uri.UnescapeDataString(pair.Substring(eq + 1).Replace('+', ' '));
+		}
+		return fields;
 	}
 
 	/// <summary>Appends one posted body, as a line, to the state file of that kind.</summary>

@@ -26,7 +26,6 @@ namespace UnityEngine
 		internal static readonly Stack<SceneData> building = new Stack<SceneData>();
 		static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 		static readonly List<(Object obj, double due)> destroys = new List<(Object, double)>();
-		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		static readonly List<string> guiLabels = new List<string>();
 		static readonly Dictionary<string, string> notices = new Dictionary<string, string>();
@@ -88,15 +87,11 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action build) => SceneManager.Register(name, build);
 
-		// An asset GameObject outside every scene (one per name): no life cycle until cloned with Instantiate.
+		// A new asset GameObject outside every scene (each scene build makes its prefabs anew): no life cycle until cloned with Instantiate.
 		public static GameObject Prefab(string name)
 		{
-			if (!prefabs.TryGetValue(name, out GameObject go) || !Object.Alive(go))
-			{
-				go = new GameObject(name) { placeholder = true };
-				go.SetScene(null);
-				prefabs[name] = go;
-			}
+			GameObject go = new GameObject(name) { placeholder = true };
+			go.SetScene(null);
 			return go;
 		}
 
@@ -191,7 +186,6 @@ namespace UnityEngine
 			building.Clear();
 			invokes.Clear();
 			destroys.Clear();
-			prefabs.Clear();
 			keys.Clear();
 			guiLabels.Clear();
 			notices.Clear();

@@ -65,10 +65,6 @@ namespace UnityEngine.Purchasing
 	public class ProductMetadata
 	{
 		public string localizedPriceString { get; internal set; }
-		public decimal localizedPrice { get; internal set; }
-		public string isoCurrencyCode { get; internal set; }
-		public string localizedTitle { get; internal set; }
-		public string localizedDescription { get; internal set; }
 	}
 
 	public class Product
@@ -85,7 +81,7 @@ namespace UnityEngine.Purchasing
 			this.definition = new ProductDefinition(id, type);
 			this.availableToPurchase = available;
 			// The stand-in store knows no prices.
-			this.metadata = new ProductMetadata { localizedPriceString = "", localizedPrice = 0m, isoCurrencyCode = "", localizedTitle = id, localizedDescription = "" };
+			this.metadata = new ProductMetadata { localizedPriceString = "" };
 		}
 	}
 

@@ -1,0 +1,118 @@
+// Style Diary scenes: the level list, the dressing room, the end screen, and the PopUp scene.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class SceneTable
+{
+	static void RegisterDiary()
+	{
+		EngineHost.RegisterScene("OfflineEventsLists", OfflineEventsLists);
+		EngineHost.RegisterScene("Ingame", Ingame);
+		EngineHost.RegisterScene("ScoreScene", ScoreScene);
+		EngineHost.RegisterScene("PopUp", PopUpScene);
+	}
+
+	// An inactive child: a panel the code opens later (its empty Text makes `show` list it once open).
+	private static GameObject Panel(string name, Transform parent)
+	{
+		GameObject go = Add<Text>(name, parent).gameObject;
+		go.SetActive(false);
+		return go;
+	}
+
+	// A Text with the TextLocalize the code gets from it.
+	private static Text Localized(string name, Transform parent)
+	{
+		Text text = Add<Text>(name, parent);
+		text.gameObject.AddComponent<TextLocalize>();
+		return text;
+	}
+
+	private static void OfflineEventsLists()
+	{
+		MainCamera();
+		GameObject card = EngineHost.Prefab("OfflineLevelCard");
+		EventButtonUtility button = card.AddComponent<EventButtonUtility>();
+		card.AddComponent<Button>();
+		button.inActivePanel = Add<Text>("inActivePanel", card.transform).gameObject;
+		button.txtEvent = Localized("txtEvent", card.transform);
+		button.txtDescription = Localized("txtDescription", card.transform);
+		OfflineEventsListsManager manager = Add<OfflineEventsListsManager>("OfflineEventsListsManager");
+		manager.offlineLevelPrefab = card;
+		manager.scroll = Add<ScrollerClass>("Scroller");
+		manager.oopsPanel = Panel("oopsPanel", manager.transform);
+		manager.loadingPopup = Panel("loadingPopup", manager.transform);
+		Add<HandleOfflinePage>("HandleOfflinePage");
+	}
+
+	private static void Ingame()
+	{
+		MainCamera();
+		GameObject side = EngineHost.Prefab("SideTab");
+		side.AddComponent<CanvasOptions>();
+		side.AddComponent<Button>();
+		GameObject lower = EngineHost.Prefab("LowerTab");
+		lower.AddComponent<CanvasCategory>().myText = Localized("myText", lower.transform);
+		lower.AddComponent<Button>();
+		GameObject thumb = EngineHost.Prefab("Thumbnail");
+		thumb.AddComponent<ThumbnailScript>();
+		thumb.AddComponent<Button>();
+		Add<TimeKeeper>("TimeKeeper").clockTickSprites = Sprites(4);
+		Add<ScoreCalculator>("ScoreCalculator");
+		GameObject pack = EngineHost.Prefab("IngameCoinPack");
+		pack.AddComponent<CoinPackHandler>();
+		Add<IngameCoinStore>("IngameCoinStore").coinPackPrefab = pack;
+		Add<TogglePreviewLockedPopup>("TogglePreviewLockedPopup");
+		BrandingLogo brand = Add<BrandingLogo>("BrandingLogo");
+		brand.brandLogo = Sprites(3);
+		brand.logoHolder = new Image[3];
+		brand.GOBLogoArr = new GameObject[3];
+		InGameScript game = Add<InGameScript>("InGame");
+		Transform t = game.transform;
+		game.sideButtonPrefab = side;
+		game.lowerTabPrefab = lower;
+		game.lowerThumbPrefab = thumb;
+		game.otherCategoryItemApplied = new bool[8];
+		game.shareText = Localized("shareText", t);
+		game.noItem = Localized("noItem", t);
+		game.txtEventName = Localized("txtEventName", t);
+		game.txtDetails = Localized("txtDetails", t);
+		game.txtEventNameOnline = Localized("txtEventNameOnline", t);
+		game.txtDetailsOnline = Localized("txtDetailsOnline", t);
+		game.inGameTipPanel = new GameObject("inGameTipPanel");
+		game.inGameTipPanel.transform.SetParent(t, false);
+		Add<Animator>("tipAnimation", game.inGameTipPanel.transform);
+		game.previewPanel = Panel("previewPanel", t);
+		game.sharePanel = Panel("sharePanel", t);
+		game.perfectSnapPanel = Panel("perfectSnapPanel", t);
+		game.timeRestylePanel = Panel("timeRestylePanel", t);
+		game.multiColorPanel = Panel("multiColorPanel", t);
+		game.finishStylingPopUp = Panel("finishStylingPopUp", t);
+		game.permissionPopup = Panel("permissionPopup", t);
+		game.otherCategoryPanel = Panel("otherCategoryPanel", t);
+		game.PurchaseCoinPopup = Panel("PurchaseCoinPopup", t);
+	}
+
+	private static void ScoreScene()
+	{
+		MainCamera();
+		ScoreHandlerScript score = Add<ScoreHandlerScript>("ScoreHandler");
+		score.gcAlert = CloudSignInAlert(score.transform);
+		score.eventName = Localized("eventName", score.transform);
+		score.scoreLine = Localized("scoreLine", score.transform);
+	}
+
+	private static void PopUpScene()
+	{
+		PopUp popup = Add<PopUp>("PopUp");
+		foreach (string panel in new[] { "downloadTimeout", "assignmentPending", "needNetwork", "NotEnoughSpace", "HijabAlertHair", "HijabAlertAccessory",
+			"HijabAlertJewel", "cancelDownload", "showCaseBrand", "firebasePromotion", "newContentAlert", "signInPanel", "gracePlayPanel", "voteAlertPanel",
+			"voteBackAlertPanel", "VotingTutorialPanel", "NoContestPanel", "NoImageToVotePanel", "NoImageToWinPanel", "unlockStyleEvent", "unlockVote",
+			"unlockWinner", "notEnoughCoin", "feedBack", "levelBonus", "winnerList" })
+		{
+			typeof(PopUp).GetField(panel).SetValue(popup, Panel(panel, popup.transform));
+		}
+		ShellPopUp(popup);
+		CommunityPopUp(popup);
+	}
+}

@@ -1,0 +1,209 @@
+// Sign-in, achievements, cloud save and reset (issue "Sign-in, achievements, cloud save and reset").
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using Xunit;
+
+[Collection("game")]
+public class CloudTests
+{
+	private static void Set(GameSession game, string type, string field, object value)
+	{
+		game.FindType(type).GetField(field).SetValue(null, value);
+	}
+
+	// What the stand-in's cloud holds: the game values of snapshot INTFS under a data folder.
+	private static Dictionary<string, object> Snapshot(string dataDir)
+	{
+		using FileStream file = File.OpenRead(Path.Combine(dataDir, "cloud", "INTFS"));
+#pragma warning disable SYSLIB0011
+		return ((GameSaveData)new BinaryFormatter().Deserialize(file)).gameValues;
+#pragma warning restore SYSLIB0011
+	}
+
+	// The Style Diary's third level styled with a dress and sent to the client (as the Style Diary tests do it).
+	private static string PlayLevel(GameSession game)
+	{
+		game.Run("wait 8", "tap MainMenuScript.onClickStyleDiary", "wait 1", "tap EventButtonUtility#2.clickedButton", "wait 2");
+		Type button = game.FindType("UnityEngine.UI.Button"), thumb = game.FindType("ThumbnailScript");
+		System.Reflection.MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(thumb);
+		dynamic dress = ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
+			.Select(go => (dynamic)get.Invoke(go, null)).First(t => t != null && t.image.sprite.name == "dress_thumb_1");
+		((dynamic)get.GetGenericMethodDefinition().MakeGenericMethod(button).Invoke(dress.gameObject, null)).onClick.Invoke();
+		return game.Run("frames 5", "tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
+	}
+
+	// A played game saved to the cloud: 3 levels, 100500 coins, dress_2 bought.
+	private static string PlayedCloud()
+	{
+		using GameSession game = new GameSession();
+		game.Run("wait 20", "tap MainMenuScript.CheatCoins");
+		game.FindType("RALVENIXGameConstants").GetProperty("LevelsPlayed").SetValue(null, 3);
+		game.Call("RALVENIXGameConstants", "UpdateItemOnCloud", "dress_2");
+		game.Run("tap GameSave.SaveAll");
+		return game.DataDir;
+	}
+
+	// A new start on a fresh data folder that shares the cloud of another.
+	private static GameSession FreshWithCloud(string from)
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(dir, "cloud"));
+		File.Copy(Path.Combine(from, "cloud", "INTFS"), Path.Combine(dir, "cloud", "INTFS"));
+		return new GameSession(dataDir: dir);
+	}
+
+	private static bool Unlocked(GameSession game, string item)
+	{
+		object datas = game.Static("GameDatas", "instance");
+		IEnumerable dresses = (IEnumerable)datas.GetType().GetField("dresses").GetValue(datas);
+		return dresses.Cast<dynamic>().First(d => d.scoreMap == item).lockState == "unlocked";
+	}
+
+	private static bool SignedIn(GameSession game)
+	{
+		return (bool)game.Call("Prime31.PlayGameServices", "isSignedIn");
+	}
+
+	[Fact]
+	public void SignInFromSettingsKeepsThePlayer()
+	{
+		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "srv-" + Guid.NewGuid().ToString("N")));
+		using GameSession game = new GameSession(server: server.Url);
+		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", true);
+		game.Run("wait 20");
+		Assert.False(SignedIn(game));
+		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", false);
+		game.Run("tap MainMenuScript.onClickSettingBtn", "tap Settings.SignIn");
+		Assert.True(SignedIn(game));
+		Assert.Equal("player1", game.Static("RALVENIXGameConstants", "googlePlayerId"));
+		Assert.Equal("Local Player", game.Static("RALVENIXGameConstants", "googlePlayerName"));
+		Assert.EndsWith("player1.png", (string)game.Static("RALVENIXGameConstants", "googlePlayerAvatarUrl"));
+	}
+
+	[Fact]
+	public void SubmittingALookRecordsAnAchievement()
+	{
+		using GameSession game = new GameSession();
+		Assert.Contains("scenes: ScoreScene", PlayLevel(game));
+		Assert.Contains("achievement_vote_first_time", (IEnumerable<string>)game.Static("Prime31.PlayGameServices", "UnlockedAchievements"));
+	}
+
+	[Fact]
+	public void SaveAfterALevelIsFoundOnAFreshStart()
+	{
+		using GameSession played = new GameSession();
+		Assert.Contains("totalCoin: 512", PlayLevel(played));
+		Dictionary<string, object> cloud = Snapshot(played.DataDir);
+		Assert.Equal(3, cloud["LevelsPlayed"]);
+		Assert.Equal(512, cloud["coinBalance"]);
+		using GameSession fresh = FreshWithCloud(played.DataDir);
+		fresh.Run("wait 20");
+		object save = fresh.Static("GameSave", "instance");
+		dynamic found = save.GetType().GetField("dataFromCloud").GetValue(save);
+		Assert.Equal(3, found.gameValues["LevelsPlayed"]);
+	}
+
+	[Fact]
+	public void AchievementDashboardShowsSignsInOrToastsOffline()
+	{
+		using (GameSession offline = new GameSession())
+		{
+			Assert.Contains("last toast: No Internet Connection", offline.Run("wait 20", "tap MainMenuScript.showAchievements", "show"));
+		}
+		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "srv-" + Guid.NewGuid().ToString("N")));
+		using GameSession game = new GameSession(server: server.Url);
+		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", true);
+		game.Run("wait 20");
+		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", false);
+		game.Run("tap MainMenuScript.showAchievements");
+		Assert.True(SignedIn(game));
+		game.Run("tap MainMenuScript.showAchievements");
+		Assert.Equal("(none)", ((IDictionary)game.Static("UnityEngine.EngineHost", "LastNotices"))["achievements"]);
+	}
+
+	[Fact]
+	public void SampleRoundTripsItsValues()
+	{
+		using GameSession game = new GameSession();
+		game.Run("wait 20");
+		game.Call("UnityEngine.SceneManagement.SceneManager", "LoadScene", "AndroidCloudSaveDemo", Type.Missing);
+		game.Run("frames 3");
+		Type input = game.FindType("UnityEngine.UI.InputField");
+		void Enter(string field, string text)
+		{
+			object go = game.Call("UnityEngine.GameObject", "Find", field);
+			object component = go.GetType().GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(input).Invoke(go, null);
+			input.GetProperty("text").SetValue(component, text);
+		}
+		Enter("input_Int01", "42");
+		Enter("input_String01", "hello");
+		game.Run("tap AndroidCloudSaveDemoScript.SetInt01", "tap AndroidCloudSaveDemoScript.SetString01", "tap AndroidCloudSaveDemoScript.Save");
+		Assert.True(File.Exists(Path.Combine(game.DataDir, "cloud", "INTFS")));
+		Enter("input_Int01", "");
+		Enter("input_String01", "");
+		string shown = game.Run("tap AndroidCloudSaveDemoScript.Load", "show");
+		Assert.Contains("input_Int01 [input]: 42", shown);
+		Assert.Contains("input_String01 [input]: hello", shown);
+	}
+
+	[Fact]
+	public void CloudAndLocalDifferThenRestoringTheCloudWritesItsValues()
+	{
+		string played = PlayedCloud();
+		using GameSession game = FreshWithCloud(played);
+		string menu = game.Run("wait 20", "tap PrivacyPolicyScript.AcceptRALVENIXPrivayPolicy", "wait 2", "show");
+		Assert.Contains("cloudLoadWarning/localData_Text: Levels: 1\nCoins: 500", menu);
+		Assert.Contains("cloudLoadWarning/CloudData_Text: Levels: 3\nCoins: 100500", menu);
+		game.Run("tap CloudSaveAlerts.onClickCloudSave", "tap CloudSaveAlerts.perfomAction");
+		Assert.Equal(100500, game.Static("RALVENIXGameConstants", "coinBalance"));
+		Assert.Equal(3, game.Static("RALVENIXGameConstants", "LevelsPlayed"));
+		Assert.True(Unlocked(game, "dress_2"));
+		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "cloudLoadAcknowledgement"));
+	}
+
+	[Fact]
+	public void KeepingLocalSavesItToTheCloud()
+	{
+		using GameSession game = FreshWithCloud(PlayedCloud());
+		game.Run("wait 20", "tap PrivacyPolicyScript.AcceptRALVENIXPrivayPolicy", "wait 2", "tap CloudSaveAlerts.onClickLocalSave", "tap CloudSaveAlerts.perfomAction", "wait 10");
+		Assert.Equal(500, game.Static("RALVENIXGameConstants", "coinBalance"));
+		Assert.Equal(500, Snapshot(game.DataDir)["coinBalance"]);
+	}
+
+	[Fact]
+	public void NewGameResetsProgressAndUploadsTheEmptySave()
+	{
+		using GameSession game = FreshWithCloud(PlayedCloud());
+		game.Run("wait 20", "tap PrivacyPolicyScript.AcceptRALVENIXPrivayPolicy", "wait 2", "tap CloudSaveAlerts.onClickCloudSave", "tap CloudSaveAlerts.perfomAction");
+		Directory.CreateDirectory(Path.Combine(game.DataDir, "persistent", "Profile", "SinglePlayer"));
+		game.Run("tap CloudSaveAlerts.onClickNewSave", "tap CloudSaveAlerts.perfomAction", "wait 10");
+		Assert.Contains("scenes: MainMenu", game.Run("show"));
+		Assert.Equal(0, game.Static("RALVENIXGameConstants", "LevelsPlayed"));
+		Assert.Equal(500, game.Static("RALVENIXGameConstants", "coinBalance"));
+		Assert.False(Unlocked(game, "dress_2"));
+		Assert.False(Directory.Exists(Path.Combine(game.DataDir, "persistent", "Profile", "SinglePlayer")));
+		Assert.NotEqual(3, Snapshot(game.DataDir).GetValueOrDefault("LevelsPlayed", 0));
+	}
+
+	[Fact]
+	public void EndScreenPromptsSignInAtMilestonesOnlyWhenSignedOut()
+	{
+		using GameSession game = new GameSession();
+		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", true);
+		Assert.Contains("scenes: ScoreScene", PlayLevel(game));
+		Assert.DoesNotContain("SignInPrompt", game.Run("show"));
+		object datas = game.Static("GameDatas", "instance");
+		datas.GetType().GetField("contestId").SetValue(datas, 4);
+		Assert.Contains("SignInPrompt/cloudText: Sign in with Google Play Games", game.Run("tap googleCloudAlert.showSignInAlert", "show"));
+		game.Run("tap googleCloudAlert.CloseAlert");
+		datas.GetType().GetField("contestId").SetValue(datas, 9);
+		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", false);
+		game.Call("GooglePlus", "SignIn");
+		game.Run("frames 3");
+		Assert.DoesNotContain("SignInPrompt", game.Run("tap googleCloudAlert.showSignInAlert", "show"));
+	}
+}

@@ -1,0 +1,131 @@
+// Style Diary: the level list, dressing the model, buying a locked item, submitting the look, the end screen (issue 6).
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+[Collection("game")]
+public class DiaryTests
+{
+	// Boots offline, opens the Style Diary list and taps card k; returns what `show` printed.
+	static string Open(GameSession game, int card)
+	{
+		return game.Run("wait 8", "tap MainMenuScript.onClickStyleDiary", "wait 1", "tap EventButtonUtility#" + card + ".clickedButton", "wait 2", "show");
+	}
+
+	// The k-th active component of a type (by its full name).
+	static dynamic Active(GameSession game, string type, int k)
+	{
+		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType(type));
+		return ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
+			.Select(go => get.Invoke(go, null)).Where(c => c != null).ElementAt(k);
+	}
+
+	// A tap on the thumbnail showing that sprite (the lists are shuffled): its Button's listeners, as the scripts added them.
+	static void TapThumbnail(GameSession game, string sprite)
+	{
+		int k = 0;
+		while (Active(game, "ThumbnailScript", k).image.sprite.name != sprite)
+		{
+			k++;
+		}
+		dynamic thumb = Active(game, "ThumbnailScript", k);
+		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType("UnityEngine.UI.Button"));
+		((dynamic)get.Invoke(thumb.gameObject, null)).onClick.Invoke();
+		game.Run("frames 5");
+	}
+
+	[Fact]
+	public void LevelListShowsTheCardsAndALockedCardOpensTheOopsPanel()
+	{
+		using GameSession game = new GameSession();
+		string list = game.Run("wait 8", "tap MainMenuScript.onClickStyleDiary", "wait 1", "show");
+		Assert.Contains("scenes: OfflineEventsLists", list);
+		Assert.Contains("levelNo: 05", list);
+		Assert.Contains("txtEvent: Beach Party", list);
+		Assert.Contains("txtDescription: Style Mia for the beach party.", list);
+		Assert.Equal(2, list.Split("inActivePanel").Length - 1);
+		Assert.DoesNotContain("oopsPanel", list);
+		Assert.Contains("OfflineEventsListsManager/oopsPanel", game.Run("tap EventButtonUtility#3.clickedButton", "show"));
+	}
+
+	[Fact]
+	public void OfflinePastGracePlayACardOpensTheGracePlayPopup()
+	{
+		using GameSession game = new GameSession();
+		game.Run("wait 8");
+		game.Call("RALVENIXGameConstants", "set_LevelsPlayed", 3);
+		string shown = game.Run("tap MainMenuScript.onClickStyleDiary", "wait 1", "tap EventButtonUtility#3.clickedButton", "wait 1", "show");
+		Assert.Contains("scenes: OfflineEventsLists, PopUp", shown);
+		Assert.Contains("PopUp/gracePlayPanel", shown);
+	}
+
+	[Fact]
+	public void ATappedThumbnailDressesTheModel()
+	{
+		using GameSession game = new GameSession();
+		Assert.Contains("txtEventName: Gala Night", Open(game, 2));
+		TapThumbnail(game, "dress_thumb_1");
+		Assert.Equal("dress_1", Active(game, "InGameScript", 0).dressSprite.sprite.name);
+	}
+
+	[Fact]
+	public void BuyingALockedItemTakesItsCoinsAndUnlocksIt()
+	{
+		using GameSession game = new GameSession();
+		Open(game, 2);
+		TapThumbnail(game, "dress_thumb_2");
+		Assert.Contains("lockedText: You need 100 coins to buy this item.", game.Run("show"));
+		Assert.Contains("totalCoinText: 400", game.Run("tap InGameScript.unlockSpecificItem", "show"));
+		Assert.Equal("dress_2", ((string[])game.Static("RALVENIXGameConstants", "unlockedOutfits"))[0]);
+	}
+
+	[Fact]
+	public void SubmittingTheLookScoresItAndTheEndScreenPaysCoins()
+	{
+		using GameSession game = new GameSession();
+		Open(game, 2);
+		TapThumbnail(game, "dress_thumb_1");
+		string end = game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
+		Assert.Contains("scenes: ScoreScene", end);
+		Assert.Contains("coinsEarned: 12", end);
+		Assert.Contains("totalCoin: 512", end);
+		Assert.Equal(3, game.Static("RALVENIXGameConstants", "LevelsPlayed"));
+		Assert.True(File.Exists(Path.Combine(game.DataDir, "persistent", "Profile", "SinglePlayer", "ITFS_2_4_1.png.bytes")));
+		Assert.Contains("PopUp/gracePlayPanel", game.Run("tap ScoreHandlerScript.onClickNext", "wait 1", "show"));
+		Assert.Contains("txtEventName: Gala Night", game.Run("tap ScoreHandlerScript.onClickReplay", "wait 2", "show"));
+	}
+
+	[Fact]
+	public void TooFewCoinsForALockedItemShowsTheCoinPacks()
+	{
+		using GameSession game = new GameSession();
+		Open(game, 2);
+		game.Call("RALVENIXGameConstants", "set_coinBalance", 50);
+		TapThumbnail(game, "dress_thumb_2");
+		Assert.True(Active(game, "IngameCoinStore", 0).ingameStorePatch.activeSelf);
+	}
+
+	[Fact]
+	public void SubmittingWithoutTheRequiredDressShowsTheFinishStylingAlert()
+	{
+		using GameSession game = new GameSession();
+		Open(game, 2);
+		string shown = game.Run("tap InGameScript.SendToClient", "wait 3", "show");
+		Assert.Contains("scenes: Ingame", shown);
+		Assert.Contains("InGame/finishStylingPopUp", shown);
+	}
+
+	[Fact]
+	public void ThePhotoGoesToTheGalleryOnceStorageIsAllowed()
+	{
+		using GameSession game = new GameSession();
+		Open(game, 2);
+		Assert.Contains("InGame/permissionPopup", game.Run("tap InGameScript.onclickCameraBtn", "show"));
+		game.Run("tap InGameScript.ShowNativePermissionPopup", "tap InGameScript.onclickCameraBtn", "wait 1");
+		string gallery = ((System.Collections.Generic.IReadOnlyDictionary<string, string>)game.Static("UnityEngine.EngineHost", "LastNotices"))["gallery"];
+		Assert.Matches(@"ITFS_Gallery/ITFS_[-\d_]+\.png$", gallery);
+	}
+}

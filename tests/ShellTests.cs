@@ -1,0 +1,175 @@
+// The shell around the game: language, sound, feedback, links, tutorial, privacy consent, back key (issue 14).
+using System;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+[Collection("game")]
+public class ShellTests
+{
+	private const string Menu = "wait 10";
+
+	private static object Member(object target, string name)
+	{
+		Type type = target.GetType();
+		const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+		PropertyInfo property = type.GetProperty(name, flags);
+		return property != null ? property.GetValue(target) : type.GetField(name, flags).GetValue(target);
+	}
+
+	private static StandInServer Server()
+	{
+		return new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "shell-server-" + Guid.NewGuid().ToString("N")));
+	}
+
+	[Fact]
+	public void FrenchChosenInSettingsReloadsTheMenuInFrenchAndIsKept()
+	{
+		string data;
+		using (GameSession game = new GameSession())
+		{
+			game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn");
+			string menu = game.Run("tap Dropdown.set_value 1", "wait 1", "show");
+			Assert.Equal(1, game.Static("RALVENIXGameConstants", "currentLanguage"));
+			Assert.Contains("scenes: MainMenu (active: MainMenu)", menu);
+			Assert.Contains("MainMenu/btnOnline/Label: ÉVÉNEMENTS MODE", menu);
+			data = game.DataDir;
+		}
+		using GameSession again = new GameSession(dataDir: data);
+		Assert.Contains("MainMenu/btnWinner/Label: GAGNANTES", again.Run(Menu, "show"));
+	}
+
+	[Fact]
+	public void SoundToggleMutesKeepsItOnTheNextStartAndUnmutes()
+	{
+		string data;
+		using (GameSession game = new GameSession())
+		{
+			game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap SoundScript.toggleSound");
+			Assert.False((bool)game.Static("RALVENIXGameConstants", "isSoundOn"));
+			Assert.Equal(0f, Member(game.Static("SoundManager", "source01"), "volume"));
+			data = game.DataDir;
+		}
+		using GameSession again = new GameSession(dataDir: data);
+		again.Run(Menu);
+		Assert.Equal(0f, Member(again.Static("SoundManager", "source01"), "volume"));
+		again.Run("tap MainMenuScript.onClickSettingBtn", "tap SoundScript.toggleSound");
+		Assert.True((bool)again.Static("RALVENIXGameConstants", "isSoundOn"));
+		Assert.Equal(1f, Member(again.Static("SoundManager", "source01"), "volume"));
+	}
+
+	[Fact]
+	public void FeedbackFormsPostToTheServerAndClose()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Settings.openFeedBack");
+		game.Run("tap InputField#0.set_text Lovely", "tap Dropdown#1.set_value 2", "tap Dropdown#2.set_value 3", "tap InputField#1.set_text Great", "tap Feedback.feedback");
+		Assert.Equal("game_id=ifs_android&feedback=Great&age_group=NONE&gender=X&v=2.4&device=Stand-in%20Phone", Assert.Single(server.Kept("feedback")));
+		string shown = game.Run("tap PopUp.feedbacSubmitClick", "show");
+		Assert.Equal("game_id=stylegame&feedback=Lovely&gender=M&age_group=17-20&v=3.0&device=Stand-in%20Phone", server.Kept("feedback")[1]);
+		Assert.Contains("last toast: Your Feedback was submitted.", shown);
+		Assert.Contains("scenes: MainMenu, Settings (active", shown);
+	}
+
+	[Fact]
+	public void FeedbackIsRefusedWhenEmptyAndNotSentOffline()
+	{
+		using GameSession game = new GameSession();
+		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.openFeedBack");
+		object popup = game.Static("PopUp", "instance");
+		Assert.False((bool)Member(Member(popup, "submitButton"), "interactable"));
+		game.Run("tap InputField.set_text ok");
+		Assert.True((bool)Member(Member(popup, "submitButton"), "interactable"));
+		string shown = game.Run("tap PopUp.feedbacSubmitClick", "show");
+		Assert.Contains("last toast: No Internet Connection", shown);
+		Assert.Contains("feedBack/feedbackText [input]: ok", shown);
+	}
+
+	[Fact]
+	public void LinksOpenOnlyWithTheNetwork()
+	{
+		using (GameSession offline = new GameSession())
+		{
+			string shown = offline.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Settings.onRateUsClick", "show");
+			Assert.DoesNotContain("last url", shown);
+		}
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		Assert.Contains("last url: http://www.publisher.example/corporate/terms-of-service.asp", game.Run(Menu, "tap PrivacyPolicyScript.openTermsOfServiceURL", "show"));
+		game.Run("tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn");
+		Assert.Contains("last url: " + game.Static("RALVENIXGameConstants", "AppRateURL"), game.Run("tap Settings.onRateUsClick", "show"));
+		Assert.Contains("last url: " + game.Static("RALVENIXGameConstants", "BRANND_GARAGE_URL"), game.Run("tap Settings.onBrandingLogoClick garage", "show"));
+	}
+
+	[Fact]
+	public void TutorialAdvancesToTheFinalScreenAndRestoresTheMenu()
+	{
+		using GameSession game = new GameSession();
+		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Settings.onClickStartTutorial");
+		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "panel1"));
+		game.Run("tap TutorialHandler.panel1Tapped", "tap TutorialHandler.panel2Tapped", "tap TutorialHandler.panel3Tapped",
+			"tap TutorialHandler.panel3_1Tapped", "tap TutorialHandler.panel4Tapped", "tap TutorialHandler.panel5Tapped");
+		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "ReadyForMorePanel"));
+		// The final screen's button calls the now inactive handler, which `tap` cannot reach.
+		object tutorial = game.Static("TutorialHandler", "instance");
+		tutorial.GetType().GetMethod("finalPressed").Invoke(tutorial, null);
+		Assert.Contains("scenes: MainMenu, Settings (active", game.Run("frames 5", "show"));
+		game.Run("tap Settings.onClickStartTutorial", "tap TutorialHandler.skipPressed");
+		Assert.Contains("scenes: MainMenu, Settings (active", game.Run("show"));
+	}
+
+	[Fact]
+	public void PrivacyPopupShowsOnFirstRunAcceptRecordsAndIsNotShownAgain()
+	{
+		string data;
+		using (GameSession game = new GameSession())
+		{
+			game.Run(Menu);
+			Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "ralvenixPrivacyPopup"));
+			game.Run("tap PrivacyPolicyScript.AcceptRALVENIXPrivayPolicy", "wait 2");
+			Assert.Null(game.Call("UnityEngine.GameObject", "Find", "ralvenixPrivacyPopup"));
+			Assert.True((bool)game.Static("RALVENIXGameConstants", "MopubGDPRPopupShown"));
+			Assert.Equal(1, game.Static("RALVENIXGameConstants", "ftue_ad_permission"));
+			data = game.DataDir;
+		}
+		using GameSession again = new GameSession(dataDir: data);
+		again.Run(Menu);
+		Assert.Null(again.Call("UnityEngine.GameObject", "Find", "ralvenixPrivacyPopup"));
+	}
+
+	[Fact]
+	public void ClosingThePrivacyPopupRefusesIronSourceConsent()
+	{
+		using GameSession game = new GameSession();
+		StringWriter log = new StringWriter();
+		game.FindType("UnityEngine.EngineHost").GetProperty("Log").SetValue(null, log);
+		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup");
+		Assert.Contains("ironSource: consent False", log.ToString());
+		Assert.Null(game.Call("UnityEngine.GameObject", "Find", "ralvenixPrivacyPopup"));
+		Assert.True((bool)game.Static("RALVENIXGameConstants", "MopubGDPRPopupShown"));
+	}
+
+	[Fact]
+	public void BackKeyClosesTheTopmostLayerThenLeavesTheMenu()
+	{
+		using GameSession game = new GameSession();
+		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Settings.onClickStartTutorial");
+		Assert.Contains("scenes: MainMenu, Settings (active", game.Run("key Escape", "show"));
+		Assert.Contains("scenes: MainMenu (active", game.Run("key Escape", "show"));
+		Assert.Contains("scenes: Intro (active", game.Run("key Escape", "show"));
+	}
+
+	[Fact]
+	public void ByteBufferSampleCreatesOneSpritePerSampleImage()
+	{
+		using GameSession game = new GameSession();
+		// No script loads the sample scene; it is opened as Unity's editor would.
+		game.Call("UnityEngine.SceneManagement.SceneManager", "LoadScene", "ByteBufferSample", 0);
+		game.Run("frames 2", "gui Set Buffer size", "gui Init Buffer", "gui Create Sprites");
+		Assert.True((bool)game.Static("ByteBuffer", "_isInited"));
+		object holder = game.Call("UnityEngine.GameObject", "Find", "Sprites");
+		Assert.Equal(2, Member(Member(holder, "transform"), "childCount"));
+		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "sample1"));
+	}
+}
