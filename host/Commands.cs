@@ -107,18 +107,21 @@ public static class Commands
 		{
 			values[i] = i < args.Length ? Convert(args[i], ps[i].ParameterType) : ps[i].DefaultValue;
 		}
-		try
+		EngineHost.RunAsInput(() =>
 		{
-			object result = method.Invoke(method.IsStatic ? null : component, values);
-			if (result is System.Collections.IEnumerator routine && component is MonoBehaviour behaviour)
+			try
 			{
-				behaviour.StartCoroutine(routine);
+				object result = method.Invoke(method.IsStatic ? null : component, values);
+				if (result is System.Collections.IEnumerator routine && component is MonoBehaviour behaviour)
+				{
+					behaviour.StartCoroutine(routine);
+				}
 			}
-		}
-		catch (TargetInvocationException e)
-		{
-			EngineHost.LogException(e.InnerException);
-		}
+			catch (TargetInvocationException e)
+			{
+				EngineHost.LogException(e.InnerException);
+			}
+		});
 	}
 
 	private static object Convert(string value, Type type)

@@ -20,6 +20,7 @@ public static partial class SceneTable
 		OnlineEventsListsManager manager = Add<OnlineEventsListsManager>("OnlineEventsListsManager");
 		Transform t = manager.transform;
 		manager.scroll = Add<ScrollerClass>("Scroller");
+		manager.styleButtonPrefab = StyleEventRow();
 		manager.voteButtonPrefab = vote;
 		manager.winnerButtonPrefab = past;
 		manager.headTxtWinner = Localized("headTxtWinner", t);

@@ -57,7 +57,7 @@ public static partial class SceneTable
 		GameObject thumb = EngineHost.Prefab("Thumbnail");
 		thumb.AddComponent<ThumbnailScript>();
 		thumb.AddComponent<Button>();
-		Add<TimeKeeper>("TimeKeeper").clockTickSprites = Sprites(4);
+		EventsTimeKeeper(Add<TimeKeeper>("TimeKeeper"));
 		Add<ScoreCalculator>("ScoreCalculator");
 		GameObject pack = EngineHost.Prefab("IngameCoinPack");
 		pack.AddComponent<CoinPackHandler>();
@@ -100,6 +100,11 @@ public static partial class SceneTable
 		score.gcAlert = CloudSignInAlert(score.transform);
 		score.eventName = Localized("eventName", score.transform);
 		score.scoreLine = Localized("scoreLine", score.transform);
+		score.appRater = Panel("AppRateBox", score.transform);
+		score.appRater.AddComponent<AppRaterHelper>();
+		score.loadingPopup = Panel("loadingPopup", score.transform);
+		Add<Button>("RewardButton", score.transform).gameObject.AddComponent<RewardButton>();
+		CoinsScoreScene();
 	}
 
 	private static void PopUpScene()
@@ -112,7 +117,26 @@ public static partial class SceneTable
 		{
 			typeof(PopUp).GetField(panel).SetValue(popup, Panel(panel, popup.transform));
 		}
+		// The download panel: the bar with its fill, the "Loading...n/total" line, the buttons, and the tips (English in every language).
+		Transform alert = popup.newContentAlert.transform;
+		popup.progressBar = Add<Slider>("progressBar", alert);
+		popup.progressBar.maxValue = 100;
+		popup.fillingArea = Add<Image>("Fill Area", popup.progressBar.transform).gameObject;
+		popup.loadingText = Add<Text>("loadingText", alert);
+		popup.downloadButton = Add<Button>("downloadButton", alert);
+		popup.cancelbutton = Add<Button>("cancelbutton", alert);
+		LoadingAssetsTextDisplay tips = Add<LoadingAssetsTextDisplay>("LoadingAssetsTextDisplay", alert);
+		tips.textBox = Add<Text>("tip", tips.transform);
+		string[] english = { "Tip: tap an item to try it on.", "Tip: try a look from every category.", "Tip: new outfits come with every update." };
+		foreach (System.Reflection.FieldInfo texts in typeof(LoadingAssetsTextDisplay).GetFields())
+		{
+			if (texts.FieldType == typeof(string[]))
+			{
+				texts.SetValue(tips, english);
+			}
+		}
 		ShellPopUp(popup);
 		CommunityPopUp(popup);
+		CoinsPopUp(popup);
 	}
 }

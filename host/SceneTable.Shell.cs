@@ -38,6 +38,9 @@ public static partial class SceneTable
 		menu.btnWinner = new GameObject("btnWinner");
 		menu.btnWinner.transform.SetParent(menu.transform, false);
 		LocalizedLabel("Label", menu.btnWinner.transform, "winnertab");
+		// The layout helpers on the menu's panels: one placed by the screen's aspect ratio, one sized for phone, tablet or iPhone X.
+		Add<AspectRatioHelper>("ModeButtons", menu.transform);
+		Add<iOSResolutionHandler>("ModeScroll", menu.transform);
 	}
 
 	// Called from PopUpScene(): PopUp's feedback form, and the Feedback component's own form inside the panel.

@@ -17,6 +17,10 @@ public static partial class SceneTable
 		RegisterCommunity();
 		RegisterCloud();
 		RegisterShell();
+		RegisterRewards();
+		RegisterCoins();
+		RegisterEvents();
+		RegisterProfile();
 	}
 
 	private static T Add<T>(string name, Transform parent = null) where T : Component
@@ -102,6 +106,7 @@ public static partial class SceneTable
 		Add<ThreadedWWWManager>("ThreadedWWWManager");
 		Add<PNS>("PNS");
 		Add<PNSManager>("PNSManager");
+		Add<DownloadingContent>("DownloadingContent");
 	}
 
 	private static void Intro()

@@ -216,18 +216,9 @@ public class AssetDownloadHelper : MonoBehaviour
 			try
 			{
 				// The zip is first unpacked into the temp cache so copyDirectory can merge its
-				// folder into the existing download folder; on a first install it is unpacked
-				// straight into persistent storage instead.
+				// folder into the download folder (made if missing).
 				ZipUtil.Unzip(www.downloadFileName, Application.temporaryCachePath + "/");
-
-				if (!DoesAssetsDirectoryExist)
-				{
-					ZipUtil.Unzip(www.downloadFileName, Application.persistentDataPath);
-				}
-				else
-				{
-					copyDirectory(www.downloadFileName.Replace(".zip", string.Empty), DownloadedAssetPath);
-				}
+				copyDirectory(www.downloadFileName.Replace(".zip", string.Empty), DownloadedAssetPath);
 
 				RALVENIXGameConstants.ShowLog("CURRENTPACK::::" + currentPack);
 				// The status is only written after unpacking succeeds; any exception resets every
@@ -512,7 +503,8 @@ public class AssetDownloadHelper : MonoBehaviour
 
 	public void checkDownload()
 	{
-		ThreadedWWWManager.instance.CheckIfQueueShouldTimeOut();
+		if (ThreadedWWWManager.instance.CheckIfQueueShouldTimeOut())
+			ShowDownloadTimeoutPopup();
 	}
 
 	public void ShowDownloadTimeoutPopup()

@@ -371,8 +371,7 @@ public class AssetPurchase : MonoBehaviour {
 		}
 		GAHelper.LogFireBaseEvent("assets", "item_name", itemName , false);
 
-		// Marks the first row whose scoreMap equals the item as unlocked and saves it. A type with
-		// no case changes no row, but the coins are still charged.
+		// Marks the first row whose scoreMap equals the item as unlocked and saves it.
 		switch (info[0].ToLower())
 		{
 			case "dress":
@@ -397,7 +396,7 @@ public class AssetPurchase : MonoBehaviour {
 					}
 				}
 				break;
-			case "pant":
+			case "bottom":
 				foreach (PantTable pant in GameDatas.instance.pants)
 				{
 					if (pant.scoreMap.Equals(GameDatas.currentItem))
@@ -452,7 +451,7 @@ public class AssetPurchase : MonoBehaviour {
 					}
 				}
 				break;
-			case "beach":
+			case "swim":
 				foreach (BeachTable beach in GameDatas.instance.beachwears)
 				{
 					if (beach.scoreMap.Equals(GameDatas.currentItem))

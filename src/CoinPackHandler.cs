@@ -294,6 +294,7 @@ public class CoinPackHandler : MonoBehaviour {
 	}
 	public void buyProduct()
 	{
+		instance = this;
 		RALVENIXGameConstants.ShowLog("FIREBASE::::::::::::::::::"+FireBaseSource);
 		
 		if(productid==10)

@@ -257,6 +257,8 @@ public class CompareScreen : MonoBehaviour
                     setEffectPosition();
                     // Setting this ends the per-frame work that Update keeps calling.
                     scoreDisplayed = true;
+                    // The win patch's animation event in the scene: confetti, the next button and the idle timer.
+                    winPatch.GetComponent<EffectsScript>().turnOnConfettiAnim();
                 }
             }
         }

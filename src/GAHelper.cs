@@ -376,16 +376,17 @@ public class GAHelper
 
     public static void LogEvent(string eventCategory, string eventAction = "")
     {
-
+        LogEvent(eventCategory, eventAction, "", 1);
     }
 
     public static void LogEvent(string eventCategory, string eventAction, string eventLabel, long eventValue = 1)
     {
+        UnityEngine.Debug.Log("GA event: " + eventCategory + " | " + eventAction + " | " + eventLabel + " | " + eventValue);
     }
 
     public static void LogScreen(string screenTitle)
     {
-
+        UnityEngine.Debug.Log("GA screen: " + screenTitle);
     }
 
     /// <summary>

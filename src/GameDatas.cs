@@ -578,7 +578,7 @@ public class GameDatas : MonoBehaviour {
 
 		try{
 			
-			String directory = string.Format("{0}/Profile/Multiplayer/", Application.persistentDataPath);
+			String directory = string.Format("{0}/Profile/MultiPlayer/", Application.persistentDataPath);
 			bool exists = Directory.Exists (directory);
 			if (exists) {
 				Directory.Delete (directory,true);

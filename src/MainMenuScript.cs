@@ -873,6 +873,7 @@ public class MainMenuScript : MonoBehaviour
 		xmlDocument.LoadXml(onlineEventXML.text);
 		XmlNodeList elementsByTagName = xmlDocument.GetElementsByTagName("event");
 		GameDatas.instance.OnlineXML = elementsByTagName;
+		xmlDocument = new XmlDocument();
 		xmlDocument.LoadXml(offlineEventXML.text);
 		elementsByTagName = xmlDocument.GetElementsByTagName("event");
 		GameDatas.instance.OfflineXML = elementsByTagName;

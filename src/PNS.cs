@@ -13,6 +13,7 @@ public class PNS : MonoBehaviour
 	void Awake()
 	{
 		PNS.instance = this;
+		DontDestroyOnLoad(base.gameObject);
 	}
 
 	public void SubscribetoEvents()

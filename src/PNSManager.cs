@@ -20,6 +20,7 @@ public class PNSManager : MonoBehaviour
 	void Awake()
 	{
 		PNSManager.instance = this;
+		DontDestroyOnLoad(base.gameObject);
 	}
 
 	void Start()

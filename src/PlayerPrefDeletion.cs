@@ -49,7 +49,7 @@ public class PlayerPrefDeletion : MonoBehaviour
         // runs.
         try
         {
-            string path = string.Format("{0}/Profile/Multiplayer/", Application.persistentDataPath);
+            string path = string.Format("{0}/Profile/MultiPlayer/", Application.persistentDataPath);
             if (Directory.Exists(path))
                 Directory.Delete(path, true);
 

@@ -396,8 +396,9 @@ public class ProfilePage : MonoBehaviour {
                 lookAlertStyleDiary.gameObject.SetActive(false);
                 string[] filePaths = Directory.GetFiles(path);
                 int imageNames = filePaths.Length - 1;
-                // Reversing the array of file paths puts the last path first, so each page walks
-                // the list from its end.
+                // Sorted oldest first by write time, then reversed so that each page walks the
+                // list from the newest.
+                Array.Sort(filePaths, (x, y) => File.GetLastWriteTimeUtc(x).CompareTo(File.GetLastWriteTimeUtc(y)));
                 Array.Reverse(filePaths);
                 // Every file has already been shown, so the tab is reopened without adding
                 // anything.
@@ -480,7 +481,7 @@ public class ProfilePage : MonoBehaviour {
     }
 
     /// <summary>
-    /// Same paging as StartSinglePlayer, over persistentDataPath/Profile/Multiplayer with its own
+    /// Same paging as StartSinglePlayer, over persistentDataPath/Profile/MultiPlayer with its own
     /// counters.
     /// </summary>
     private IEnumerator FetchMultiplayerData(bool loadMore = false)
@@ -498,7 +499,7 @@ public class ProfilePage : MonoBehaviour {
             }
         }
         instance.currentMode = "online";
-        string path = string.Format("{0}/Profile/Multiplayer/", Application.persistentDataPath);
+        string path = string.Format("{0}/Profile/MultiPlayer/", Application.persistentDataPath);
         bool isExists = System.IO.Directory.Exists(path);
         if (!isExists)
         {
@@ -517,6 +518,7 @@ public class ProfilePage : MonoBehaviour {
                 lookAlertStyleEvent.gameObject.SetActive(false);
                 string[] filePaths = Directory.GetFiles(path);
                 int imageNames = filePaths.Length - 1;
+                Array.Sort(filePaths, (x, y) => File.GetLastWriteTimeUtc(x).CompareTo(File.GetLastWriteTimeUtc(y)));
                 Array.Reverse(filePaths);
                 if (styleEventsViewStartCounter >= filePaths.Length)
                 {
@@ -1174,6 +1176,8 @@ public class ProfilePage : MonoBehaviour {
         //Firebase custom event- started the level
         GAHelper.LogFireBaseEvent("select_sop", "level", (GameDatas.instance.contestId + 1));
         GAHelper.LogFireBaseEvent("select_sop", "source", "profile", true);
+        // Must be set before processTheXml so that the offline XML is chosen.
+        GameDatas.instance.onlineContest = false;
         processTheXml();
         SceneManager.LoadScene("MoreDesigns", LoadSceneMode.Additive);
     }

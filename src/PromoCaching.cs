@@ -65,7 +65,7 @@ public class PromoCaching : MonoBehaviour {
 		while (!Caching.ready) {
 			yield return null;
 		}
-				if (GameDatas.instance.AlsoPlayData == null && GameDatas.instance.AlsoPlayData.Count == 0) {
+				while (GameDatas.instance.AlsoPlayData == null || GameDatas.instance.AlsoPlayData.Count == 0) {
 			
 			yield return null;
 	
@@ -152,7 +152,7 @@ public class PromoCaching : MonoBehaviour {
 			yield return null;
 		}
 
-		if (PromotionsManager.PromotionSequence == null && PromotionsManager.PromotionSequence.Count == 0) {
+		while (PromotionsManager.PromotionSequence == null || PromotionsManager.PromotionSequence.Count == 0) {
 			
 			yield return null;
 
@@ -223,7 +223,7 @@ public class PromoCaching : MonoBehaviour {
 			yield return null;
 		}
 		
-		if (PromotionsManager.UpsellSequence == null && PromotionsManager.UpsellSequence.Count == 0) {
+		while (PromotionsManager.UpsellSequence == null || PromotionsManager.UpsellSequence.Count == 0) {
 			
 			yield return null;
 			

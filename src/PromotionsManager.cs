@@ -870,10 +870,12 @@ public class PromotionsManager : MonoBehaviour
 
         if (EventButtonUtility.NetworkAvailable(true, "Please connect to the network and try again.", "OK"))
         {
-            // Here the network check only decides whether the pop-up closes.
+            // The pop-up closes and the purchase starts only when online.
             GameMethods.unloadAdditive("PromotionPopUp");
             RALVENIXGameConstants.isFloating = false;
             TimerUpdated = false;
+            RALVENIXGameConstants.IAP_COIN_TO_BE_ADDED = amount;
+            UnityIAPManager.instance.BuyProductID(promotedIAPID);
         }
         
         if (MainMenuScript.instance != null)

@@ -1,6 +1,7 @@
 // Style Diary: the level list, dressing the model, buying a locked item, submitting the look, the end screen (issue 6).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,22 +10,34 @@ using Xunit;
 [Collection("game")]
 public class DiaryTests
 {
-	// Boots offline, opens the Style Diary list and taps card k; returns what `show` printed.
-	static string Open(GameSession game, int card)
+	// Boots, opens the Style Diary list and taps card k; returns what `show` printed.
+	internal static string Open(GameSession game, int card)
 	{
 		return game.Run("wait 8", "tap MainMenuScript.onClickStyleDiary", "wait 1", "tap EventButtonUtility#" + card + ".clickedButton", "wait 2", "show");
 	}
 
 	// The k-th active component of a type (by its full name).
-	static dynamic Active(GameSession game, string type, int k)
+	internal static dynamic Active(GameSession game, string type, int k)
+	{
+		return All(game, type).ElementAt(k);
+	}
+
+	// The active components of a type, in scene order.
+	static IEnumerable<dynamic> All(GameSession game, string type)
 	{
 		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType(type));
 		return ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
-			.Select(go => get.Invoke(go, null)).Where(c => c != null).ElementAt(k);
+			.Select(go => get.Invoke(go, null)).Where(c => c != null);
+	}
+
+	// The thumbnails shown, by sprite, sorted.
+	static string Shown(GameSession game)
+	{
+		return string.Join(",", All(game, "ThumbnailScript").Select(t => (string)t.image.sprite.name).OrderBy(n => n));
 	}
 
 	// A tap on the thumbnail showing that sprite (the lists are shuffled): its Button's listeners, as the scripts added them.
-	static void TapThumbnail(GameSession game, string sprite)
+	internal static void TapThumbnail(GameSession game, string sprite)
 	{
 		int k = 0;
 		while (Active(game, "ThumbnailScript", k).image.sprite.name != sprite)
@@ -127,5 +140,37 @@ public class DiaryTests
 		game.Run("tap InGameScript.ShowNativePermissionPopup", "tap InGameScript.onclickCameraBtn", "wait 1");
 		string gallery = ((System.Collections.Generic.IReadOnlyDictionary<string, string>)game.Static("UnityEngine.EngineHost", "LastNotices"))["gallery"];
 		Assert.Matches(@"ITFS_Gallery/ITFS_[-\d_]+\.png$", gallery);
+	}
+
+	[Fact]
+	public void CategoryTabsShowTheShopAndClosetItemsAndClearAndRefuseTakeThemOff()
+	{
+		using GameSession game = new GameSession();
+		game.Call("UnityEngine.PlayerPrefs", "SetInt", "dress_5", 1);
+		Open(game, 2);
+		Assert.Equal("dress_thumb_1,dress_thumb_2", Shown(game));
+		game.Run("tap CanvasCategory#2.clickedButton");
+		Assert.Equal("dress_thumb_5", Shown(game));
+		TapThumbnail(game, "dress_thumb_5");
+		dynamic ingame = Active(game, "InGameScript", 0);
+		Assert.True(ingame.otherCategoryPanel.activeSelf);
+		game.Run("tap InGameScript.onClickOtherCategoryNO");
+		Assert.Null(ingame.dressSprite.sprite);
+		game.Run("tap CanvasOptions#3.clickedButton");
+		Assert.Equal("jewellery_thumb_3,jewellery_thumb_4", Shown(game));
+		TapThumbnail(game, "jewellery_thumb_3");
+		Assert.Equal("jewellery_3", ingame.jewellerySprite.sprite.name);
+		game.Run("tap InGameScript.ClearAccessory");
+		Assert.Null(ingame.jewellerySprite.sprite);
+	}
+
+	[Fact]
+	public void HomeOnTheEndScreenGoesBackToTheMainMenu()
+	{
+		using GameSession game = new GameSession();
+		Open(game, 2);
+		TapThumbnail(game, "dress_thumb_1");
+		Assert.Contains("scenes: ScoreScene", game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show"));
+		Assert.Contains("scenes: MainMenu (active: MainMenu)", game.Run("tap ScoreHandlerScript.onClickHome", "wait 2", "show"));
 	}
 }

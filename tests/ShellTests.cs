@@ -1,6 +1,7 @@
-// The shell around the game: language, sound, feedback, links, tutorial, privacy consent, back key (issue 14).
+// The shell around the game: language, sound, feedback, links, tutorial, privacy consent, back key, notifications, rate prompt (issue 14).
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -171,5 +172,63 @@ public class ShellTests
 		object holder = game.Call("UnityEngine.GameObject", "Find", "Sprites");
 		Assert.Equal(2, Member(Member(holder, "transform"), "childCount"));
 		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "sample1"));
+	}
+
+	[Fact]
+	public void RemindersFollowTheLanguageAnOpenedOneReachesThePreloaderAndTheFourthLevelEnablesPush()
+	{
+		string data;
+		using (GameSession game = new GameSession())
+		{
+			game.Run(Menu);
+			Assert.Equal("Go be the Stylist!", ((dynamic)game.Static("Prime31.EtceteraAndroid", "ScheduledNotifications"))[0].subtitle);
+			game.Run("tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Dropdown.set_value 1");
+			data = game.DataDir;
+		}
+		// The player opens the first reminder: the device starts the game from it.
+		File.WriteAllText(Path.Combine(data, "launch-notification.txt"), "dataForGA1");
+		using GameSession again = new GameSession(dataDir: data);
+		StringWriter log = new StringWriter();
+		again.FindType("UnityEngine.EngineHost").GetProperty("Log").SetValue(null, log);
+		again.Run("frames 5");
+		dynamic scheduled = again.Static("Prime31.EtceteraAndroid", "ScheduledNotifications");
+		Assert.Equal("Va être la styliste !", scheduled[0].subtitle);
+		Assert.Equal("Les gagnants sont déclarés. Es-tu l'élue ?", scheduled[1].tickerText);
+		Assert.Contains("notificationReceivedEvent(dataForGA1) to 1 handler(s)", log.ToString());
+		// LevelsPlayed 1; the list marks the two default-unlocked levels played (+2), so this level is the fourth.
+		again.Call("RALVENIXGameConstants", "set_LevelsPlayed", 1);
+		DiaryTests.Open(again, 2);
+		DiaryTests.TapThumbnail(again, "dress_thumb_1");
+		Assert.Equal(0, again.Static("PNSManager", "PNSActivated"));
+		Assert.False((bool)Member(again.Static("PNS", "instance"), "enabled"));
+		again.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3");
+		Assert.Equal(4, again.Static("RALVENIXGameConstants", "LevelsPlayed"));
+		Assert.Equal(1, again.Static("PNSManager", "PNSActivated"));
+		Assert.True((bool)Member(again.Static("PNS", "instance"), "enabled"));
+	}
+
+	[Fact]
+	public void RatePromptShowsFromTheThirdEndScreenOfTheDayOnceAndRateOpensTheStore()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		DiaryTests.Open(game, 2);
+		string[] ends = new string[4];
+		for (int i = 0; i < 4; i++)
+		{
+			DiaryTests.TapThumbnail(game, "dress_thumb_1");
+			ends[i] = game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
+			if (i == 2)
+			{
+				Assert.DoesNotContain("AppRateBox", game.Run("tap AppRaterHelper.onRemindLaterClick", "show"));
+			}
+			if (i < 3)
+			{
+				game.Run("tap ScoreHandlerScript.onClickReplay", "wait 2");
+			}
+		}
+		Assert.Equal(new[] { false, false, true, false }, ends.Select(end => end.Contains("ScoreHandler/AppRateBox")));
+		Assert.Contains("last url: " + game.Static("RALVENIXGameConstants", "AppRateURL"), game.Run("tap ScoreHandlerScript.onRateClick", "show"));
+		Assert.True((bool)game.Static("RALVENIXGameConstants", "RateUsDone"));
 	}
 }

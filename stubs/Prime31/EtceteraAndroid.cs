@@ -75,9 +75,20 @@ namespace Prime31
 			Debug.Log("Etcetera: notification " + requestCode + " cancelled" + (removed == 0 ? " (none scheduled)" : ""));
 		}
 
+		// The launch: when the player opened a notification, its extras are in <DataDir>/launch-notification.txt (the device's
+		// part, written by hand or by a test); they reach notificationReceivedEvent on a later frame, as the plug-in sends them.
 		public static void checkForNotifications()
 		{
-			Debug.Log("Etcetera: checkForNotifications (the app was not opened from a notification)");
+			string launch = Path.Combine(EngineHost.DataDir, "launch-notification.txt");
+			if (!File.Exists(launch))
+			{
+				Debug.Log("Etcetera: checkForNotifications (the app was not opened from a notification)");
+				return;
+			}
+			string extras = File.ReadAllText(launch).Trim();
+			File.Delete(launch);
+			Debug.Log("Etcetera: checkForNotifications: the app was opened from a notification with extras " + extras);
+			ServiceLater.Run(() => EtceteraAndroidManager.RaiseNotificationReceived(extras));
 		}
 
 		public static void shareImageWithNativeShareIntent(string pathToImage, string title)

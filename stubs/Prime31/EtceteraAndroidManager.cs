@@ -1,6 +1,6 @@
 // Stand-in for Prime31's EtceteraAndroidManager (plain): the static events the scripts subscribe to.
-#pragma warning disable 0067 // events the scripts subscribe to that the stand-in never raises
 using System;
+using UnityEngine;
 
 namespace Prime31
 {
@@ -8,6 +8,15 @@ namespace Prime31
 	{
 		public static event Action<string> notificationReceivedEvent;
 		public static event Action<string> alertButtonClickedEvent;
+
+		internal static void RaiseNotificationReceived(string extras)
+		{
+			Debug.Log("Etcetera: notificationReceivedEvent(" + extras + ") to " + (notificationReceivedEvent == null ? 0 : notificationReceivedEvent.GetInvocationList().Length) + " handler(s)");
+			if (notificationReceivedEvent != null)
+			{
+				notificationReceivedEvent(extras);
+			}
+		}
 
 		internal static void RaiseAlertButtonClicked(string buttonText)
 		{

@@ -1,5 +1,6 @@
 // Stand-in for the ThreadedWWW download plug-in: named queues of real downloads (through UnityEngine.Networking.NetworkSetting),
-// worked by ThreadedWWWManager's Update on the frame loop: one step a frame (start, then fetch), with pause, abort and a time-out check.
+// worked by ThreadedWWWManager's Update on the frame loop: one step a frame (start, then fetch), with pause, abort and a time-out check;
+// a download the server does not answer stays unfinished, as the plug-in would wait on it, until the queue is aborted.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,6 +29,8 @@ public class ThreadedWWW
 	public string text { get; private set; } = "";
 	internal bool isDone;
 	internal float progress;
+	// No answer (server down or unreachable, not an HTTP error): the plug-in would wait for it, so it never ends; its queue times out.
+	internal bool stalled;
 
 	ThreadedWWW(string url, string downloadFileName)
 	{
@@ -49,6 +52,12 @@ public class ThreadedWWW
 	internal void Download()
 	{
 		NetworkSetting.Response response = NetworkSetting.Send("GET", this.url, null, null, null);
+		if (response.isNetworkError && response.error != NetworkSetting.NoHostError)
+		{
+			Debug.Log("ThreadedWWW: GET " + this.url + " no answer (" + response.error + "), waiting");
+			this.stalled = true;
+			return;
+		}
 		if (response.error == null)
 		{
 			try
@@ -136,7 +145,15 @@ public class ThreadedWWWQueue
 			return;
 		}
 		ThreadedWWW www = this.current;
+		if (www.stalled)
+		{
+			return;
+		}
 		www.Download();
+		if (www.stalled)
+		{
+			return;
+		}
 		this.lastActivityTime = Time.time;
 		www.mainThreadDownloadHandler.Raise();
 	}

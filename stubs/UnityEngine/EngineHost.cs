@@ -122,6 +122,22 @@ namespace UnityEngine
 
 		internal static void RequestQuit() => QuitRequested = true;
 
+		// Runs the host's input (a tap) as Unity runs a button's listener, inside a frame: the scene loads and
+		// unloads it asks for happen at the end of the next frame, not at once.
+		public static void RunAsInput(Action action)
+		{
+			bool was = inFrame;
+			inFrame = true;
+			try
+			{
+				action();
+			}
+			finally
+			{
+				inFrame = was;
+			}
+		}
+
 		// One frame: Start, FixedUpdate, Update, Invokes, coroutines, LateUpdate, OnGUI, end-of-frame coroutines, scene loads, Destroys.
 		public static void Frame()
 		{

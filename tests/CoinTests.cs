@@ -1,0 +1,263 @@
+// Coins: unlocking modes, the coin store, in-game coin packs, offers, cross-promotion, level bonus (issue 9).
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+[Collection("game")]
+public class CoinTests
+{
+	// $4.99 struck through (coin pack 3's price, shown beside the offer's).
+	const string Struck = "$\u0336" + "4\u0336.\u03369\u03369\u0336";
+
+	static int Coins(GameSession game) => (int)game.Static("RALVENIXGameConstants", "coinBalance");
+
+	static void Approve(GameSession game) => game.Call("UnityEngine.Purchasing.StandardPurchasingModule", "ApproveNextPurchaseForTest");
+
+	static void Set(GameSession game, string type, string member, object value)
+	{
+		Type t = game.FindType(type);
+		if (t.GetProperty(member) is PropertyInfo property)
+		{
+			property.SetValue(null, value);
+		}
+		else
+		{
+			t.GetField(member).SetValue(null, value);
+		}
+	}
+
+	// What the game and the stand-ins log from now on (the billing stand-in says there what it declined).
+	static StringWriter Log(GameSession game)
+	{
+		StringWriter log = new StringWriter();
+		Set(game, "UnityEngine.EngineHost", "Log", log);
+		return log;
+	}
+
+	static StandInServer Server() => new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "coins-" + Guid.NewGuid().ToString("N")));
+
+	// A game on the stand-in server whose Remote Config carries one running upsell offer: coin pack 3 sold as "offers", two hours left.
+	static GameSession Online(StandInServer server)
+	{
+		GameSession game = new GameSession(server: server.Url);
+		string image = "https://cdn.stylegame.example/promotions/upsell/offer_1.png";
+		string offer = "{\"1\":{\"promoted_iap\":\"store_steal\",\"promoted_iap_id\":\"com.ralnovan.itfs.coinpack3\",\"promoted_iap_cost\":\"com.ralnovan.itfs.offers\",\"end_time\":\""
+			+ DateTime.Now.AddHours(2).ToString("yyyy-MM-dd HH:mm:ss") + "\",\"creative_url\":\"" + image + "\",\"store_creative_url\":\"" + image
+			+ "\",\"offer_button_creative_url\":\"" + image + "\",\"upsellyoyo_creative_url\":\"" + image + "\",\"ingame_offer_creative_url\":\"" + image + "\"}}";
+		Set(game, "PromotionsManager", "UpsellIAPData", offer);
+		return game;
+	}
+
+	// Style Diary level 3 opened and dressed with that thumbnail.
+	static void Dress(GameSession game, string sprite)
+	{
+		game.Run("wait 10", "tap MainMenuScript.onClickStyleDiary", "wait 1", "tap EventButtonUtility#2.clickedButton", "wait 2");
+		Tap(game, sprite);
+	}
+
+	// A tap on the active thumbnail showing that sprite (the lists are shuffled): its Button's listeners.
+	static void Tap(GameSession game, string sprite)
+	{
+		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes);
+		dynamic thumb = ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
+			.Select(go => get.MakeGenericMethod(game.FindType("ThumbnailScript")).Invoke(go, null)).First(c => c != null && c.image.sprite.name == sprite);
+		((dynamic)get.MakeGenericMethod(game.FindType("UnityEngine.UI.Button")).Invoke(thumb.gameObject, null)).onClick.Invoke();
+		game.Run("frames 5");
+	}
+
+	static string EndScreen(GameSession game)
+	{
+		Dress(game, "dress_thumb_1");
+		return game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
+	}
+
+	[Fact]
+	public void UnlockingStyleEventsTakesTheCostOnceAndRecordsIt()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		string popup = game.Run("wait 10", "tap MainMenuScript.onClickOnlineEvents", "show");
+		Assert.Contains("PopUp/unlockStyleEvent/styleEventUnlockCoin: You've 500 coins.\nYou need 500 coins to unlock Style Events!", popup);
+		Assert.Contains("scenes: OnlineEventsLists", game.Run("tap PopUp.onClickUnlockStyleEvent", "wait 2", "show"));
+		Assert.Equal(0, Coins(game));
+		Assert.Equal(1, game.Static("RALVENIXGameConstants", "multiPlayer_Unlocked"));
+		game.Run("tap OnlineEventsListsManager.Back", "wait 8");
+		Set(game, "RALVENIXGameConstants", "coinBalance", 700);
+		string again = game.Run("tap MainMenuScript.onClickOnlineEvents", "wait 2", "show");
+		Assert.Contains("scenes: OnlineEventsLists", again);
+		Assert.DoesNotContain("PopUp", again);
+		Assert.Equal(700, Coins(game));
+	}
+
+	[Fact]
+	public void TooFewCoinsShowTheAmountAndTakeNothing()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		game.Run("wait 10");
+		Set(game, "RALVENIXGameConstants", "coinBalance", 200);
+		string popup = game.Run("tap MainMenuScript.onClickOnlineEvents", "show");
+		Assert.Contains("PopUp/notEnoughCoin/notEnoughCoinText: You've 200 coins.\nYou need 500 coins to unlock this mode.", popup);
+		Assert.Contains("PopUp/notEnoughCoin/notEnoughCoinText", game.Run("tap PopUp.onClickUnlockStyleEvent", "wait 1", "show"));
+		Assert.Equal(200, Coins(game));
+		Assert.Equal(0, game.Static("RALVENIXGameConstants", "multiPlayer_Unlocked"));
+	}
+
+	[Fact]
+	public void StoreListsThePacksInOrderWithTheRunningOfferAndBillingDeclines()
+	{
+		using StandInServer server = Server();
+		using GameSession game = Online(server);
+		game.Run("wait 10");
+		Set(game, "RALVENIXGameConstants", "StoreOrderData", "store_steal,store_budget,store_noads");
+		string store = game.Run("tap MainMenuScript.openStore", "wait 1", "show");
+		Assert.Contains("otherPacks/slot_steal/coins: 30,000\n  StoreShuffle/MainHolder/otherPacks/slot_steal/price: $4.99", store.Replace("\r", ""));
+		Assert.Contains("otherPacks/slot_budget/coins: 5,000", store);
+		Assert.DoesNotContain("slot_bargain", store);
+		Assert.Contains("Store/removeAd/LocalizedPrizeRemoveAd: $2.99", store);
+		Assert.Contains("special_offer/specialPack: 30000", store);
+		Assert.Contains("special_offer/offer_price: $1.99", store);
+		Assert.Contains("special_offer/actual_price: " + Struck, store);
+		Assert.Matches(@"special_offer/timerText: 01:5\d:\d\d", store);
+		dynamic shuffle = game.Static("StoreShuffle", "instance");
+		Assert.Equal(0f, shuffle.slot_steal.anchoredPosition.y);
+		Assert.Equal(-200f, shuffle.slot_budget.anchoredPosition.y);
+		Assert.Contains("Store/coinText: 500", game.Run("tap Store.buyProduct 3", "show"));
+		Assert.Equal(500, Coins(game));
+	}
+
+	[Fact]
+	public void ADeclinedPurchaseChangesNothing()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		game.Run("wait 10", "tap MainMenuScript.openStore", "wait 1");
+		StringWriter log = Log(game);
+		game.Run("tap Store.buyProduct 1", "tap Store.BuyNoAds");
+		Assert.Contains("purchase of com.ralnovan.itfs.coinpack1 failed: PaymentDeclined", log.ToString());
+		Assert.Contains("purchase of com.ralnovan.itfs.removeads failed: PaymentDeclined", log.ToString());
+		Assert.Equal(500, Coins(game));
+		Assert.Equal(0, game.Static("RALVENIXGameConstants", "BUYCOUNTER"));
+		Assert.Equal(0, game.Static("RALVENIXGameConstants", "IAP_COIN_TO_BE_ADDED"));
+		Assert.False((bool)game.Static("RALVENIXGameConstants", "removeAds"));
+		Assert.Contains("Store/removeAd/LocalizedPrizeRemoveAd: $2.99", game.Run("show"));
+	}
+
+	[Fact]
+	public void AnApprovedPurchaseAddsTheCoinsAndRemovesAdsOnce()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		game.Run("wait 10", "tap MainMenuScript.openStore", "wait 1");
+		Approve(game);
+		string store = game.Run("tap Store.buyProduct 3", "show");
+		Assert.Contains("Store/coinText: 30500", store);
+		Assert.Contains("Store/removeAd/LocalizedPrizeRemoveAd: Purchased", store);
+		Assert.True((bool)game.Static("RALVENIXGameConstants", "removeAds"));
+		Assert.Equal(1000, game.Static("RALVENIXGameConstants", "GracePlay"));
+		game.Run("tap Store.buyProduct 1");
+		Assert.Equal(30500, Coins(game));
+	}
+
+	[Fact]
+	public void TheInGameTrayListsItsPacksAndBuysThroughBilling()
+	{
+		using StandInServer server = Server();
+		using GameSession game = Online(server);
+		Dress(game, "dress_thumb_1");
+		Set(game, "RALVENIXGameConstants", "coinBalance", 50);
+		Tap(game, "dress_thumb_2");
+		string tray = game.Run("show");
+		int[] at = new[] { "store_budget/coinPack: 5,000", "store_bargain/coinPack: 12,000", "store_steal/coinPack: 30,000", "store_hotdeal/coinPack: 100,000" }.Select(p => tray.IndexOf(p)).ToArray();
+		Assert.True(at[0] > 0 && at[0] < at[1] && at[1] < at[2] && at[2] < at[3], tray);
+		Assert.Contains("store_bargain/LocalizedCoinPackPrize: $1.99", tray);
+		game.Run("tap CoinPackHandler#1.buyProduct");
+		Assert.Equal(50, Coins(game));
+		Approve(game);
+		Assert.Contains("InGame/totalCoinText: 12050", game.Run("tap CoinPackHandler#1.buyProduct", "show"));
+	}
+
+	[Fact]
+	public void ThePromotionPopupShowsTheRunningOfferAndBuysThroughBilling()
+	{
+		using StandInServer server = Server();
+		using GameSession game = Online(server);
+		string popup = game.Run("wait 10", "tap MainMenuScript.openUpsellPopup", "wait 1", "show");
+		Assert.Contains("multipleUpsellOffers_panel/offer1/offer_price: $1.99", popup);
+		Assert.Contains("multipleUpsellOffers_panel/offer1/actual_price: " + Struck, popup);
+		Assert.Matches(@"multipleUpsellOffers_panel/offer1/time: 01:5\d:\d\d", popup);
+		dynamic promo = game.Static("PromotionsManager", "instance");
+		StringWriter log = Log(game);
+		promo.BuySpecialOffer(promo.multipleOfferImage[0].gameObject);
+		Assert.Contains("purchase of com.ralnovan.itfs.offers failed: PaymentDeclined", log.ToString());
+		Assert.Equal(500, Coins(game));
+		Approve(game);
+		promo.BuySpecialOffer(promo.multipleOfferImage[0].gameObject);
+		Assert.Contains("MainMenu/totalCoinMainMenu: 30500", game.Run("frames 2", "show"));
+		Assert.Equal(1000, game.Static("RALVENIXGameConstants", "GracePlay"));
+		game.Run("tap PromotionsManager.BuyUpsellOffer");
+		Assert.Contains("purchase of com.ralnovan.itfs.coinpack3 failed: PaymentDeclined", log.ToString());
+	}
+
+	[Fact]
+	public void TheEndScreenOffersInRotationAndPromotesAfterTheImpressions()
+	{
+		using StandInServer server = Server();
+		using GameSession game = Online(server);
+		Set(game, "AlsoPlayManager", "EndScreenCounter", 1);
+		string end = EndScreen(game);
+		Assert.Contains("offerSinglePlayer/offline_offer_price: $1.99", end);
+		Assert.Contains("offerSinglePlayer/offline_actual_price: " + Struck, end);
+		Assert.Matches(@"offerSinglePlayer/timerTextOffline: 01:5\d:\d\d", end);
+		StringWriter log = Log(game);
+		game.Run("tap EndScreenOffer.buyProduct");
+		Assert.Contains("purchase of com.ralnovan.itfs.offers failed: PaymentDeclined", log.ToString());
+		Assert.Equal(512, Coins(game));
+		Set(game, "PromotionsManager", "IngameImpressionCounter", 4);
+		game.Call("PromoCaching", "incrementPromoCounter");
+		string promo = game.Run("wait 1", "show");
+		Assert.Contains("PromotionsManager/iap_panel/IAPCOIN: 1000000", promo);
+		Assert.Contains("PromotionsManager/iap_panel/IAPPRIZE: $49.99", promo);
+		game.Run("tap PromotionsManager.BuyPromotionOffer");
+		Assert.Contains("purchase of com.ralnovan.itfs.coinpack6 failed: PaymentDeclined", log.ToString());
+		Assert.Equal(512, Coins(game));
+	}
+
+	[Fact]
+	public void CrossPromotionShowsTheCachedBannerAndOpensItsStoreUrl()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		EndScreen(game);
+		dynamic also = game.Static("AlsoPlayManager", "instance");
+		Assert.Equal(64, also.AlsoPlayRawImage_SinglePlayer.texture.width);
+		Assert.True(File.Exists(Path.Combine(game.DataDir, "persistent", "alsoplay_1.alsoplay")));
+		Assert.Contains("last url: https://www.stylegame.example/games/1", game.Run("tap AlsoPlayManager.openPromotedApp", "show"));
+	}
+
+	[Fact]
+	public void OfflineTheEndScreenShowsTheBundledBanner()
+	{
+		using GameSession game = new GameSession();
+		EndScreen(game);
+		dynamic also = game.Static("AlsoPlayManager", "instance");
+		Assert.Equal("fd_in_intfs_android_offline", also.campaign);
+		Assert.Equal(-1, game.Static("AlsoPlayManager", "AlsoPlayCounter"));
+	}
+
+	[Fact]
+	public void TheLevelBonusAddsItsCoinsAndRaisesTheNextBonus()
+	{
+		using GameSession game = new GameSession();
+		Set(game, "RALVENIXGameConstants", "multiPlayer_Unlocked", 1);
+		Dress(game, "dress_thumb_1");
+		Set(game, "RALVENIXGameConstants", "LevelsPlayed", 4);
+		string end = game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
+		Assert.Matches(@"PopUp/levelBonus/BonusCoinText: [^\n]*\n[^\n]* 50 coins", end);
+		Assert.Contains("ScoreHandler/totalCoin: 562", game.Run("tap PopUp.getBonus", "wait 1", "show"));
+		Assert.Equal(60, game.Static("RALVENIXGameConstants", "LevelBonus"));
+	}
+}

@@ -1,0 +1,139 @@
+// Content packs (issue 13): download on start, the pack items in the shop, a pack that fails.
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+[Collection("game")]
+public class PackTests
+{
+	[Fact]
+	public void FirstOnlineStartDownloadsThePacksAndTheSecondDownloadsNothing()
+	{
+		string state = Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N"));
+		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), state);
+		string thumb, data;
+		using (GameSession first = new GameSession(server.Url))
+		{
+			first.Run("wait 8");
+			data = first.DataDir;
+			thumb = Path.Combine(data, "persistent", "DownloadedAssets", "dress_thumb", "dress_thumb_8.png.bytes");
+			Assert.True(File.Exists(thumb));
+			Assert.True((bool)first.Static("AssetDownloadHelper", "assetsDownloaded"));
+			string prefs = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(Path.Combine(data, "prefs.json")), @"\s", "");
+			Assert.Contains("\"allAssets_v1_status\":{\"int\":2}", prefs);
+			Assert.Contains("\"allAssets_v2_status\":{\"int\":2}", prefs);
+		}
+		File.Delete(thumb);
+		using GameSession second = new GameSession(server.Url, data);
+		second.Run("wait 8");
+		Assert.False(File.Exists(thumb));
+		Assert.True((bool)second.Static("AssetDownloadHelper", "assetsDownloaded"));
+	}
+
+	[Fact]
+	public void APackThatFailsStaysNotDownloadedAndIsFetchedOnTheNextStart()
+	{
+		string content = Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(content, "content"));
+		File.WriteAllText(Path.Combine(content, "content", "allAssets_v2.zip"), "not a zip");
+		string data;
+		using (StandInServer broken = new StandInServer(Program.FreePort(), content, Path.Combine(content, "state")))
+		using (GameSession first = new GameSession(broken.Url))
+		{
+			first.Run("wait 8");
+			data = first.DataDir;
+			Assert.Equal(0, PackStatus(first, 2));
+		}
+		string state = Path.Combine(content, "good");
+		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), state);
+		using GameSession second = new GameSession(server.Url, data);
+		second.Run("wait 8");
+		Assert.Equal(2, PackStatus(second, 2));
+		Assert.True(File.Exists(Path.Combine(data, "persistent", "DownloadedAssets", "top", "top_8.png.bytes")));
+	}
+
+	[Fact]
+	public void TheShopListsThePackItemsWithTheirDownloadedThumbnails()
+	{
+		using (GameSession offline = new GameSession())
+		{
+			offline.Run(Open.Split('\n'));
+			Assert.NotNull(offline.Call("UnityEngine.GameObject", "Find", "downloadButton(Clone)"));
+			Assert.DoesNotContain("swim_thumb_7", Thumbs(offline));
+		}
+		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N")));
+		using GameSession game = new GameSession(server.Url);
+		game.Run(Open.Split('\n'));
+		Assert.Contains("swim_thumb_4,swim_thumb_7,swim_thumb_8", Thumbs(game));
+		Assert.Null(game.Call("UnityEngine.GameObject", "Find", "downloadButton(Clone)"));
+	}
+
+	[Fact]
+	public void TheGamesDownloadButtonDownloadsThePacksWithProgressAndReturnsToTheGameWithTheNewItems()
+	{
+		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N")));
+		using GameSession game = new GameSession();
+		game.Run(Open.Split('\n'));
+		Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
+		PressDownload(game);
+		Assert.Contains("Loading...1/2", game.Run("frames 2", "show"));
+		Assert.DoesNotContain("PopUp", game.Run("wait 1", "show"));
+		Assert.Contains("swim_thumb_4,swim_thumb_7,swim_thumb_8", Thumbs(game));
+		Assert.Null(game.Call("UnityEngine.GameObject", "Find", "downloadButton(Clone)"));
+	}
+
+	[Fact]
+	public void AServerThatStopsMidwayGivesTheTimeoutPopupWithTipsMeanwhileAndThePackStaysNotDownloaded()
+	{
+		StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N")));
+		using GameSession game = new GameSession();
+		game.Run(Open.Split('\n'));
+		Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
+		PressDownload(game);
+		game.Run("frames 3");
+		server.Dispose();
+		string waiting = game.Run("wait 5", "show");
+		Assert.Contains("Loading...2/2", waiting);
+		Assert.Matches(@"LoadingAssetsTextDisplay/tip: Tip: \w", waiting);
+		Assert.DoesNotContain("PopUp/downloadTimeout", waiting);
+		Assert.Contains("PopUp/downloadTimeout", game.Run("wait 16", "show"));
+		Assert.Equal((2, 0), (PackStatus(game, 1), PackStatus(game, 2)));
+		Assert.False((bool)game.Static("AssetDownloadHelper", "assetsDownloaded"));
+	}
+
+	[Fact]
+	public void TooLittleFreeSpaceShowsNotEnoughSpaceAndKeepsThePacksNotDownloaded()
+	{
+		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N")));
+		using GameSession game = new GameSession(server.Url);
+		game.Call("SimpleDiskUtils.DiskUtils", "SetFreeSpaceForTest", 23);
+		Assert.Contains("PopUp/NotEnoughSpace", game.Run("wait 3", "show"));
+		Assert.Equal(0, PackStatus(game, 1) + PackStatus(game, 2));
+		Assert.False(Directory.Exists(Path.Combine(game.DataDir, "persistent", "DownloadedAssets", "top")));
+	}
+
+	private const string Open = "wait 8\ntap MainMenuScript.onClickStyleDiary\nwait 1\ntap EventButtonUtility#0.clickedButton\nwait 2";
+
+	// Presses the download button the shop shows without the packs.
+	private static void PressDownload(GameSession game)
+	{
+		object button = game.Call("UnityEngine.GameObject", "Find", "downloadButton(Clone)");
+		System.Reflection.MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType("UnityEngine.UI.Button"));
+		((dynamic)get.Invoke(button, null)).onClick.Invoke();
+	}
+
+	private static string Thumbs(GameSession game)
+	{
+		System.Reflection.MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType("ThumbnailScript"));
+		return string.Join(",", ((System.Collections.IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
+			.Select(go => (dynamic)get.Invoke(go, null)).Where(c => c != null).Select(c => (string)c.image.sprite?.name).OrderBy(n => n));
+	}
+
+	private static int PackStatus(GameSession game, int pack)
+	{
+		string prefs = File.ReadAllText(Path.Combine(game.DataDir, "prefs.json"));
+		int at = prefs.IndexOf("\"allAssets_v" + pack + "_status\"");
+		return at < 0 ? 0 : int.Parse(System.Text.RegularExpressions.Regex.Match(prefs.Substring(at), @"""int"":\s*(\d+)").Groups[1].Value);
+	}
+}
