@@ -114,6 +114,12 @@ public class StandInServer : IDisposable
 			Reply(context, 200, "application/zip", ContentPack(int.Parse(pack.Groups[1].Value)));
 			return;
 		}
+		if (path.Contains("/promotions/") && path.EndsWith(".png") && !File.Exists(file))
+		{
+			// Promotion art, made on request: a blank placeholder.
+			Reply(context, 200, "image/png", BlankPng);
+			return;
+		}
 		if (file.StartsWith(Path.GetFullPath(ContentDir)) && File.Exists(file))
 		{
 			Reply(context, 200, "application/octet-stream", File.ReadAllBytes(file));
