@@ -71,7 +71,7 @@ public static class Commands
 		return !EngineHost.QuitRequested;
 	}
 
-	/// <summary>Type[#k].method [args]: calls a public method of the k-th (from 0) active component of that type.</summary>
+	/// <summary>Type[#k].method [args]: calls a public method of the k-th (from 0) active component of that type; Type[#k].onClick presses the Button on its object.</summary>
 	public static void Tap(string spec, TextWriter output)
 	{
 		string[] parts = spec.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
@@ -96,6 +96,12 @@ public static class Commands
 		string[] args = parts.Length > 1 ? parts[1].Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
 		MethodInfo method = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
 			.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Count(p => !p.HasDefaultValue) <= args.Length && m.GetParameters().Length >= args.Length);
+		if (method == null && methodName == "onClick" && component.GetComponent<Button>() != null)
+		{
+			// The object's own Button, pressed (its listeners may be private, as the shop thumbnails' are).
+			EngineHost.RunAsInput(() => component.GetComponent<Button>().onClick.Invoke());
+			return;
+		}
 		if (method == null)
 		{
 			output.WriteLine("tap: " + typeName + " has no public method " + methodName + " taking " + args.Length + " argument(s)");
