@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -171,8 +172,8 @@ public class AssetDownloadHelper : MonoBehaviour
 
 				DownloadAllAssets();
 			}
-            // insdie if new version of files are aavailble then download the files
-            else if (GetPackStatus(RALVENIXGameConstants.AssetUploadedVersion) != IS_DOWNLOADED)
+            // insdie if new version of files are aavailble, or an earlier pack failed, then download the files
+            else if (Enumerable.Range(1, RALVENIXGameConstants.AssetUploadedVersion).Any(i => GetPackStatus(i) != IS_DOWNLOADED))
 			{
 				DownloadAllAssets();
 			}
@@ -387,8 +388,8 @@ public class AssetDownloadHelper : MonoBehaviour
 					}
 				});
 
-				//end process after all assets are loaded
-				if (packIndex >= RALVENIXGameConstants.AssetUploadedVersion)
+				//end process after all assets are loaded: on the last pack still missing
+				if (!Enumerable.Range(packIndex + 1, RALVENIXGameConstants.AssetUploadedVersion - packIndex).Any(i => GetPackStatus(i) != IS_DOWNLOADED))
 				{
 					www.mainThreadDownloadHandler.OnDownloadComplete += changeScene;
 				}

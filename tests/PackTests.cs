@@ -32,25 +32,27 @@ public class PackTests
 	}
 
 	[Fact]
-	public void APackThatFailsStaysNotDownloadedAndIsFetchedOnTheNextStart()
+	public void AnEarlierPackThatFailsStaysNotDownloadedAndIsFetchedOnTheNextStart()
 	{
 		string content = Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Path.Combine(content, "content"));
-		File.WriteAllText(Path.Combine(content, "content", "allAssets_v2.zip"), "not a zip");
+		File.WriteAllText(Path.Combine(content, "content", "allAssets_v1.zip"), "not a zip");
 		string data;
 		using (StandInServer broken = new StandInServer(Program.FreePort(), content, Path.Combine(content, "state")))
 		using (GameSession first = new GameSession(broken.Url))
 		{
 			first.Run("wait 8");
 			data = first.DataDir;
-			Assert.Equal(0, PackStatus(first, 2));
+			Assert.Equal(0, PackStatus(first, 1));
+			Assert.Equal(2, PackStatus(first, 2));
 		}
 		string state = Path.Combine(content, "good");
 		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), state);
 		using GameSession second = new GameSession(server.Url, data);
 		second.Run("wait 8");
-		Assert.Equal(2, PackStatus(second, 2));
-		Assert.True(File.Exists(Path.Combine(data, "persistent", "DownloadedAssets", "top", "top_8.png.bytes")));
+		Assert.Equal(2, PackStatus(second, 1));
+		Assert.True(File.Exists(Path.Combine(data, "persistent", "DownloadedAssets", "top", "top_7.png.bytes")));
+		Assert.True((bool)second.Static("AssetDownloadHelper", "assetsDownloaded"));
 	}
 
 	[Fact]
