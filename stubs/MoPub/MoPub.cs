@@ -106,11 +106,3 @@ public class MoPub : MoPubAndroid
 {
 }
 
-// The name MainMenuScript compares the consent status with.
-public static class MPAndroid
-{
-	public static class Consent
-	{
-		public const MoPubBase.Consent.Status Unknown = MoPubBase.Consent.Status.Unknown;
-	}
-}

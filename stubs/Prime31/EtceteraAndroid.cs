@@ -20,7 +20,6 @@ namespace Prime31
 
 		public static readonly List<Notification> ScheduledNotifications = new List<Notification>();
 		public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();
-		public static string[] AlertButtons;
 		public static string ProgressDialog;
 
 		public static void showToast(string text, bool displayAsLongToast)
@@ -30,21 +29,7 @@ namespace Prime31
 
 		public static void showAlert(string title, string message, string positiveButton)
 		{
-			AlertButtons = new string[] { positiveButton };
 			EngineHost.Notice("alert", title + " | " + message + " | [" + positiveButton + "]");
-		}
-
-		// Host/test side: the player presses a button of the alert on screen.
-		public static void PressAlertButton(string buttonText)
-		{
-			if (AlertButtons == null || Array.IndexOf(AlertButtons, buttonText) < 0)
-			{
-				Debug.LogWarning("Etcetera: no alert with a button \"" + buttonText + "\" is shown");
-				return;
-			}
-			AlertButtons = null;
-			Debug.Log("Etcetera: alert button pressed: " + buttonText);
-			EtceteraAndroidManager.RaiseAlertButtonClicked(buttonText);
 		}
 
 		public static void showProgressDialog(string title, string message)

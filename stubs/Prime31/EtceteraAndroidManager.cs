@@ -7,7 +7,6 @@ namespace Prime31
 	public static class EtceteraAndroidManager
 	{
 		public static event Action<string> notificationReceivedEvent;
-		public static event Action<string> alertButtonClickedEvent;
 
 		internal static void RaiseNotificationReceived(string extras)
 		{
@@ -15,14 +14,6 @@ namespace Prime31
 			if (notificationReceivedEvent != null)
 			{
 				notificationReceivedEvent(extras);
-			}
-		}
-
-		internal static void RaiseAlertButtonClicked(string buttonText)
-		{
-			if (alertButtonClickedEvent != null)
-			{
-				alertButtonClickedEvent(buttonText);
 			}
 		}
 	}

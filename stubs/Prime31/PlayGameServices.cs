@@ -13,9 +13,9 @@ namespace Prime31
 			playerId = "player1",
 			name = "Local Player",
 			title = "",
-			avatarUrl = "http://127.0.0.1/avatars/player1.png",
+			avatarUrl = "https://avatars.playgames.example/avatars/player1.png",
 			avatarUri = "content://avatars/player1.png",
-			avatarUrlHiRes = "http://127.0.0.1/avatars/player1_hires.png",
+			avatarUrlHiRes = "https://avatars.playgames.example/avatars/player1_hires.png",
 			avatarUriHiRes = "content://avatars/player1_hires.png"
 		};
 		static bool signedIn;

@@ -43,7 +43,5 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled => this.enabledValue && this.go != null && this.go.activeInHierarchy;
 	}
 }

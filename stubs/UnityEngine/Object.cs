@@ -9,8 +9,6 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int nextId;
-		int id = ++nextId;
 		string objName = "";
 		internal bool destroyed;
 		internal bool markedForDestroy;
@@ -35,8 +33,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public int GetInstanceID() => this.id;
 
 		internal static bool Alive(Object o) => (object)o != null && !o.destroyed;
 
@@ -109,7 +105,6 @@ namespace UnityEngine
 			if (src == null)
 			{
 				Object copy = (Object)original.MemberwiseClone();
-				copy.id = ++nextId;
 				copy.objName = original.objName + "(Clone)";
 				return copy;
 			}

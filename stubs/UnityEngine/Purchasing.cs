@@ -73,7 +73,6 @@ namespace UnityEngine.Purchasing
 		public bool availableToPurchase { get; internal set; }
 		public ProductMetadata metadata { get; private set; }
 		public string transactionID { get; internal set; }
-		public bool hasReceipt { get { return this.receipt != null; } }
 		public string receipt { get; internal set; }
 
 		internal Product(string id, ProductType type, bool available)
