@@ -1,5 +1,4 @@
 // Boot to the main menu: Preloader, Intro, MainMenu (issue "Boot to the main menu").
-using System;
 using System.IO;
 using Xunit;
 
@@ -23,7 +22,7 @@ public class BootTests
 	[Fact]
 	public void OnlineBootFetchesTheClockAndTuningKeptForTheNextOfflineStart()
 	{
-		string content = Path.Combine(Path.GetTempPath(), "content-" + Guid.NewGuid().ToString("N"));
+		string content = TempDir();
 		CopyFolder(StandInServer.DefaultContentDir(), content);
 		string tuning = Path.Combine(content, "data", "locked_item_coin.json");
 		File.WriteAllText(tuning, File.ReadAllText(tuning).Replace("\"version\": 2", "\"version\": 5").Replace("\"dress_2\": {\"coins\": \"100\"}", "\"dress_2\": {\"coins\": \"150\"}"));
@@ -32,7 +31,7 @@ public class BootTests
 		using (GameSession online = new GameSession(server.Url))
 		{
 			Assert.Contains("scenes: Intro", online.Run("wait 2", "show"));
-			Assert.False((bool)Field(online.Static("DateMaster", "instance"), "isErrorConnect"));
+			Assert.False((bool)Member(online.Static("DateMaster", "instance"), "isErrorConnect"));
 			Assert.Equal(5f, online.Static("RALVENIXGameConstants", "LockItemCoinDataVersion"));
 			Assert.Equal(1, online.Static("RALVENIXGameConstants", "sessionCount"));
 			data = online.DataDir;
@@ -40,7 +39,7 @@ public class BootTests
 		using GameSession offline = new GameSession(dataDir: data);
 		offline.Run("wait 2");
 		Assert.Equal(2, offline.Static("RALVENIXGameConstants", "sessionCount"));
-		Assert.Equal("\"150\"", Field(offline.Static("GameDatas", "instance"), "itemCoinage").ToString().Split("dress_2")[1].Split(':')[2].Split('}')[0]);
+		Assert.Equal("\"150\"", Member(offline.Static("GameDatas", "instance"), "itemCoinage").ToString().Split("dress_2")[1].Split(':')[2].Split('}')[0]);
 	}
 
 	[Fact]
@@ -63,11 +62,6 @@ public class BootTests
 		Assert.Null(game.Call("UnityEngine.GameObject", "Find", "exitPanel"));
 		game.Run("tap IntroScript.yesExit");
 		Assert.True((bool)game.Static("UnityEngine.EngineHost", "QuitRequested"));
-	}
-
-	private static object Field(object target, string name)
-	{
-		return target.GetType().GetField(name).GetValue(target);
 	}
 
 	private static void CopyFolder(string from, string to)

@@ -10,11 +10,6 @@ using Xunit;
 [Collection("game")]
 public class CloudTests
 {
-	private static void Set(GameSession game, string type, string field, object value)
-	{
-		game.FindType(type).GetField(field).SetValue(null, value);
-	}
-
 	// What the stand-in's cloud holds: the game values of snapshot INTFS under a data folder.
 	private static Dictionary<string, object> Snapshot(string dataDir)
 	{
@@ -24,24 +19,12 @@ public class CloudTests
 #pragma warning restore SYSLIB0011
 	}
 
-	// The Style Diary's third level styled with a dress and sent to the client (as the Style Diary tests do it).
-	private static string PlayLevel(GameSession game)
-	{
-		game.Run("wait 8", "tap MainMenuScript.onClickStyleDiary", "wait 1", "tap EventButtonUtility#2.clickedButton", "wait 2");
-		Type button = game.FindType("UnityEngine.UI.Button"), thumb = game.FindType("ThumbnailScript");
-		System.Reflection.MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(thumb);
-		dynamic dress = ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
-			.Select(go => (dynamic)get.Invoke(go, null)).First(t => t != null && t.image.sprite.name == "dress_thumb_1");
-		((dynamic)get.GetGenericMethodDefinition().MakeGenericMethod(button).Invoke(dress.gameObject, null)).onClick.Invoke();
-		return game.Run("frames 5", "tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
-	}
-
 	// A played game saved to the cloud: 3 levels, 100500 coins, dress_2 bought.
 	private static string PlayedCloud()
 	{
 		using GameSession game = new GameSession();
 		game.Run("wait 20", "tap MainMenuScript.CheatCoins");
-		game.FindType("RALVENIXGameConstants").GetProperty("LevelsPlayed").SetValue(null, 3);
+		Set(game, "RALVENIXGameConstants", "LevelsPlayed", 3);
 		game.Call("RALVENIXGameConstants", "UpdateItemOnCloud", "dress_2");
 		game.Run("tap GameSave.SaveAll");
 		return game.DataDir;
@@ -50,7 +33,7 @@ public class CloudTests
 	// A new start on a fresh data folder that shares the cloud of another.
 	private static GameSession FreshWithCloud(string from)
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		string dir = TempDir();
 		Directory.CreateDirectory(Path.Combine(dir, "cloud"));
 		File.Copy(Path.Combine(from, "cloud", "INTFS"), Path.Combine(dir, "cloud", "INTFS"));
 		return new GameSession(dataDir: dir);
@@ -58,8 +41,7 @@ public class CloudTests
 
 	private static bool Unlocked(GameSession game, string item)
 	{
-		object datas = game.Static("GameDatas", "instance");
-		IEnumerable dresses = (IEnumerable)datas.GetType().GetField("dresses").GetValue(datas);
+		IEnumerable dresses = (IEnumerable)Member(Datas(game), "dresses");
 		return dresses.Cast<dynamic>().First(d => d.scoreMap == item).lockState == "unlocked";
 	}
 
@@ -71,7 +53,7 @@ public class CloudTests
 	[Fact]
 	public void SignInFromSettingsKeepsThePlayer()
 	{
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "srv-" + Guid.NewGuid().ToString("N")));
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", true);
 		game.Run("wait 20");
@@ -88,7 +70,7 @@ public class CloudTests
 	public void SubmittingALookRecordsAnAchievement()
 	{
 		using GameSession game = new GameSession();
-		Assert.Contains("scenes: ScoreScene", PlayLevel(game));
+		Assert.Contains("scenes: ScoreScene", EndScreen(game));
 		Assert.Contains("achievement_vote_first_time", (IEnumerable<string>)game.Static("Prime31.PlayGameServices", "UnlockedAchievements"));
 	}
 
@@ -96,14 +78,14 @@ public class CloudTests
 	public void SaveAfterALevelIsFoundOnAFreshStart()
 	{
 		using GameSession played = new GameSession();
-		Assert.Contains("totalCoin: 512", PlayLevel(played));
+		Assert.Contains("totalCoin: 512", EndScreen(played));
 		Dictionary<string, object> cloud = Snapshot(played.DataDir);
 		Assert.Equal(3, cloud["LevelsPlayed"]);
 		Assert.Equal(512, cloud["coinBalance"]);
 		using GameSession fresh = FreshWithCloud(played.DataDir);
 		fresh.Run("wait 20");
 		object save = fresh.Static("GameSave", "instance");
-		dynamic found = save.GetType().GetField("dataFromCloud").GetValue(save);
+		dynamic found = Member(save, "dataFromCloud");
 		Assert.Equal(3, found.gameValues["LevelsPlayed"]);
 	}
 
@@ -114,7 +96,7 @@ public class CloudTests
 		{
 			Assert.Contains("last toast: No Internet Connection", offline.Run("wait 20", "tap MainMenuScript.showAchievements", "show"));
 		}
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "srv-" + Guid.NewGuid().ToString("N")));
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", true);
 		game.Run("wait 20");
@@ -132,13 +114,7 @@ public class CloudTests
 		game.Run("wait 20");
 		game.Call("UnityEngine.SceneManagement.SceneManager", "LoadScene", "AndroidCloudSaveDemo", Type.Missing);
 		game.Run("frames 3");
-		Type input = game.FindType("UnityEngine.UI.InputField");
-		void Enter(string field, string text)
-		{
-			object go = game.Call("UnityEngine.GameObject", "Find", field);
-			object component = go.GetType().GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(input).Invoke(go, null);
-			input.GetProperty("text").SetValue(component, text);
-		}
+		void Enter(string field, string text) => Get(game, game.Call("UnityEngine.GameObject", "Find", field), "UnityEngine.UI.InputField").text = text;
 		Enter("input_Int01", "42");
 		Enter("input_String01", "hello");
 		game.Run("tap AndroidCloudSaveDemoScript.SetInt01", "tap AndroidCloudSaveDemoScript.SetString01", "tap AndroidCloudSaveDemoScript.Save");
@@ -194,13 +170,13 @@ public class CloudTests
 	{
 		using GameSession game = new GameSession();
 		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", true);
-		Assert.Contains("scenes: ScoreScene", PlayLevel(game));
+		Assert.Contains("scenes: ScoreScene", EndScreen(game));
 		Assert.DoesNotContain("SignInPrompt", game.Run("show"));
-		object datas = game.Static("GameDatas", "instance");
-		datas.GetType().GetField("contestId").SetValue(datas, 4);
+		dynamic datas = Datas(game);
+		datas.contestId = 4;
 		Assert.Contains("SignInPrompt/cloudText: Sign in with Google Play Games", game.Run("tap googleCloudAlert.showSignInAlert", "show"));
 		game.Run("tap googleCloudAlert.CloseAlert");
-		datas.GetType().GetField("contestId").SetValue(datas, 9);
+		datas.contestId = 9;
 		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", false);
 		game.Call("GooglePlus", "SignIn");
 		game.Run("frames 3");

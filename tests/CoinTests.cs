@@ -1,9 +1,7 @@
 // Coins: unlocking modes, the coin store, in-game coin packs, offers, cross-promotion, level bonus (issue 9).
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 [Collection("game")]
@@ -12,32 +10,7 @@ public class CoinTests
 	// $4.99 struck through (coin pack 3's price, shown beside the offer's).
 	const string Struck = "$\u0336" + "4\u0336.\u03369\u03369\u0336";
 
-	static int Coins(GameSession game) => (int)game.Static("RALVENIXGameConstants", "coinBalance");
-
 	static void Approve(GameSession game) => game.Call("UnityEngine.Purchasing.StandardPurchasingModule", "ApproveNextPurchaseForTest");
-
-	static void Set(GameSession game, string type, string member, object value)
-	{
-		Type t = game.FindType(type);
-		if (t.GetProperty(member) is PropertyInfo property)
-		{
-			property.SetValue(null, value);
-		}
-		else
-		{
-			t.GetField(member).SetValue(null, value);
-		}
-	}
-
-	// What the game and the stand-ins log from now on (the billing stand-in says there what it declined).
-	static StringWriter Log(GameSession game)
-	{
-		StringWriter log = new StringWriter();
-		Set(game, "UnityEngine.EngineHost", "Log", log);
-		return log;
-	}
-
-	static StandInServer Server() => new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "coins-" + Guid.NewGuid().ToString("N")));
 
 	// A game on the stand-in server whose Remote Config carries one running upsell offer: coin pack 3 sold as "offers", two hours left.
 	static GameSession Online(StandInServer server)
@@ -49,29 +22,6 @@ public class CoinTests
 			+ "\",\"offer_button_creative_url\":\"" + image + "\",\"upsellyoyo_creative_url\":\"" + image + "\",\"ingame_offer_creative_url\":\"" + image + "\"}}";
 		Set(game, "PromotionsManager", "UpsellIAPData", offer);
 		return game;
-	}
-
-	// Style Diary level 3 opened and dressed with that thumbnail.
-	static void Dress(GameSession game, string sprite)
-	{
-		game.Run("wait 10", "tap MainMenuScript.onClickStyleDiary", "wait 1", "tap EventButtonUtility#2.clickedButton", "wait 2");
-		Tap(game, sprite);
-	}
-
-	// A tap on the active thumbnail showing that sprite (the lists are shuffled): its Button's listeners.
-	static void Tap(GameSession game, string sprite)
-	{
-		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes);
-		dynamic thumb = ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
-			.Select(go => get.MakeGenericMethod(game.FindType("ThumbnailScript")).Invoke(go, null)).First(c => c != null && c.image.sprite.name == sprite);
-		((dynamic)get.MakeGenericMethod(game.FindType("UnityEngine.UI.Button")).Invoke(thumb.gameObject, null)).onClick.Invoke();
-		game.Run("frames 5");
-	}
-
-	static string EndScreen(GameSession game)
-	{
-		Dress(game, "dress_thumb_1");
-		return game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
 	}
 
 	[Fact]
@@ -167,9 +117,10 @@ public class CoinTests
 	{
 		using StandInServer server = Server();
 		using GameSession game = Online(server);
-		Dress(game, "dress_thumb_1");
+		OpenDiary(game, 2, 10);
+		TapThumbnail(game, "dress_thumb_1");
 		Set(game, "RALVENIXGameConstants", "coinBalance", 50);
-		Tap(game, "dress_thumb_2");
+		TapThumbnail(game, "dress_thumb_2");
 		string tray = game.Run("show");
 		int[] at = new[] { "store_budget/coinPack: 5,000", "store_bargain/coinPack: 12,000", "store_steal/coinPack: 30,000", "store_hotdeal/coinPack: 100,000" }.Select(p => tray.IndexOf(p)).ToArray();
 		Assert.True(at[0] > 0 && at[0] < at[1] && at[1] < at[2] && at[2] < at[3], tray);
@@ -208,7 +159,7 @@ public class CoinTests
 		using StandInServer server = Server();
 		using GameSession game = Online(server);
 		Set(game, "AlsoPlayManager", "EndScreenCounter", 1);
-		string end = EndScreen(game);
+		string end = EndScreen(game, 10);
 		Assert.Contains("offerSinglePlayer/offline_offer_price: $1.99", end);
 		Assert.Contains("offerSinglePlayer/offline_actual_price: " + Struck, end);
 		Assert.Matches(@"offerSinglePlayer/timerTextOffline: 01:5\d:\d\d", end);
@@ -231,7 +182,7 @@ public class CoinTests
 	{
 		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
-		EndScreen(game);
+		EndScreen(game, 10);
 		dynamic also = game.Static("AlsoPlayManager", "instance");
 		Assert.Equal(64, also.AlsoPlayRawImage_SinglePlayer.texture.width);
 		Assert.True(File.Exists(Path.Combine(game.DataDir, "persistent", "alsoplay_1.alsoplay")));
@@ -242,7 +193,7 @@ public class CoinTests
 	public void OfflineTheEndScreenShowsTheBundledBanner()
 	{
 		using GameSession game = new GameSession();
-		EndScreen(game);
+		EndScreen(game, 10);
 		dynamic also = game.Static("AlsoPlayManager", "instance");
 		Assert.Equal("fd_in_intfs_android_offline", also.campaign);
 		Assert.Equal(-1, game.Static("AlsoPlayManager", "AlsoPlayCounter"));
@@ -253,7 +204,8 @@ public class CoinTests
 	{
 		using GameSession game = new GameSession();
 		Set(game, "RALVENIXGameConstants", "multiPlayer_Unlocked", 1);
-		Dress(game, "dress_thumb_1");
+		OpenDiary(game, 2, 10);
+		TapThumbnail(game, "dress_thumb_1");
 		Set(game, "RALVENIXGameConstants", "LevelsPlayed", 4);
 		string end = game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
 		Assert.Matches(@"PopUp/levelBonus/BonusCoinText: [^\n]*\n[^\n]* 50 coins", end);

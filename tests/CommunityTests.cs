@@ -1,42 +1,25 @@
 // Voting, winners, won events and registration against the stand-in server (issue 8).
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 [Collection("game")]
 public class CommunityTests
 {
-	static string TempDir() => Path.Combine(Path.GetTempPath(), "community-" + Guid.NewGuid().ToString("N"));
-
-	// A tap on the k-th active row of that type: its Button's listeners, as the list added them.
-	static void PressRow(GameSession game, string type, int k)
-	{
-		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType(type));
-		dynamic row = ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
-			.Select(go => get.Invoke(go, null)).Where(c => c != null).ElementAt(k);
-		MethodInfo button = get.GetGenericMethodDefinition().MakeGenericMethod(game.FindType("UnityEngine.UI.Button"));
-		((dynamic)button.Invoke(row.gameObject, null)).onClick.Invoke();
-		game.Run("wait 1");
-	}
-
-	static int Coins(GameSession game) => (int)game.Static("RALVENIXGameConstants", "coinBalance");
-
 	// Main menu -> unlock voting with coins -> vote list -> first event -> three looks voted.
 	static string OpenVoteEvent(GameSession game, int row)
 	{
 		string list = game.Run("wait 10", "tap MainMenuScript.onClickVote", "tap PopUp.onClickUnlockVote", "wait 1", "show");
 		Assert.Contains("contentHolderWinner item at (0,1)/eventText: Sunset", list);
-		PressRow(game, "VoteButtonUtility", row);
+		game.Run("tap VoteButtonUtility#" + row + ".onClick", "wait 1");
 		return game.Run("show");
 	}
 
 	[Fact]
 	public void VoteSendsEveryLookToTheServerAndPaysTheReward()
 	{
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), TempDir());
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		string voting = OpenVoteEvent(game, 0);
 		Assert.Contains("scenes: Voting", voting);
@@ -52,12 +35,12 @@ public class CommunityTests
 	[Fact]
 	public void WinnersListTheLeaderboardFromTheServerAndGoBackToTheList()
 	{
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), TempDir());
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		string list = game.Run("wait 10", "tap MainMenuScript.onClickWin", "tap PopUp.onClickUnlockWinner", "wait 1", "show");
 		Assert.Contains("item at (0,1)/eventNameText: Garden", list);
 		Assert.Contains("item at (0,1)/rankText: Your Rank:2", list);
-		PressRow(game, "WinnerButtonUtility", 0);
+		game.Run("tap WinnerButtonUtility.onClick", "wait 1");
 		string board = game.Run("show");
 		Assert.Contains("scenes: Winner", board);
 		Assert.Contains("WinnerRow(Clone)/playerName: Amelia\n  Winner/winnerContentHolder/WinnerRow(Clone)/playerScore: 48", board);
@@ -71,7 +54,7 @@ public class CommunityTests
 		string state = TempDir();
 		Directory.CreateDirectory(Path.Combine(state, "wins"));
 		File.WriteAllText(Path.Combine(state, "wins", "player1.xml"), "<data><event><id>11</id><name>Garden</name><rank>2</rank><score>41</score><reward>150</reward></event></data>");
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), state);
+		using StandInServer server = Server(state);
 		string data;
 		int credited;
 		using (GameSession game = new GameSession(server: server.Url))
@@ -94,7 +77,7 @@ public class CommunityTests
 	[Fact]
 	public void SigningInRegistersThePlayerWithTheServer()
 	{
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), TempDir());
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		game.Run("wait 10", "tap GooglePlus.SignIn", "wait 1");
 		var registered = StandInServer.Form(server.Kept("register").Last());
@@ -106,13 +89,13 @@ public class CommunityTests
 	[Fact]
 	public void NotSignedInOpensTheSignInPopupAndAnEventWithoutLooksTheNoImagePanel()
 	{
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), TempDir());
+		using StandInServer server = Server();
 		using (GameSession game = new GameSession(server: server.Url))
 		{
 			Assert.Contains("PopUp/NoImageToVotePanel", OpenVoteEvent(game, 1));
 		}
 		using GameSession declined = new GameSession(server: server.Url);
-		declined.FindType("Prime31.PlayGameServices").GetField("DeclineSignIn").SetValue(null, true);
+		Set(declined, "Prime31.PlayGameServices", "DeclineSignIn", true);
 		string popup = OpenVoteEvent(declined, 0);
 		Assert.Contains("PopUp/signInPanel", popup);
 		Assert.Contains("scenes: OnlineEventsLists, PopUp", popup);
@@ -129,7 +112,7 @@ public class CommunityTests
 			Assert.Contains("last alert: NO INTERNET CONNECTION", offline.Run("tap MainMenuScript.onClickWin", "show"));
 			Assert.Contains("scenes: MainMenu (active", offline.Run("show"));
 		}
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), TempDir());
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		OpenVoteEvent(game, 0);
 		int before = Coins(game);

@@ -1,53 +1,15 @@
 // Style Diary: the level list, dressing the model, buying a locked item, submitting the look, the end screen (issue 6).
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 [Collection("game")]
 public class DiaryTests
 {
-	// Boots, opens the Style Diary list and taps card k; returns what `show` printed.
-	internal static string Open(GameSession game, int card)
-	{
-		return game.Run("wait 8", "tap MainMenuScript.onClickStyleDiary", "wait 1", "tap EventButtonUtility#" + card + ".clickedButton", "wait 2", "show");
-	}
-
-	// The k-th active component of a type (by its full name).
-	internal static dynamic Active(GameSession game, string type, int k)
-	{
-		return All(game, type).ElementAt(k);
-	}
-
-	// The active components of a type, in scene order.
-	static IEnumerable<dynamic> All(GameSession game, string type)
-	{
-		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType(type));
-		return ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
-			.Select(go => get.Invoke(go, null)).Where(c => c != null);
-	}
-
 	// The thumbnails shown, by sprite, sorted.
 	static string Shown(GameSession game)
 	{
 		return string.Join(",", All(game, "ThumbnailScript").Select(t => (string)t.image.sprite.name).OrderBy(n => n));
-	}
-
-	// A tap on the thumbnail showing that sprite (the lists are shuffled): its Button's listeners, as the scripts added them.
-	internal static void TapThumbnail(GameSession game, string sprite)
-	{
-		int k = 0;
-		while (Active(game, "ThumbnailScript", k).image.sprite.name != sprite)
-		{
-			k++;
-		}
-		dynamic thumb = Active(game, "ThumbnailScript", k);
-		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType("UnityEngine.UI.Button"));
-		((dynamic)get.Invoke(thumb.gameObject, null)).onClick.Invoke();
-		game.Run("frames 5");
 	}
 
 	[Fact]
@@ -79,7 +41,7 @@ public class DiaryTests
 	public void ATappedThumbnailDressesTheModel()
 	{
 		using GameSession game = new GameSession();
-		Assert.Contains("txtEventName: Gala Night", Open(game, 2));
+		Assert.Contains("txtEventName: Gala Night", OpenDiary(game, 2));
 		TapThumbnail(game, "dress_thumb_1");
 		Assert.Equal("dress_1", Active(game, "InGameScript", 0).dressSprite.sprite.name);
 	}
@@ -88,7 +50,7 @@ public class DiaryTests
 	public void BuyingALockedItemTakesItsCoinsAndUnlocksIt()
 	{
 		using GameSession game = new GameSession();
-		Open(game, 2);
+		OpenDiary(game, 2);
 		TapThumbnail(game, "dress_thumb_2");
 		Assert.Contains("lockedText: You need 100 coins to buy this item.", game.Run("show"));
 		Assert.Contains("totalCoinText: 400", game.Run("tap InGameScript.unlockSpecificItem", "show"));
@@ -99,9 +61,7 @@ public class DiaryTests
 	public void SubmittingTheLookScoresItAndTheEndScreenPaysCoins()
 	{
 		using GameSession game = new GameSession();
-		Open(game, 2);
-		TapThumbnail(game, "dress_thumb_1");
-		string end = game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
+		string end = EndScreen(game);
 		Assert.Contains("scenes: ScoreScene", end);
 		Assert.Contains("coinsEarned: 12", end);
 		Assert.Contains("totalCoin: 512", end);
@@ -115,7 +75,7 @@ public class DiaryTests
 	public void TooFewCoinsForALockedItemShowsTheCoinPacks()
 	{
 		using GameSession game = new GameSession();
-		Open(game, 2);
+		OpenDiary(game, 2);
 		game.Call("RALVENIXGameConstants", "set_coinBalance", 50);
 		TapThumbnail(game, "dress_thumb_2");
 		Assert.True(Active(game, "IngameCoinStore", 0).ingameStorePatch.activeSelf);
@@ -125,7 +85,7 @@ public class DiaryTests
 	public void SubmittingWithoutTheRequiredDressShowsTheFinishStylingAlert()
 	{
 		using GameSession game = new GameSession();
-		Open(game, 2);
+		OpenDiary(game, 2);
 		string shown = game.Run("tap InGameScript.SendToClient", "wait 3", "show");
 		Assert.Contains("scenes: Ingame", shown);
 		Assert.Contains("InGame/finishStylingPopUp", shown);
@@ -135,7 +95,7 @@ public class DiaryTests
 	public void ThePhotoGoesToTheGalleryOnceStorageIsAllowed()
 	{
 		using GameSession game = new GameSession();
-		Open(game, 2);
+		OpenDiary(game, 2);
 		Assert.Contains("InGame/permissionPopup", game.Run("tap InGameScript.onclickCameraBtn", "show"));
 		game.Run("tap InGameScript.ShowNativePermissionPopup", "tap InGameScript.onclickCameraBtn", "wait 1");
 		string gallery = ((System.Collections.Generic.IReadOnlyDictionary<string, string>)game.Static("UnityEngine.EngineHost", "LastNotices"))["gallery"];
@@ -147,7 +107,7 @@ public class DiaryTests
 	{
 		using GameSession game = new GameSession();
 		game.Call("UnityEngine.PlayerPrefs", "SetInt", "dress_5", 1);
-		Open(game, 2);
+		OpenDiary(game, 2);
 		Assert.Equal("dress_thumb_1,dress_thumb_2", Shown(game));
 		game.Run("tap CanvasCategory#2.clickedButton");
 		Assert.Equal("dress_thumb_5", Shown(game));
@@ -168,9 +128,7 @@ public class DiaryTests
 	public void HomeOnTheEndScreenGoesBackToTheMainMenu()
 	{
 		using GameSession game = new GameSession();
-		Open(game, 2);
-		TapThumbnail(game, "dress_thumb_1");
-		Assert.Contains("scenes: ScoreScene", game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show"));
+		Assert.Contains("scenes: ScoreScene", EndScreen(game));
 		Assert.Contains("scenes: MainMenu (active: MainMenu)", game.Run("tap ScoreHandlerScript.onClickHome", "wait 2", "show"));
 	}
 }

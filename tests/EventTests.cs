@@ -9,18 +9,6 @@ using Xunit;
 [Collection("game")]
 public class EventTests
 {
-	static string TempDir() => Path.Combine(Path.GetTempPath(), "events-" + Guid.NewGuid().ToString("N"));
-
-	static int Coins(GameSession game) => (int)game.Static("RALVENIXGameConstants", "coinBalance");
-
-	// The active components of a type (by its full name).
-	static dynamic[] Active(GameSession game, string type)
-	{
-		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType(type));
-		return ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
-			.Select(go => get.Invoke(go, null)).Where(c => c != null).ToArray();
-	}
-
 	// Main menu -> Style Events unlocked with the starting coins -> the event list.
 	static string OpenList(GameSession game)
 	{
@@ -34,16 +22,6 @@ public class EventTests
 		return game.Run("tap StyleEventUtility#" + k + ".clickedButton", "wait 2", "tap SearchOpponent.CallGameplayScene", "wait 2", "show");
 	}
 
-	// A tap on a button: its Button's listeners, as the scripts added them.
-	static void Press(GameSession game, dynamic thumb)
-	{
-		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType("UnityEngine.UI.Button"));
-		((dynamic)get.Invoke(thumb.gameObject, null)).onClick.Invoke();
-		game.Run("frames 5");
-	}
-
-	static dynamic Datas(GameSession game) => game.Static("GameDatas", "instance");
-
 	// The bot look the search picked wears one of these items.
 	static bool BotWears(GameSession game, params string[] items) => ((IEnumerable)Datas(game).BotLook[0]).Cast<dynamic>().Any(t => items.Contains((string)t.label));
 
@@ -56,7 +34,7 @@ public class EventTests
 			Assert.Contains("scenes: MainMenu (active", menu);
 			Assert.Contains("last alert: NO INTERNET CONNECTION", menu);
 		}
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), TempDir());
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		string list = OpenList(game);
 		Assert.Contains("scenes: OnlineEventsLists", list);
@@ -71,7 +49,7 @@ public class EventTests
 	[Fact]
 	public void AnOpenEventFindsABotOpponentAndStartsTheTimedRoundOrGoesBack()
 	{
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), TempDir());
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		OpenList(game);
 		string search = game.Run("tap StyleEventUtility#0.clickedButton", "wait 2", "show");
@@ -89,7 +67,7 @@ public class EventTests
 	[Fact]
 	public void TheTimerRunsOutAndBuysMoreTimeForCoinsOrShowsTheCoinPopupAndLeavingScoresZero()
 	{
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), TempDir());
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		Assert.Contains("timer: 02:57", Play(game, 0));
 		Assert.Contains("timer: 02:52", game.Run("wait 5", "show"));
@@ -109,12 +87,6 @@ public class EventTests
 		Assert.Equal(50, Coins(game));
 	}
 
-	// Dresses the model in the first free item of that kind (the lists are shuffled).
-	static void DressFree(GameSession game, string prefix)
-	{
-		Press(game, Active(game, "ThumbnailScript").First(t => ((string)t.image.sprite.name).StartsWith(prefix) && t.coins.text == ""));
-	}
-
 	// Submits the look: the online confirmation, then the compare screen.
 	static string Submit(GameSession game)
 	{
@@ -124,7 +96,7 @@ public class EventTests
 	[Fact]
 	public void SubmittingComparesWithTheBotThenRecordsTheResultAndPaysTheCoins()
 	{
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), TempDir());
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		Play(game, 0);
 		DressFree(game, "dress_thumb");
@@ -139,7 +111,7 @@ public class EventTests
 		Assert.Contains("CompareScreen/botScore: Score: " + Math.Round(bot / 10, 1) + "/10", scores);
 		Assert.Contains("CompareScreen/winPatch/confettiAnim", scores);
 		Assert.Contains("CompareScreen/nextButton", scores);
-		Assert.Equal(mine >= bot ? 41.2f : 430f, (float)Active(game, "CompareScreen")[0].effectParent.transform.anchoredPosition.x, 1);
+		Assert.Equal(mine >= bot ? 41.2f : 430f, (float)Active(game, "CompareScreen").effectParent.transform.anchoredPosition.x, 1);
 		string end = game.Run("wait 6", "show");
 		Assert.Contains("scenes: ScoreScene", end);
 		int earned = (int)Math.Ceiling(mine / 10) * 3, bonus = mine > bot ? earned * 2 : 0;
@@ -154,7 +126,7 @@ public class EventTests
 	[Fact]
 	public void BuyingTheBotsLookUnlocksAPantsItemForCoinsOrShowsTheCoinPacks()
 	{
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), TempDir());
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		game.Run("wait 10");
 		game.Call("RALVENIXGameConstants", "set_MultiPlayerLevelsPlayed", 2);
@@ -167,7 +139,7 @@ public class EventTests
 		}
 		Assert.Contains("InGame/txtEventNameOnline: Shopping Spree", game.Run("tap SearchOpponent.CallGameplayScene", "wait 2", "show"));
 		DressFree(game, "top_thumb");
-		Press(game, Active(game, "CanvasOptions").First(c => c.getMe().ToString() == "Pant"));
+		Press(game, All(game, "CanvasOptions").First(c => c.getMe().ToString() == "Pant"));
 		DressFree(game, "bottom_thumb");
 		Assert.Contains("scenes: CompareScreen", Submit(game));
 		// The buy button shows when the round's time is over (the scores show then).
@@ -177,11 +149,11 @@ public class EventTests
 		string shop = game.Run("tap CompareScreen.buyOpponentAssets", "wait 1", "show");
 		Assert.Contains("scenes: CompareScreen, AssetPurchase", shop);
 		Assert.Matches(@"AssetPurchase/itemContainer/BotLookThumbnail\(Clone\)/coins: \d+\n", shop);
-		dynamic pants = Active(game, "BuyBotLook").First(b => ((string)b.itemImage.sprite.name).StartsWith("bottom"));
+		dynamic pants = All(game, "BuyBotLook").First(b => ((string)b.itemImage.sprite.name).StartsWith("bottom"));
 		int price = int.Parse(pants.coins.text);
 		Press(game, pants);
 		Assert.Contains("AssetPurchase/enoughCoinPopup/coinBalanceText: This item costs " + price + " coins. Buy more?", game.Run("show"));
-		Assert.NotEmpty(Active(game, "CoinPackHandler"));
+		Assert.NotEmpty(All(game, "CoinPackHandler"));
 		game.Call("RALVENIXGameConstants", "set_coinBalance", 1000);
 		Press(game, pants);
 		Assert.Contains("coinRequiredText: You need " + price + " coins to buy this item.", game.Run("show"));

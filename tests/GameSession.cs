@@ -16,7 +16,7 @@ public sealed class GameSession : IDisposable
 
 	public GameSession(string server = null, string dataDir = null)
 	{
-		DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		DataDir = dataDir ?? TempDir();
 		Directory.CreateDirectory(DataDir);
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
 		Environment.SetEnvironmentVariable("GAME_SERVER", server);

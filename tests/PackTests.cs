@@ -10,8 +10,7 @@ public class PackTests
 	[Fact]
 	public void FirstOnlineStartDownloadsThePacksAndTheSecondDownloadsNothing()
 	{
-		string state = Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N"));
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), state);
+		using StandInServer server = Server();
 		string thumb, data;
 		using (GameSession first = new GameSession(server.Url))
 		{
@@ -34,7 +33,7 @@ public class PackTests
 	[Fact]
 	public void AnEarlierPackThatFailsStaysNotDownloadedAndIsFetchedOnTheNextStart()
 	{
-		string content = Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N"));
+		string content = TempDir();
 		Directory.CreateDirectory(Path.Combine(content, "content"));
 		File.WriteAllText(Path.Combine(content, "content", "allAssets_v1.zip"), "not a zip");
 		string data;
@@ -46,8 +45,7 @@ public class PackTests
 			Assert.Equal(0, PackStatus(first, 1));
 			Assert.Equal(2, PackStatus(first, 2));
 		}
-		string state = Path.Combine(content, "good");
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), state);
+		using StandInServer server = Server(Path.Combine(content, "good"));
 		using GameSession second = new GameSession(server.Url, data);
 		second.Run("wait 8");
 		Assert.Equal(2, PackStatus(second, 1));
@@ -60,13 +58,13 @@ public class PackTests
 	{
 		using (GameSession offline = new GameSession())
 		{
-			offline.Run(Open.Split('\n'));
+			OpenDiary(offline, 0);
 			Assert.NotNull(offline.Call("UnityEngine.GameObject", "Find", "downloadButton(Clone)"));
 			Assert.DoesNotContain("swim_thumb_7", Thumbs(offline));
 		}
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N")));
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server.Url);
-		game.Run(Open.Split('\n'));
+		OpenDiary(game, 0);
 		Assert.Contains("swim_thumb_4,swim_thumb_7,swim_thumb_8", Thumbs(game));
 		Assert.Null(game.Call("UnityEngine.GameObject", "Find", "downloadButton(Clone)"));
 	}
@@ -74,9 +72,9 @@ public class PackTests
 	[Fact]
 	public void TheGamesDownloadButtonDownloadsThePacksWithProgressAndReturnsToTheGameWithTheNewItems()
 	{
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N")));
+		using StandInServer server = Server();
 		using GameSession game = new GameSession();
-		game.Run(Open.Split('\n'));
+		OpenDiary(game, 0);
 		Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
 		PressDownload(game);
 		Assert.Contains("Loading...1/2", game.Run("frames 2", "show"));
@@ -88,9 +86,9 @@ public class PackTests
 	[Fact]
 	public void AServerThatStopsMidwayGivesTheTimeoutPopupWithTipsMeanwhileAndThePackStaysNotDownloaded()
 	{
-		StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N")));
+		StandInServer server = Server();
 		using GameSession game = new GameSession();
-		game.Run(Open.Split('\n'));
+		OpenDiary(game, 0);
 		Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
 		PressDownload(game);
 		game.Run("frames 3");
@@ -107,7 +105,7 @@ public class PackTests
 	[Fact]
 	public void TooLittleFreeSpaceShowsNotEnoughSpaceAndKeepsThePacksNotDownloaded()
 	{
-		using StandInServer server = new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "packs-" + Guid.NewGuid().ToString("N")));
+		using StandInServer server = Server();
 		using GameSession game = new GameSession(server.Url);
 		game.Call("SimpleDiskUtils.DiskUtils", "SetFreeSpaceForTest", 23);
 		Assert.Contains("PopUp/NotEnoughSpace", game.Run("wait 3", "show"));
@@ -115,22 +113,10 @@ public class PackTests
 		Assert.False(Directory.Exists(Path.Combine(game.DataDir, "persistent", "DownloadedAssets", "top")));
 	}
 
-	private const string Open = "wait 8\ntap MainMenuScript.onClickStyleDiary\nwait 1\ntap EventButtonUtility#0.clickedButton\nwait 2";
-
 	// Presses the download button the shop shows without the packs.
-	private static void PressDownload(GameSession game)
-	{
-		object button = game.Call("UnityEngine.GameObject", "Find", "downloadButton(Clone)");
-		System.Reflection.MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType("UnityEngine.UI.Button"));
-		((dynamic)get.Invoke(button, null)).onClick.Invoke();
-	}
+	private static void PressDownload(GameSession game) => Press(game, game.Call("UnityEngine.GameObject", "Find", "downloadButton(Clone)"), 0);
 
-	private static string Thumbs(GameSession game)
-	{
-		System.Reflection.MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType("ThumbnailScript"));
-		return string.Join(",", ((System.Collections.IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
-			.Select(go => (dynamic)get.Invoke(go, null)).Where(c => c != null).Select(c => (string)c.image.sprite?.name).OrderBy(n => n));
-	}
+	private static string Thumbs(GameSession game) => string.Join(",", All(game, "ThumbnailScript").Select(c => (string)c.image.sprite?.name).OrderBy(n => n));
 
 	private static int PackStatus(GameSession game, int pack)
 	{

@@ -1,41 +1,18 @@
 // Profile: stats, closet, saved looks, full view and share, replay, the five best designs (issue 11).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("game")]
 public class ProfileTests
 {
-	// The k-th active component of a type (by its full name).
-	static dynamic Active(GameSession game, string type, int k = 0)
-	{
-		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType(type));
-		return ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
-			.Select(go => get.Invoke(go, null)).Where(c => c != null).ElementAt(k);
-	}
-
-	// A tap on the thumbnail showing that sprite: its Button's listeners, as the dressing room added them.
-	static void TapThumbnail(GameSession game, string sprite)
-	{
-		int k = 0;
-		while (Active(game, "ThumbnailScript", k).image.sprite.name != sprite)
-		{
-			k++;
-		}
-		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType("UnityEngine.UI.Button"));
-		((dynamic)get.Invoke(Active(game, "ThumbnailScript", k).gameObject, null)).onClick.Invoke();
-		game.Run("frames 5");
-	}
-
 	// Style Diary level 3 (Gala Night): buys dress_2 for 100 coins, wears dress_1, submits (score 4, 12 coins), goes home.
 	static void PlayDiary(GameSession game)
 	{
-		game.Run("wait 8", "tap MainMenuScript.onClickStyleDiary", "wait 1", "tap EventButtonUtility#2.clickedButton", "wait 2");
+		OpenDiary(game, 2);
 		TapThumbnail(game, "dress_thumb_2");
 		game.Run("tap InGameScript.unlockSpecificItem");
 		TapThumbnail(game, "dress_thumb_1");
@@ -46,16 +23,9 @@ public class ProfileTests
 	static void PlayStyleEvent(GameSession game)
 	{
 		game.Run("tap MainMenuScript.onClickOnlineEvents", "wait 2", "tap StyleEventUtility#0.clickedButton", "wait 2", "tap SearchOpponent.CallGameplayScene", "wait 2");
-		int k = 0;
-		while (!((string)Active(game, "ThumbnailScript", k).image.sprite.name).StartsWith("dress_thumb") || Active(game, "ThumbnailScript", k).coins.text != "")
-		{
-			k++;
-		}
-		TapThumbnail(game, (string)Active(game, "ThumbnailScript", k).image.sprite.name);
+		DressFree(game, "dress_thumb");
 		game.Run("tap InGameScript.SendToClient", "tap InGameScript.onClickSendToClient", "wait 9", "tap CompareScreen.ShowEndScreen", "wait 3");
 	}
-
-	static StandInServer Server() => new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "profile-" + Guid.NewGuid().ToString("N")));
 
 	// A saved look image, as the dressing room writes it (Profile/<mode>/ITFS_<level>_<score>_<n>.png.bytes), minutes after now.
 	static void SaveLook(GameSession game, string mode, string name, int minutes)
@@ -165,7 +135,7 @@ public class ProfileTests
 		Assert.Contains("MoreDesigns/leftArrow", game.Run("tap ProfilePageMoreDesigns.onClickRightArrow", "show"));
 		Assert.Equal("dress_1", Active(game, "ProfilePageMoreDesigns").dressSprite.sprite.name);
 		Assert.Contains("AssetPurchase", game.Run("tap ProfilePageMoreDesigns.buyOpponentAssets", "wait 1", "show"));
-		dynamic outfit = ((dynamic)game.Static("GameDatas", "instance")).purchasableItems[0];
+		dynamic outfit = Datas(game).purchasableItems[0];
 		Assert.Equal("dress_1", outfit[0].label);
 		Assert.Equal(5, outfit.Count);
 		Assert.DoesNotContain("MoreDesigns", game.Run("tap ProfilePageMoreDesigns.Back", "wait 1", "show").Split('\n')[0]);

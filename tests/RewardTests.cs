@@ -1,38 +1,10 @@
 // Free gift box and rewarded videos on the end screen (issue 10).
-using System;
-using System.Collections;
-using System.IO;
-using System.Linq;
 using System.Reflection;
 using Xunit;
 
 [Collection("game")]
 public class RewardTests
 {
-	// Plays Style Diary level 2 to the end screen, dressed in dress_1 (as DiaryTests does); returns what `show` printed.
-	static string EndScreen(GameSession game)
-	{
-		game.Run("wait 8", "tap MainMenuScript.onClickStyleDiary", "wait 1", "tap EventButtonUtility#2.clickedButton", "wait 2");
-		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes);
-		dynamic thumb = ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
-			.Select(go => (dynamic)get.MakeGenericMethod(game.FindType("ThumbnailScript")).Invoke(go, null)).First(c => c != null && c.image.sprite.name == "dress_thumb_1");
-		((dynamic)get.MakeGenericMethod(game.FindType("UnityEngine.UI.Button")).Invoke(thumb.gameObject, null)).onClick.Invoke();
-		return game.Run("frames 5", "tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
-	}
-
-	// The first active component of a type.
-	static dynamic Active(GameSession game, string type)
-	{
-		MethodInfo get = game.FindType("UnityEngine.GameObject").GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(game.FindType(type));
-		return ((IEnumerable)game.Call("UnityEngine.EngineHost", "SceneObjects")).Cast<dynamic>().Where(go => go.activeInHierarchy)
-			.Select(go => (dynamic)get.Invoke(go, null)).First(c => c != null);
-	}
-
-	static StandInServer Server()
-	{
-		return new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "srv-" + Guid.NewGuid().ToString("N")));
-	}
-
 	[Fact]
 	public void DoublingTheLevelsCoinsWithAVideoAddsTheDoubleCoinReward()
 	{
@@ -56,7 +28,7 @@ public class RewardTests
 		dynamic button = Active(game, "RewardButton");
 		Assert.True(button.blip.gameObject.activeSelf);
 		Assert.False(button.timer.gameObject.activeSelf);
-		int balance = (int)game.Static("RALVENIXGameConstants", "coinBalance");
+		int balance = Coins(game);
 		dynamic box = OpenABox(game);
 		string won = game.Run("show");
 		Assert.Contains("scenes: ScoreScene, PopUp, Rewards", won);
@@ -92,7 +64,7 @@ public class RewardTests
 		using GameSession game = new GameSession(server: server.Url);
 		EndScreen(game);
 		int coins = OpenABox(game).coins;
-		int balance = (int)game.Static("RALVENIXGameConstants", "coinBalance");
+		int balance = Coins(game);
 		Assert.Contains("CoinsWonPanel/CoinsWon: " + (2 * coins), game.Run("tap RewardInterface.WatchVideoToDoubleCoins", "show"));
 		Assert.Equal(balance + coins, game.Static("RALVENIXGameConstants", "coinBalance"));
 		Assert.DoesNotContain("CoinsWonPanel", game.Run("wait 6", "show"));

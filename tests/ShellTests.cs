@@ -1,27 +1,12 @@
 // The shell around the game: language, sound, feedback, links, tutorial, privacy consent, back key, notifications, rate prompt (issue 14).
-using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 [Collection("game")]
 public class ShellTests
 {
 	private const string Menu = "wait 10";
-
-	private static object Member(object target, string name)
-	{
-		Type type = target.GetType();
-		const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-		PropertyInfo property = type.GetProperty(name, flags);
-		return property != null ? property.GetValue(target) : type.GetField(name, flags).GetValue(target);
-	}
-
-	private static StandInServer Server()
-	{
-		return new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), Path.Combine(Path.GetTempPath(), "shell-server-" + Guid.NewGuid().ToString("N")));
-	}
 
 	[Fact]
 	public void FrenchChosenInSettingsReloadsTheMenuInFrenchAndIsKept()
@@ -143,8 +128,7 @@ public class ShellTests
 	public void ClosingThePrivacyPopupRefusesIronSourceConsent()
 	{
 		using GameSession game = new GameSession();
-		StringWriter log = new StringWriter();
-		game.FindType("UnityEngine.EngineHost").GetProperty("Log").SetValue(null, log);
+		StringWriter log = Log(game);
 		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup");
 		Assert.Contains("ironSource: consent False", log.ToString());
 		Assert.Null(game.Call("UnityEngine.GameObject", "Find", "ralvenixPrivacyPopup"));
@@ -188,8 +172,7 @@ public class ShellTests
 		// The player opens the first reminder: the device starts the game from it.
 		File.WriteAllText(Path.Combine(data, "launch-notification.txt"), "dataForGA1");
 		using GameSession again = new GameSession(dataDir: data);
-		StringWriter log = new StringWriter();
-		again.FindType("UnityEngine.EngineHost").GetProperty("Log").SetValue(null, log);
+		StringWriter log = Log(again);
 		again.Run("frames 5");
 		dynamic scheduled = again.Static("Prime31.EtceteraAndroid", "ScheduledNotifications");
 		Assert.Equal("Va être la styliste !", scheduled[0].subtitle);
@@ -197,8 +180,8 @@ public class ShellTests
 		Assert.Contains("notificationReceivedEvent(dataForGA1) to 1 handler(s)", log.ToString());
 		// LevelsPlayed 1; the list marks the two default-unlocked levels played (+2), so this level is the fourth.
 		again.Call("RALVENIXGameConstants", "set_LevelsPlayed", 1);
-		DiaryTests.Open(again, 2);
-		DiaryTests.TapThumbnail(again, "dress_thumb_1");
+		OpenDiary(again, 2);
+		TapThumbnail(again, "dress_thumb_1");
 		Assert.Equal(0, again.Static("PNSManager", "PNSActivated"));
 		Assert.False((bool)Member(again.Static("PNS", "instance"), "enabled"));
 		again.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3");
@@ -212,11 +195,11 @@ public class ShellTests
 	{
 		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
-		DiaryTests.Open(game, 2);
+		OpenDiary(game, 2);
 		string[] ends = new string[4];
 		for (int i = 0; i < 4; i++)
 		{
-			DiaryTests.TapThumbnail(game, "dress_thumb_1");
+			TapThumbnail(game, "dress_thumb_1");
 			ends[i] = game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
 			if (i == 2)
 			{
