@@ -379,19 +379,23 @@ public class AssetDownloadHelper : MonoBehaviour
 				www.mainThreadDownloadHandler.OnDownloadComplete += (() =>
 				{
 					// A failed download is neither unpacked nor marked, so it stays NOT_DOWNLOADED
-					// and is retried on the next start.
+					// and is retried next time; during gameplay the timeout popup tells the player.
 					if (!www.isError)
 					{
 						RALVENIXGameConstants.ShowLog("PACKINDEX:::::::" + packIndex);
 						// apply the operations after file is loaded
 						TryUnzipAsset(www, packIndex);
 					}
+					else if (InGameScript.instance != null)
+					{
+						ShowDownloadTimeoutPopup();
+					}
 				});
 
 				//end process after all assets are loaded: on the last pack still missing
 				if (!Enumerable.Range(packIndex + 1, RALVENIXGameConstants.AssetUploadedVersion - packIndex).Any(i => GetPackStatus(i) != IS_DOWNLOADED))
 				{
-					www.mainThreadDownloadHandler.OnDownloadComplete += changeScene;
+					www.mainThreadDownloadHandler.OnDownloadComplete += (() => { if (!www.isError) changeScene(); });
 				}
 
 				ThreadedWWWManager.instance.AddToQueue(ThreadedWWWManager.NAME_ASSET_DOWNLOAD_ASSET_DOWNLOAD_HELPER, www);

@@ -1,4 +1,4 @@
-// Content packs (issue 13): download on start, the pack items in the shop, a pack that fails.
+// Content packs (issue 13): download on start, the pack items in the shop, a pack that fails or is missing.
 using System;
 using System.IO;
 using System.Linq;
@@ -99,6 +99,21 @@ public class PackTests
 		Assert.DoesNotContain("PopUp/downloadTimeout", waiting);
 		Assert.Contains("PopUp/downloadTimeout", game.Run("wait 16", "show"));
 		Assert.Equal((2, 0), (PackStatus(game, 1), PackStatus(game, 2)));
+		Assert.False((bool)game.Static("AssetDownloadHelper", "assetsDownloaded"));
+	}
+
+	[Fact]
+	public void APackMissingOnTheServerGivesTheTimeoutPopupAndStaysNotDownloaded()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession();
+		OpenDiary(game, 0);
+		Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
+		// An address where the server has no pack: the pack's name goes into the query, not the path.
+		Set(game, "RALVENIXGameConstants", "DownloadableContentURL", "https://cdn.stylegame.example/content/none?pack=");
+		PressDownload(game);
+		Assert.Contains("PopUp/downloadTimeout", game.Run("wait 1", "show"));
+		Assert.Equal((0, 0), (PackStatus(game, 1), PackStatus(game, 2)));
 		Assert.False((bool)game.Static("AssetDownloadHelper", "assetsDownloaded"));
 	}
 
