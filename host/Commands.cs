@@ -99,7 +99,7 @@ public static class Commands
 		if (method == null && methodName == "onClick" && component.GetComponent<Button>() != null)
 		{
 			// The object's own Button, pressed (its listeners may be private, as the shop thumbnails' are).
-			EngineHost.RunAsInput(() => component.GetComponent<Button>().onClick.Invoke());
+			EngineHost.Click(component.GetComponent<Button>());
 			return;
 		}
 		if (method == null)

@@ -68,10 +68,10 @@ public static class Helpers
 	// The k-th active component of a type.
 	public static dynamic Active(GameSession game, string type, int k = 0) => All(game, type)[k];
 
-	// A tap on a component's (or game object's) Button: its listeners, as the scripts added them; then some frames.
+	// A tap on a component's (or game object's) Button, as the player taps it; then some frames.
 	public static void Press(GameSession game, dynamic target, int frames = 5)
 	{
-		Get(game, target.gameObject, "UnityEngine.UI.Button").onClick.Invoke();
+		game.Call("UnityEngine.EngineHost", "Click", Get(game, target.gameObject, "UnityEngine.UI.Button"));
 		if (frames > 0)
 		{
 			game.Run("frames " + frames);

@@ -138,6 +138,27 @@ namespace UnityEngine
 			}
 		}
 
+		// A player's tap on a button, as Unity's event system sends it: nothing when the button is inactive or not
+		// interactable; an exception from a listener is logged and the game goes on.
+		public static void Click(UI.Button button)
+		{
+			if (!button.interactable || !button.enabled || !button.gameObject.activeInHierarchy)
+			{
+				return;
+			}
+			RunAsInput(() =>
+			{
+				try
+				{
+					button.onClick.Invoke();
+				}
+				catch (Exception e)
+				{
+					LogException(e);
+				}
+			});
+		}
+
 		// One frame: Start, FixedUpdate, Update, Invokes, coroutines, LateUpdate, OnGUI, end-of-frame coroutines, scene loads, Destroys.
 		public static void Frame()
 		{
