@@ -112,7 +112,10 @@ public static partial class SceneTable
 	private static void Intro()
 	{
 		MainCamera();
-		Add<IntroScript>("Intro");
+		IntroScript intro = Add<IntroScript>("Intro");
+		intro.exitPanel = Panel("exitPanel", intro.transform);
+		Add<Button>("noExit", intro.exitPanel.transform).onClick.AddListener(intro.noExit);
+		Add<Button>("yesExit", intro.exitPanel.transform).onClick.AddListener(intro.yesExit);
 		Add<FillProgressBar>("FillProgressBar").progressBar = Bar("ProgressBar", 100);
 		iOSIntroScreenManager screens = Add<iOSIntroScreenManager>("iOSIntroScreenManager");
 		screens.iPhoneSprite = Sprites(1);

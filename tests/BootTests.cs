@@ -55,12 +55,14 @@ public class BootTests
 	{
 		using GameSession game = new GameSession();
 		game.Run("wait 2");
-		Assert.Equal("Intro", game.Run("show").Split(' ')[1]);
+		Assert.Contains("Intro/exitPanel", game.Run("key Escape", "show"));
+		Assert.DoesNotContain("Intro/exitPanel", game.Run("key Escape", "show"));
 		game.Run("key Escape");
-		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "exitPanel"));
+		Press(game, game.Call("UnityEngine.GameObject", "Find", "noExit"));
+		Assert.DoesNotContain("Intro/exitPanel", game.Run("show"));
+		// The next back key flips the panel open again; yes there ends the game.
 		game.Run("key Escape");
-		Assert.Null(game.Call("UnityEngine.GameObject", "Find", "exitPanel"));
-		game.Run("tap IntroScript.yesExit");
+		Press(game, game.Call("UnityEngine.GameObject", "Find", "yesExit"));
 		Assert.True((bool)game.Static("UnityEngine.EngineHost", "QuitRequested"));
 	}
 
