@@ -51,11 +51,13 @@ public static partial class SceneTable
 		popup.age = Choice("age", panel);
 		popup.feedbackText = Add<InputField>("feedbackText", panel);
 		popup.submitButton = Add<Button>("submitButton", panel);
+		popup.submitButton.onClick.AddListener(popup.feedbacSubmitClick);
 		Feedback form = Add<Feedback>("FeedbackForm", panel);
 		form.gender = Choice("gender", form.transform);
 		form.age = Choice("age", form.transform);
 		form.feedbackText = Add<InputField>("feedbackText", form.transform);
 		form.submitButton = Add<Button>("submitButton", form.transform);
+		form.submitButton.onClick.AddListener(form.feedback);
 	}
 
 	private static void SettingsScene()

@@ -50,9 +50,11 @@ public class ShellTests
 		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Settings.openFeedBack");
-		game.Run("tap InputField#0.set_text Lovely", "tap Dropdown#1.set_value 2", "tap Dropdown#2.set_value 3", "tap InputField#1.set_text Great", "tap Feedback.feedback");
+		game.Run("tap InputField#0.set_text Lovely", "tap Dropdown#1.set_value 2", "tap Dropdown#2.set_value 3", "tap InputField#1.set_text Great");
+		Press(game, Active(game, "Feedback").submitButton);
 		Assert.Equal("game_id=ifs_android&feedback=Great&age_group=NONE&gender=X&v=2.4&device=Stand-in%20Phone", Assert.Single(server.Kept("feedback")));
-		string shown = game.Run("tap PopUp.feedbacSubmitClick", "show");
+		Press(game, Member(game.Static("PopUp", "instance"), "submitButton"));
+		string shown = game.Run("show");
 		Assert.Equal("game_id=stylegame&feedback=Lovely&gender=M&age_group=17-20&v=3.0&device=Stand-in%20Phone", server.Kept("feedback")[1]);
 		Assert.Contains("last toast: Your Feedback was submitted.", shown);
 		Assert.Contains("scenes: MainMenu, Settings (active", shown);
@@ -63,11 +65,12 @@ public class ShellTests
 	{
 		using GameSession game = new GameSession();
 		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.openFeedBack");
-		object popup = game.Static("PopUp", "instance");
-		Assert.False((bool)Member(Member(popup, "submitButton"), "interactable"));
+		object submit = Member(game.Static("PopUp", "instance"), "submitButton");
+		Press(game, submit);
+		Assert.DoesNotContain("last toast", game.Run("show"));
 		game.Run("tap InputField.set_text ok");
-		Assert.True((bool)Member(Member(popup, "submitButton"), "interactable"));
-		string shown = game.Run("tap PopUp.feedbacSubmitClick", "show");
+		Press(game, submit);
+		string shown = game.Run("show");
 		Assert.Contains("last toast: No Internet Connection", shown);
 		Assert.Contains("feedBack/feedbackText [input]: ok", shown);
 	}
