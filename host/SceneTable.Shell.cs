@@ -88,6 +88,7 @@ public static partial class SceneTable
 		tutorial.panel4 = Add<Image>("panel4", tutorial.transform).gameObject;
 		tutorial.panel5 = Add<Image>("panel5", tutorial.transform).gameObject;
 		tutorial.finalScreen = Panel("ReadyForMorePanel", null);
+		tutorial.finalScreen.AddComponent<Button>().onClick.AddListener(tutorial.finalPressed);
 	}
 
 	// The ByteBuffer sample on its own, with its sample images where the install has them (Application.dataPath).

@@ -99,12 +99,10 @@ public class ShellTests
 		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "panel1"));
 		game.Run("tap TutorialHandler.panel1Tapped", "tap TutorialHandler.panel2Tapped", "tap TutorialHandler.panel3Tapped",
 			"tap TutorialHandler.panel3_1Tapped", "tap TutorialHandler.panel4Tapped", "tap TutorialHandler.panel5Tapped");
-		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "ReadyForMorePanel"));
-		// The final screen's button calls the now inactive handler, which `tap` cannot reach.
-		object tutorial = game.Static("TutorialHandler", "instance");
-		tutorial.GetType().GetMethod("finalPressed").Invoke(tutorial, null);
-		Assert.Contains("scenes: MainMenu, Settings (active", game.Run("frames 5", "show"));
-		game.Run("tap Settings.onClickStartTutorial", "tap TutorialHandler.skipPressed");
+		Press(game, game.Call("UnityEngine.GameObject", "Find", "ReadyForMorePanel"));
+		Assert.Contains("scenes: MainMenu, Settings (active", game.Run("show"));
+		Assert.Contains("scenes: MainMenu, Settings, Tutorial (active", game.Run("tap Settings.onClickStartTutorial", "show"));
+		game.Run("tap TutorialHandler.skipPressed");
 		Assert.Contains("scenes: MainMenu, Settings (active", game.Run("show"));
 	}
 
