@@ -25,9 +25,12 @@ public static partial class SceneTable
 		gift.TotalCoinsDisplay = Add<Text>("TotalCoinsDisplay", gift.CoinsWonPanel.transform);
 		gift.CoinsWonCaptionText = Add<Text>("CoinsWonCaptionText", gift.CoinsWonPanel.transform);
 		gift.Rboxes = new RewardBox[5];
+		// Each box's art, by the name that RewardInterface.ChangeSprite reads to pick its opened art.
+		string[] art = { "Gift_BlueShine", "Gift_RedShine", "Gift_YellowShine", "Gift_PinkShine", "Gift_GreenShine" };
 		for (int i = 0; i < 5; i++)
 		{
 			gift.Rboxes[i] = Add<Button>("Box" + i, gift.BoxesPanel.transform).gameObject.AddComponent<RewardBox>();
+			gift.Rboxes[i].gameObject.AddComponent<Image>().sprite = Resources.Load<Sprite>(art[i]);
 		}
 	}
 }

@@ -52,7 +52,7 @@ public class RewardTests
 	{
 		game.Run("wait 1", "tap RewardButton.OpenRewardScreen", "wait 2");
 		dynamic box = ((dynamic)game.Static("RewardInterface", "instance")).Rboxes[0];
-		box.BoxButton.onClick.Invoke();
+		Press(game, box);
 		game.Run("wait 1");
 		return box;
 	}
@@ -64,10 +64,13 @@ public class RewardTests
 		using GameSession game = new GameSession(server: server.Url);
 		EndScreen(game);
 		int coins = OpenABox(game).coins;
+		dynamic gift = game.Static("RewardInterface", "instance");
+		Assert.Same(gift.BoxOpen[0], gift.BoxWon.sprite);
 		int balance = Coins(game);
 		Assert.Contains("CoinsWonPanel/CoinsWon: " + (2 * coins), game.Run("tap RewardInterface.WatchVideoToDoubleCoins", "show"));
 		Assert.Equal(balance + coins, game.Static("RALVENIXGameConstants", "coinBalance"));
 		Assert.DoesNotContain("CoinsWonPanel", game.Run("wait 6", "show"));
+		Assert.Empty((System.Collections.IEnumerable)game.Static("UnityEngine.EngineHost", "Exceptions"));
 	}
 
 	[Fact]
