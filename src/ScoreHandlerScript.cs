@@ -288,6 +288,7 @@ public class ScoreHandlerScript : MonoBehaviour {
 			coinAnim.GetComponent<ParticleSystem>().Play();
 			eventName.GetComponent<TextLocalize>().key = InGameScript.instance.Event_Name_Key;
 		}
+		handleDoubleCoinText();
 		handleRewardButtonDisplay();
 		mainScore.text = RALVENIXGameConstants.coinBalance.ToString();
 

@@ -10,8 +10,10 @@ public class RewardTests
 	{
 		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
-		Assert.Contains("totalCoin: 512", EndScreen(game));
+		string end = EndScreen(game);
+		Assert.Contains("totalCoin: 512", end);
 		int reward = ((dynamic)game.Static("ScoreHandlerScript", "instance")).doubleCoinReward;
+		Assert.Contains("ScoreHandler/doubleCoinSingle: " + reward, end);
 		string shown = game.Run("tap ScoreHandlerScript.doubleCoins", "show");
 		Assert.Contains("totalCoin: " + (512 + reward), shown);
 		Assert.DoesNotContain("ScoreHandler/doubleCoin:", shown);
