@@ -5,9 +5,10 @@ using UnityEngine.Purchasing;
 // The billing client, kept from the Preloader. BuyProductID buys a consumable product for the
 // screen that asked (Store, CoinPackHandler, EndScreenOffer or PromotionsManager); on a paid
 // purchase it credits IAP_COIN_TO_BE_ADDED, which that screen set just before, then calls the
-// screen's UpdateInventory(id, isValid). A declined or failed purchase credits nothing and calls
-// nothing back; either way the staged coins are cleared, so that a later purchase that stages
-// none (no-ads, unlock-all) credits none.
+// screen's UpdateInventory(id, isValid). A paid no-ads also calls the Store's or CoinPackHandler's
+// MangeRemoveAds, and a paid unlock-all sets unlockAllOutfits (no UpdateInventory grants either).
+// A declined or failed purchase credits nothing and calls nothing back; either way the staged
+// coins are cleared, so that a later purchase that stages none (no-ads, unlock-all) credits none.
 public class UnityIAPManager : MonoBehaviour, IStoreListener
 {
 	private enum Buyer
@@ -163,13 +164,25 @@ public class UnityIAPManager : MonoBehaviour, IStoreListener
 			RALVENIXGameConstants.BoughtCoin += RALVENIXGameConstants.IAP_COIN_TO_BE_ADDED;
 		}
 		RALVENIXGameConstants.IAP_COIN_TO_BE_ADDED = 0;
+		if (isValid && productId.EndsWith(".unlockall"))
+		{
+			RALVENIXGameConstants.unlockAllOutfits = true;
+		}
 		switch (this.buyer)
 		{
 		case Buyer.Store:
 			((Store)this.buyerScreen).UpdateInventory(productId, isValid);
+			if (isValid && productId.EndsWith(".removeads"))
+			{
+				((Store)this.buyerScreen).MangeRemoveAds();
+			}
 			break;
 		case Buyer.CoinPack:
 			((CoinPackHandler)this.buyerScreen).UpdateInventory(productId, isValid);
+			if (isValid && productId.EndsWith(".removeads"))
+			{
+				((CoinPackHandler)this.buyerScreen).MangeRemoveAds();
+			}
 			break;
 		case Buyer.EndScreenOffer:
 			((EndScreenOffer)this.buyerScreen).UpdateInventory(productId, isValid);

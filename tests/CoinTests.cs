@@ -113,6 +113,22 @@ public class CoinTests
 	}
 
 	[Fact]
+	public void PaidNoAdsAndUnlockAllGrantWhatTheyAreFor()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		game.Run("wait 10", "tap MainMenuScript.openStore", "wait 1");
+		Approve(game);
+		Assert.Contains("Store/removeAd/LocalizedPrizeRemoveAd: Purchased", game.Run("tap Store.BuyNoAds", "show"));
+		Assert.True((bool)game.Static("RALVENIXGameConstants", "removeAds"));
+		Assert.Equal(1000, game.Static("RALVENIXGameConstants", "GracePlay"));
+		Approve(game);
+		game.Run("tap Store.buyProduct 0");
+		Assert.True((bool)game.Static("RALVENIXGameConstants", "unlockAllOutfits"));
+		Assert.Equal(500, Coins(game));
+	}
+
+	[Fact]
 	public void TheInGameTrayListsItsPacksAndBuysThroughBilling()
 	{
 		using StandInServer server = Server();
