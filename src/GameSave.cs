@@ -365,8 +365,8 @@ public class GameSave : MonoBehaviour
 						int levels = dataFromCloud.gameValues.ContainsKey ("LevelsPlayed") ? (int)dataFromCloud.gameValues ["LevelsPlayed"] : 1;
 						int coin = dataFromCloud.gameValues.ContainsKey ("coinBalance") ? (int)dataFromCloud.gameValues ["coinBalance"] : RALVENIXGameConstants.IngameCoin;
 
-						int localLevels = gameSaveData.gameValues.ContainsKey ("LevelsPlayed") ? (int)gameSaveData.gameValues ["LevelsPlayed"] : 1;
-						int localCoin = gameSaveData.gameValues.ContainsKey ("coinBalance") ? (int)gameSaveData.gameValues ["coinBalance"] : RALVENIXGameConstants.IngameCoin;
+						int localLevels = GetValue ("LevelsPlayed", 1);
+						int localCoin = GetValue ("coinBalance", RALVENIXGameConstants.IngameCoin);
 						cloudLevelsToDisplay = levels.ToString ();
 						cloudCoinsToDisplay = coin.ToString ();
 						localLevelsToDisplay = localLevels.ToString ();

@@ -142,6 +142,17 @@ public class CloudTests
 	}
 
 	[Fact]
+	public void ARestartOnItsOwnUnchangedCloudAsksNothing()
+	{
+		string played = PlayedCloud();
+		using GameSession game = new GameSession(dataDir: played);
+		string menu = game.Run("wait 20", "tap PrivacyPolicyScript.AcceptRALVENIXPrivayPolicy", "wait 2", "show");
+		Assert.Contains("scenes: MainMenu", menu);
+		Assert.DoesNotContain("cloudLoadWarning", menu);
+		Assert.Equal(100500, Coins(game));
+	}
+
+	[Fact]
 	public void KeepingLocalSavesItToTheCloud()
 	{
 		using GameSession game = FreshWithCloud(PlayedCloud());
