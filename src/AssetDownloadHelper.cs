@@ -392,10 +392,10 @@ public class AssetDownloadHelper : MonoBehaviour
 					}
 				});
 
-				//end process after all assets are loaded: on the last pack still missing
+				//end process after all assets are loaded: on the last pack still missing, once it is unpacked
 				if (!Enumerable.Range(packIndex + 1, RALVENIXGameConstants.AssetUploadedVersion - packIndex).Any(i => GetPackStatus(i) != IS_DOWNLOADED))
 				{
-					www.mainThreadDownloadHandler.OnDownloadComplete += (() => { if (!www.isError) changeScene(); });
+					www.mainThreadDownloadHandler.OnDownloadComplete += (() => { if (GetPackStatus(packIndex) == IS_DOWNLOADED) changeScene(); });
 				}
 
 				ThreadedWWWManager.instance.AddToQueue(ThreadedWWWManager.NAME_ASSET_DOWNLOAD_ASSET_DOWNLOAD_HELPER, www);

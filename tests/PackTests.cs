@@ -118,14 +118,25 @@ public class PackTests
 	}
 
 	[Fact]
-	public void TooLittleFreeSpaceShowsNotEnoughSpaceAndKeepsThePacksNotDownloaded()
+	public void TooLittleFreeSpaceShowsNotEnoughSpaceKeepsThePacksNotDownloadedAndALaterStartWithRoomFetchesThem()
 	{
 		using StandInServer server = Server();
-		using GameSession game = new GameSession(server.Url);
-		game.Call("SimpleDiskUtils.DiskUtils", "SetFreeSpaceForTest", 23);
-		Assert.Contains("PopUp/NotEnoughSpace", game.Run("wait 3", "show"));
-		Assert.Equal(0, PackStatus(game, 1) + PackStatus(game, 2));
-		Assert.False(Directory.Exists(Path.Combine(game.DataDir, "persistent", "DownloadedAssets", "top")));
+		string data;
+		using (GameSession game = new GameSession(server.Url))
+		{
+			data = game.DataDir;
+			game.Call("SimpleDiskUtils.DiskUtils", "SetFreeSpaceForTest", 23);
+			StringWriter log = Log(game);
+			Assert.Contains("PopUp/NotEnoughSpace", game.Run("wait 3", "show"));
+			Assert.Equal(0, PackStatus(game, 1) + PackStatus(game, 2));
+			Assert.False(Directory.Exists(Path.Combine(game.DataDir, "persistent", "DownloadedAssets", "top")));
+			Assert.False((bool)game.Static("AssetDownloadHelper", "assetsDownloaded"));
+			Assert.DoesNotContain("Asset Bundle | Complete", log.ToString());
+		}
+		using GameSession later = new GameSession(server.Url, data);
+		later.Run("wait 8");
+		Assert.Equal((2, 2), (PackStatus(later, 1), PackStatus(later, 2)));
+		Assert.True((bool)later.Static("AssetDownloadHelper", "assetsDownloaded"));
 	}
 
 	// Presses the download button the shop shows without the packs.
