@@ -89,6 +89,8 @@ public class DiaryTests
 		string shown = game.Run("tap InGameScript.SendToClient", "wait 3", "show");
 		Assert.Contains("scenes: Ingame", shown);
 		Assert.Contains("InGame/finishStylingPopUp", shown);
+		Assert.Contains("InGame/shareText: Your look isn't complete yet! Add the missing outfit first.", shown);
+		Assert.Contains("InGame/shareText: Complete your look before you share it", game.Run("tap InGameScript.Share", "wait 3", "show"));
 	}
 
 	[Fact]
