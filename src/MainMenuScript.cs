@@ -401,13 +401,15 @@ public class MainMenuScript : MonoBehaviour
 
 	/// <summary>
 	/// Opens the list only when WonEvents.txt holds at least one event element. A missing file
-	/// makes makeResultXml throw before the check.
+	/// makes makeResultXml throw before the check. A popup already open (the unlock promotion) is
+	/// closed first, since the list's handlers unload "PopUp" by name.
 	/// </summary>
 	public void ShowWonEventList()
 	{
 		instance.makeResultXml("WonEvents.txt");
 		if (GameDatas.instance.resultXML.Count > 0)
 		{
+			GameMethods.unloadAdditive("PopUp");
 			GameMethods.loadAdditive("PopUp", "winnersList");
 		}
 	}

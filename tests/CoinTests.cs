@@ -24,6 +24,10 @@ public class CoinTests
 		return game;
 	}
 
+	// Boots, then opens and closes the store: the offer's timer comes from the world clock, which answers a frame after the
+	// store asks, so only a later screen of the session shows the running offer (as Store.Start says).
+	static void OfferTimed(GameSession game) => game.Run("wait 10", "tap MainMenuScript.openStore", "wait 1", "tap Store.closeStore", "wait 1");
+
 	[Fact]
 	public void UnlockingStyleEventsTakesTheCostOnceAndRecordsIt()
 	{
@@ -61,7 +65,7 @@ public class CoinTests
 	{
 		using StandInServer server = Server();
 		using GameSession game = Online(server);
-		game.Run("wait 10");
+		OfferTimed(game);
 		Set(game, "RALVENIXGameConstants", "StoreOrderData", "store_steal,store_budget,store_noads");
 		string store = game.Run("tap MainMenuScript.openStore", "wait 1", "show");
 		Assert.Contains("otherPacks/slot_steal/coins: 30,000\n  StoreShuffle/MainHolder/otherPacks/slot_steal/price: $4.99", store.Replace("\r", ""));
@@ -136,7 +140,8 @@ public class CoinTests
 	{
 		using StandInServer server = Server();
 		using GameSession game = Online(server);
-		string popup = game.Run("wait 10", "tap MainMenuScript.openUpsellPopup", "wait 1", "show");
+		OfferTimed(game);
+		string popup = game.Run("tap MainMenuScript.openUpsellPopup", "wait 1", "show");
 		Assert.Contains("multipleUpsellOffers_panel/offer1/offer_price: $1.99", popup);
 		Assert.Contains("multipleUpsellOffers_panel/offer1/actual_price: " + Struck, popup);
 		Assert.Matches(@"multipleUpsellOffers_panel/offer1/time: 01:5\d:\d\d", popup);

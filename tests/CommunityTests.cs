@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("game")]
@@ -48,13 +49,19 @@ public class CommunityTests
 		Assert.Contains("scenes: OnlineEventsLists", game.Run("tap WinnerDetail.goBack", "wait 8", "show"));
 	}
 
-	[Fact]
-	public void AWonEventIsListedAndCreditedOnce()
+	// A server state folder where the player has won one event (Garden, 150 coins).
+	static string WonGarden()
 	{
 		string state = TempDir();
 		Directory.CreateDirectory(Path.Combine(state, "wins"));
 		File.WriteAllText(Path.Combine(state, "wins", "player1.xml"), "<data><event><id>11</id><name>Garden</name><rank>2</rank><score>41</score><reward>150</reward></event></data>");
-		using StandInServer server = Server(state);
+		return state;
+	}
+
+	[Fact]
+	public void AWonEventIsListedAndCreditedOnce()
+	{
+		using StandInServer server = Server(WonGarden());
 		string data;
 		int credited;
 		using (GameSession game = new GameSession(server: server.Url))
@@ -72,6 +79,25 @@ public class CommunityTests
 		using GameSession again = new GameSession(server: server.Url, dataDir: data);
 		Assert.DoesNotContain("PopUp", again.Run("wait 10", "show"));
 		Assert.Equal(credited, Coins(again));
+	}
+
+	[Fact]
+	public void OnTheFourthStartTheWonEventsCloseTheUnlockPromotionAndPayOnce()
+	{
+		using StandInServer server = Server(WonGarden());
+		string data = TempDir();
+		for (int i = 0; i < 3; i++)
+		{
+			using GameSession start = new GameSession(dataDir: data);
+			start.Run("wait 3");
+		}
+		using GameSession game = new GameSession(server: server.Url, dataDir: data);
+		string menu = game.Run("wait 10", "show");
+		Assert.Contains("scenes: MainMenu, PopUp (active", menu);
+		Assert.Single(Regex.Matches(menu, "eventNameText: Garden"));
+		int before = Coins(game);
+		Assert.Contains("scenes: MainMenu (active", game.Run("tap PopUp.getReward", "show"));
+		Assert.Equal(before + 150, Coins(game));
 	}
 
 	[Fact]

@@ -309,10 +309,12 @@ namespace UnityEngine
 					}
 					if (y is Coroutine || y is CustomYieldInstruction || y is AsyncOperation || IsDoneProperty(y) != null)
 					{
-						if (Ready(y))
+						// A request or operation (what has isDone) resumes at the earliest on the next frame, even when done.
+						if (IsDoneProperty(y) == null && Ready(y))
 						{
 							continue;
 						}
+						this.resumeFrame = Time.frames + 1;
 						if (y is Coroutine other)
 						{
 							(other.waiters ??= new List<Coroutine>()).Add(this);
@@ -359,7 +361,7 @@ namespace UnityEngine
 			{
 				return Time.frames >= this.resumeFrame && Time.now + 1e-6 >= this.resumeAt;
 			}
-			return Ready(this.wait);
+			return Time.frames >= this.resumeFrame && Ready(this.wait);
 		}
 
 		static bool Ready(object y)
