@@ -52,8 +52,7 @@ public class RewardTests
 	{
 		game.Run("wait 1", "tap RewardButton.OpenRewardScreen", "wait 2");
 		dynamic box = ((dynamic)game.Static("RewardInterface", "instance")).Rboxes[0];
-		box.BoxButton.onClick.Invoke();
-		game.Run("wait 1");
+		Press(game, box.BoxButton, 20);
 		return box;
 	}
 

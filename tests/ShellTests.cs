@@ -214,4 +214,19 @@ public class ShellTests
 		Assert.Contains("last url: " + game.Static("RALVENIXGameConstants", "AppRateURL"), game.Run("tap ScoreHandlerScript.onRateClick", "show"));
 		Assert.True((bool)game.Static("RALVENIXGameConstants", "RateUsDone"));
 	}
+
+	[Fact]
+	public void APressOnAButtonNotInteractableDoesNothingAndAListenersExceptionIsLoggedAndTheGameGoesOn()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		game.Run(Menu, "tap MainMenuScript.onClickOnlineEvents");
+		dynamic unlock = ((dynamic)game.Static("PopUp", "instance")).unlockNowButton;
+		unlock.interactable = false;
+		Press(game, unlock);
+		Assert.Equal(500, Coins(game));
+		StringWriter log = Log(game);
+		Assert.Contains("PopUp/unlockStyleEvent", game.Run("tap CanvasCategory.onClick", "show"));
+		Assert.Contains("NullReferenceException", log.ToString());
+	}
 }
