@@ -12,11 +12,11 @@ public static partial class SceneTable
 		EngineHost.RegisterScene("ByteBufferSample", ByteBufferSample);
 	}
 
-	// A dropdown with the caption label the code reads as child 0.
+	// A dropdown with its caption label, which the code reads as child 0.
 	private static Dropdown Choice(string name, Transform parent)
 	{
 		Dropdown dropdown = Add<Dropdown>(name, parent);
-		Add<Text>("Label", dropdown.transform);
+		dropdown.captionText = Add<Text>("Label", dropdown.transform);
 		return dropdown;
 	}
 

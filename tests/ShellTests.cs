@@ -19,6 +19,7 @@ public class ShellTests
 			Assert.Equal(1, game.Static("RALVENIXGameConstants", "currentLanguage"));
 			Assert.Contains("scenes: MainMenu (active: MainMenu)", menu);
 			Assert.Contains("MainMenu/btnOnline/Label: ÉVÉNEMENTS MODE", menu);
+			Assert.Contains("SettingsPanel/languageSelected/Label: Français", game.Run("tap MainMenuScript.onClickSettingBtn", "show"));
 			data = game.DataDir;
 		}
 		using GameSession again = new GameSession(dataDir: data);
@@ -50,7 +51,10 @@ public class ShellTests
 		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Settings.openFeedBack");
-		game.Run("tap InputField#0.set_text Lovely", "tap Dropdown#1.set_value 2", "tap Dropdown#2.set_value 3", "tap InputField#1.set_text Great", "tap Feedback.feedback");
+		string chosen = game.Run("tap InputField#0.set_text Lovely", "tap Dropdown#1.set_value 2", "tap Dropdown#2.set_value 3", "show");
+		Assert.Contains("PopUp/feedBack/gender/Label: Boy", chosen);
+		Assert.Contains("PopUp/feedBack/age/Label: 17-20", chosen);
+		game.Run("tap InputField#1.set_text Great", "tap Feedback.feedback");
 		Assert.Equal("game_id=ifs_android&feedback=Great&age_group=NONE&gender=X&v=2.4&device=Stand-in%20Phone", Assert.Single(server.Kept("feedback")));
 		string shown = game.Run("tap PopUp.feedbacSubmitClick", "show");
 		Assert.Equal("game_id=stylegame&feedback=Lovely&gender=M&age_group=17-20&v=3.0&device=Stand-in%20Phone", server.Kept("feedback")[1]);

@@ -104,6 +104,9 @@ namespace UnityEngine.UI
 
 		public DropdownEvent onValueChanged = new DropdownEvent();
 
+		// The caption label: it shows the chosen option's text (the scene sets it).
+		public Text captionText;
+
 		public int value
 		{
 			get { return this.current; }
@@ -114,6 +117,7 @@ namespace UnityEngine.UI
 					return;
 				}
 				this.current = value < 0 ? 0 : (value > this.options.Count - 1 ? this.options.Count - 1 : value);
+				this.RefreshShownValue();
 				this.onValueChanged.Invoke(this.current);
 			}
 		}
@@ -121,16 +125,22 @@ namespace UnityEngine.UI
 		public void AddOptions(List<OptionData> options)
 		{
 			this.options.AddRange(options);
+			this.RefreshShownValue();
 		}
 
 		public void ClearOptions()
 		{
 			this.options.Clear();
 			this.current = 0;
+			this.RefreshShownValue();
 		}
 
 		public void RefreshShownValue()
 		{
+			if (this.captionText != null)
+			{
+				this.captionText.text = this.options.Count > 0 ? this.options[this.current].text ?? "" : "";
+			}
 		}
 
 		protected internal override void OnCloned(Component original)
