@@ -13,12 +13,13 @@ public static class Commands
 {
 	public const int FramesAfterInput = 5;
 
-	public static void Boot()
+	// Registers the scene table and opens the first scene: the build's first, Preloader, or the one named (as the editor opens a scene).
+	public static void Boot(string scene)
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		SceneTable.Register();
-		SceneManager.LoadScene("Preloader");
+		SceneManager.LoadScene(scene ?? "Preloader");
 	}
 
 	public static void Frames(int n)

@@ -1,5 +1,5 @@
 // The start: plays Unity's part. Sets the folders and settings, registers the scene table, loads the
-// first scene (Preloader) and runs frames, reading one command a line from standard input.
+// first scene (Preloader, or the one named after --scene) and runs frames, reading one command a line from standard input.
 using System;
 using System.IO;
 using UnityEngine;
@@ -17,7 +17,8 @@ public static class Program
 			server = new StandInServer(FreePort(), StandInServer.DefaultContentDir(), Path.Combine(data, "server"));
 			Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
 		}
-		Commands.Boot();
+		int scene = Array.IndexOf(args, "--scene");
+		Commands.Boot(scene >= 0 && scene + 1 < args.Length ? args[scene + 1] : null);
 		string line;
 		while (!EngineHost.QuitRequested && (line = Console.In.ReadLine()) != null)
 		{

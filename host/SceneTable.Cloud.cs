@@ -8,10 +8,13 @@ public static partial class SceneTable
 		EngineHost.RegisterScene("AndroidCloudSaveDemo", AndroidCloudSaveDemo);
 	}
 
-	// The Prime31 sample's scene: the script and its four input fields (blank placeholders).
+	// The Prime31 sample's scene: the script and its four input fields (blank placeholders), the GameSave it saves and loads
+	// through, and the OnlineAPIHelper that GameSave registers the signed-in player with.
 	private static void AndroidCloudSaveDemo()
 	{
 		MainCamera();
+		Add<OnlineAPIHelper>("OnlineAPIHelper");
+		Add<GameSave>("GameSave");
 		Add<AndroidCloudSaveDemoScript>("AndroidCloudSaveDemo");
 	}
 

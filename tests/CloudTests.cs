@@ -110,17 +110,11 @@ public class CloudTests
 	[Fact]
 	public void SampleRoundTripsItsValues()
 	{
-		using GameSession game = new GameSession();
-		game.Run("wait 20");
-		game.Call("UnityEngine.SceneManagement.SceneManager", "LoadScene", "AndroidCloudSaveDemo", Type.Missing);
-		game.Run("frames 3");
-		void Enter(string field, string text) => Get(game, game.Call("UnityEngine.GameObject", "Find", field), "UnityEngine.UI.InputField").text = text;
-		Enter("input_Int01", "42");
-		Enter("input_String01", "hello");
+		using GameSession game = new GameSession(scene: "AndroidCloudSaveDemo");
+		game.Run("frames 3", "tap InputField#0.set_text 42", "tap InputField#2.set_text hello");
 		game.Run("tap AndroidCloudSaveDemoScript.SetInt01", "tap AndroidCloudSaveDemoScript.SetString01", "tap AndroidCloudSaveDemoScript.Save");
 		Assert.True(File.Exists(Path.Combine(game.DataDir, "cloud", "INTFS")));
-		Enter("input_Int01", "");
-		Enter("input_String01", "");
+		game.Run("tap InputField#0.set_text 0", "tap InputField#2.set_text x");
 		string shown = game.Run("tap AndroidCloudSaveDemoScript.Load", "show");
 		Assert.Contains("input_Int01 [input]: 42", shown);
 		Assert.Contains("input_String01 [input]: hello", shown);

@@ -14,7 +14,7 @@ public sealed class GameSession : IDisposable
 
 	public string DataDir { get; }
 
-	public GameSession(string server = null, string dataDir = null)
+	public GameSession(string server = null, string dataDir = null, string scene = null)
 	{
 		DataDir = dataDir ?? TempDir();
 		Directory.CreateDirectory(DataDir);
@@ -24,7 +24,7 @@ public sealed class GameSession : IDisposable
 		host = context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "Host.dll"));
 		Type commands = host.GetType("Commands");
 		execute = commands.GetMethod("Execute");
-		commands.GetMethod("Boot").Invoke(null, null);
+		commands.GetMethod("Boot").Invoke(null, new object[] { scene });
 	}
 
 	/// <summary>

@@ -152,9 +152,8 @@ public class ShellTests
 	[Fact]
 	public void ByteBufferSampleCreatesOneSpritePerSampleImage()
 	{
-		using GameSession game = new GameSession();
-		// No script loads the sample scene; it is opened as Unity's editor would.
-		game.Call("UnityEngine.SceneManagement.SceneManager", "LoadScene", "ByteBufferSample", 0);
+		// No script loads the sample scene; it is opened first, as Unity's editor would.
+		using GameSession game = new GameSession(scene: "ByteBufferSample");
 		game.Run("frames 2", "gui Set Buffer size", "gui Init Buffer", "gui Create Sprites");
 		Assert.True((bool)game.Static("ByteBuffer", "_isInited"));
 		object holder = game.Call("UnityEngine.GameObject", "Find", "Sprites");
