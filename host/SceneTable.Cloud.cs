@@ -22,13 +22,13 @@ public static partial class SceneTable
 	private static void CloudSaveMenu(MainMenuScript menu)
 	{
 		CloudSaveAlerts alerts = Add<CloudSaveAlerts>("cloudSaveAlerts", menu.transform);
-		alerts.cloudLoadWarning = Panel("cloudLoadWarning", alerts.transform);
+		alerts.cloudLoadWarning = Panel("CloudWarning", alerts.transform);
 		alerts.localData_Text = Add<Text>("localData_Text", alerts.cloudLoadWarning.transform);
 		alerts.CloudData_Text = Add<Text>("CloudData_Text", alerts.cloudLoadWarning.transform);
-		alerts.cloudLoadConfirmationPopup = Panel("cloudLoadConfirmationPopup", alerts.transform);
+		alerts.cloudLoadConfirmationPopup = Panel("CloudLoadConfirmation", alerts.transform);
 		alerts.confirmationText = Add<Text>("confirmationText", alerts.cloudLoadConfirmationPopup.transform);
 		alerts.new_game_warning = Add<Text>("new_game_warning", alerts.cloudLoadConfirmationPopup.transform);
-		alerts.cloudLoadAcknowledgement = Panel("cloudLoadAcknowledgement", alerts.transform);
+		alerts.cloudLoadAcknowledgement = Panel("CloudLoadAcknowledgement", alerts.transform);
 		menu.cloudSaveAlerts = alerts;
 		Add<PlayerPrefDeletion>("PlayerPrefDeletion");
 	}
@@ -37,7 +37,7 @@ public static partial class SceneTable
 	private static googleCloudAlert CloudSignInAlert(Transform parent)
 	{
 		googleCloudAlert alert = Add<googleCloudAlert>("gcAlert", parent);
-		alert.SignInPrompt = Panel("SignInPrompt", alert.transform);
+		alert.SignInPrompt = Panel("SignInAlert", alert.transform);
 		alert.cloudText = Add<Text>("cloudText", alert.SignInPrompt.transform);
 		return alert;
 	}

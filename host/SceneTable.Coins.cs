@@ -20,7 +20,7 @@ public static partial class SceneTable
 
 	private static void StoreScene()
 	{
-		Store store = Add<Store>("Store");
+		Store store = Add<Store>("Store", Slot("PurchasePanel", null));
 		Transform t = store.transform;
 		store.coinText = Add<Text>("coinText", t);
 		store.unlockAll = Add<Button>("unlockAll", t);
@@ -69,14 +69,14 @@ public static partial class SceneTable
 		PromotionsManager promo = Add<PromotionsManager>("PromotionsManager");
 		Transform t = promo.transform;
 		promo.imageURL = string.Empty;
-		promo.iap_panel = Panel("iap_panel", t);
+		promo.iap_panel = Panel("IAP", t);
 		promo.IAPCOIN = Add<Text>("IAPCOIN", promo.iap_panel.transform);
 		promo.IAPPRIZE = Add<Text>("IAPPRIZE", promo.iap_panel.transform);
 		promo.IAPRawImage = Add<RawImage>("IAPRawImage", promo.iap_panel.transform);
-		promo.also_play_panel = Panel("also_play_panel", t);
+		promo.also_play_panel = Panel("AlsoPlay", t);
 		promo.AlsoPlayRawImage = Add<RawImage>("AlsoPlayRawImage", promo.also_play_panel.transform);
-		promo.upsell_panel = Panel("upsell_panel", t);
-		promo.multipleUpsellOffers_panel = Panel("multipleUpsellOffers_panel", t);
+		promo.upsell_panel = Panel("UpSell", t);
+		promo.multipleUpsellOffers_panel = Panel("MultipleUpsellOffers", t);
 		int n = DateMaster.specialOfferSeconds.Length;
 		promo.multipleOffers = new GameObject[n];
 		promo.multipleOfferImage = new RawImage[n];

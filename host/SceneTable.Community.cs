@@ -24,13 +24,13 @@ public static partial class SceneTable
 		manager.voteButtonPrefab = vote;
 		manager.winnerButtonPrefab = past;
 		manager.headTxtWinner = Localized("headTxtWinner", t);
-		manager.onlinePlayPanel = Panel("onlinePlayPanel", t);
+		manager.onlinePlayPanel = Panel("StyleEvents", t);
 		manager.contentHolderStyleEvent = new GameObject("contentHolderStyleEvent");
 		manager.contentHolderStyleEvent.transform.SetParent(manager.onlinePlayPanel.transform, false);
 		manager.voteWinnersPanel = Panel("Vote_Winners", t);
 		manager.contentHolderWinner = new GameObject("contentHolderWinner");
 		manager.contentHolderWinner.transform.SetParent(manager.voteWinnersPanel.transform, false);
-		manager.oopsPanel = Panel("oopsPanel", t);
+		manager.oopsPanel = Panel("OopsPanel", t);
 	}
 
 	private static void Voting()

@@ -37,10 +37,10 @@ public static partial class SceneTable
 		button.inActivePanel = Add<Text>("inActivePanel", card.transform).gameObject;
 		button.txtEvent = Localized("txtEvent", card.transform);
 		button.txtDescription = Localized("txtDescription", card.transform);
-		OfflineEventsListsManager manager = Add<OfflineEventsListsManager>("OfflineEventsListsManager");
+		OfflineEventsListsManager manager = Add<OfflineEventsListsManager>("OfflineEventsListsManager", Slot("StyleDiary", null));
 		manager.offlineLevelPrefab = card;
 		manager.scroll = Add<ScrollerClass>("Scroller");
-		manager.oopsPanel = Panel("oopsPanel", manager.transform);
+		manager.oopsPanel = Panel("OopsPanel", manager.transform);
 		manager.loadingPopup = Panel("loadingPopup", manager.transform);
 		Add<HandleOfflinePage>("HandleOfflinePage");
 	}
@@ -79,18 +79,21 @@ public static partial class SceneTable
 		game.txtDetails = Localized("txtDetails", t);
 		game.txtEventNameOnline = Localized("txtEventNameOnline", t);
 		game.txtDetailsOnline = Localized("txtDetailsOnline", t);
-		game.inGameTipPanel = new GameObject("inGameTipPanel");
+		game.uiPanel = Slot("Ingame_UIPanel", t).gameObject;
+		game.inGameTipPanel = new GameObject("TipPanel");
 		game.inGameTipPanel.transform.SetParent(t, false);
 		Add<Animator>("tipAnimation", game.inGameTipPanel.transform);
-		game.previewPanel = Panel("previewPanel", t);
-		game.sharePanel = Panel("sharePanel", t);
-		game.perfectSnapPanel = Panel("perfectSnapPanel", t);
-		game.timeRestylePanel = Panel("timeRestylePanel", t);
+		game.previewPanel = Panel("LowerPanel", t);
+		game.sharePanel = Panel("SharePanel", t);
+		game.perfectSnapPanel = Panel("PerfectSnapPanel", t);
+		game.timeRestylePanel = Panel("TimerRestyleAlert", t);
 		game.multiColorPanel = Panel("multiColorPanel", t);
-		game.finishStylingPopUp = Panel("finishStylingPopUp", t);
-		game.permissionPopup = Panel("permissionPopup", t);
-		game.otherCategoryPanel = Panel("otherCategoryPanel", t);
-		game.PurchaseCoinPopup = Panel("PurchaseCoinPopup", t);
+		game.finishStylingPopUp = Panel("FinishStylingPanel", t);
+		game.permissionPopup = Panel("Permission_Write_Poup", t);
+		game.otherCategoryPanel = Panel("otherCategoryaPanel", t);
+		game.PurchaseCoinPopup = Panel("TimeNoCoinPopup", t);
+		game.lockedPopUpPanel = Panel("LockedPanel", t);
+		game.lockedPopUpShoePanel = Panel("LockedPanelShoes", t);
 	}
 
 	private static void ScoreScene()
@@ -103,6 +106,8 @@ public static partial class SceneTable
 		score.appRater = Panel("AppRateBox", score.transform);
 		score.appRater.AddComponent<AppRaterHelper>();
 		score.loadingPopup = Panel("loadingPopup", score.transform);
+		score.mainPanel = Slot("ResultPanel", score.transform).gameObject;
+		score.bestScorePanel = Panel("BestScorePanel", score.transform);
 		Add<Button>("RewardButton", score.transform).gameObject.AddComponent<RewardButton>();
 		CoinsScoreScene();
 	}
@@ -117,6 +122,8 @@ public static partial class SceneTable
 		{
 			typeof(PopUp).GetField(panel).SetValue(popup, Panel(panel, popup.transform));
 		}
+		popup.signInPanel.name = "SignInPanel";
+		popup.voteAlertPanel.name = "VoteAlertPanel";
 		// The download panel: the bar with its fill, the "Loading...n/total" line, the buttons, and the tips (English in every language).
 		Transform alert = popup.newContentAlert.transform;
 		popup.progressBar = Add<Slider>("progressBar", alert);

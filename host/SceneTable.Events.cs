@@ -45,7 +45,7 @@ public static partial class SceneTable
 		keeper.submitText2 = Add<Text>("submitText2", popup);
 		keeper.missingOutfitText = Add<Text>("missingOutfitText", popup);
 		keeper.orText = Add<Text>("orText", popup);
-		keeper.leavePopup = Panel("leavePopup", t);
+		keeper.leavePopup = Panel("LeaveGamePopup", t);
 		keeper.purchaseSuccessPopup = Panel("purchaseSuccessPopup", t);
 	}
 
@@ -67,7 +67,7 @@ public static partial class SceneTable
 		Transform t = compare.transform;
 		compare.playerProgressBar = Bar("playerProgressBar", 100);
 		compare.botProgressBar = Bar("botProgressBar", 100);
-		compare.compareExitPopup = Panel("compareExitPopup", t);
+		compare.compareExitPopup = Panel("CompareExit", t);
 		compare.timerAlert = Panel("timerAlert", t);
 		compare.timer = Add<Text>("timer", compare.timerAlert.transform);
 		compare.playerBarAnim = Panel("playerBarAnim", t);
@@ -92,11 +92,11 @@ public static partial class SceneTable
 		store.ingameStorePatch = Panel("ingameStorePatch", store.transform);
 		store.ingameStoreShoePatch = Panel("ingameStoreShoePatch", store.transform);
 		store.IAPText = Panel("IAPText", store.transform);
-		AssetPurchase purchase = Add<AssetPurchase>("AssetPurchase");
+		AssetPurchase purchase = Add<AssetPurchase>("AssetPurchase", Slot("PurchaseBotLook", null));
 		Transform t = purchase.transform;
 		purchase.lockedItemPrefab = thumb;
 		purchase.ingameCoinStore = store;
-		purchase.enoughCoinPopup = Panel("enoughCoinPopup", t);
+		purchase.enoughCoinPopup = Panel("EnoughCoinAlert", t);
 		Transform popup = purchase.enoughCoinPopup.transform;
 		purchase.coinBalanceText = Add<Text>("coinBalanceText", popup);
 		purchase.coinRequiredText = Add<Text>("coinRequiredText", popup);

@@ -37,7 +37,7 @@ public static partial class SceneTable
 		creation.eventNameHeaderText = Localized("EventName_Header", look.transform);
 		creation.eventNameHeaderMultiplayer = Add<Text>("EventName_HeaderMultiplayer", look.transform);
 
-		GameObject root = new GameObject("ProfileCanvas");
+		GameObject root = new GameObject("ProfilePanel");
 		Transform t = root.transform;
 		Add<Image>("ProfileImage", t).gameObject.AddComponent<ProfileImageHandler>();
 		Camera camera = Add<Camera>("ScreenshotCamera");
@@ -63,7 +63,7 @@ public static partial class SceneTable
 		page.btnLoadMore = Add<Button>("btnLoadMore", t).gameObject;
 		Label("Label", page.btnLoadMore.transform, "Load More");
 		page.loadingScreen = Panel("loadingScreen", t);
-		page.sharePanel = Panel("sharePanel", t);
+		page.sharePanel = Panel("ProfileSharePanel", t);
 		page.shareImageDisplay = new GameObject("shareImageDisplay");
 		page.shareImageDisplay.transform.SetParent(page.sharePanel.transform, false);
 		page.styleDiarySharePanelScore = Add<Text>("styleDiarySharePanelScore", page.sharePanel.transform);

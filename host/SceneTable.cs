@@ -131,9 +131,10 @@ public static partial class SceneTable
 		menu.onlineEventXML = Data("online_events");
 		ShellMainMenu(menu);
 		CloudSaveMenu(menu);
-		menu.permissionPopup = new GameObject("permissionPopup");
+		menu.permissionPopup = new GameObject("PermissionPoup");
 		menu.permissionPopup.transform.SetParent(menu.transform, false);
 		menu.permissionPopup.SetActive(false);
+		menu.updatePanel = Panel("UpdateAlertPopUp", menu.transform);
 		ModeSceneImageHandler modes = Add<ModeSceneImageHandler>("modeSceneImageHandler", menu.transform);
 		modes.singlePlayerImage = Sprites(2);
 		modes.MultiplayerImage = Sprites(2);

@@ -126,13 +126,13 @@ public class CloudTests
 		string played = PlayedCloud();
 		using GameSession game = FreshWithCloud(played);
 		string menu = game.Run("wait 20", "tap PrivacyPolicyScript.AcceptRALVENIXPrivayPolicy", "wait 2", "show");
-		Assert.Contains("cloudLoadWarning/localData_Text: Levels: 1\nCoins: 500", menu);
-		Assert.Contains("cloudLoadWarning/CloudData_Text: Levels: 3\nCoins: 100500", menu);
+		Assert.Contains("CloudWarning/localData_Text: Levels: 1\nCoins: 500", menu);
+		Assert.Contains("CloudWarning/CloudData_Text: Levels: 3\nCoins: 100500", menu);
 		game.Run("tap CloudSaveAlerts.onClickCloudSave", "tap CloudSaveAlerts.perfomAction");
 		Assert.Equal(100500, game.Static("RALVENIXGameConstants", "coinBalance"));
 		Assert.Equal(3, game.Static("RALVENIXGameConstants", "LevelsPlayed"));
 		Assert.True(Unlocked(game, "dress_2"));
-		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "cloudLoadAcknowledgement"));
+		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "CloudLoadAcknowledgement"));
 	}
 
 	[Fact]
@@ -165,15 +165,15 @@ public class CloudTests
 		using GameSession game = new GameSession();
 		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", true);
 		Assert.Contains("scenes: ScoreScene", EndScreen(game));
-		Assert.DoesNotContain("SignInPrompt", game.Run("show"));
+		Assert.DoesNotContain("SignInAlert", game.Run("show"));
 		dynamic datas = Datas(game);
 		datas.contestId = 4;
-		Assert.Contains("SignInPrompt/cloudText: Sign in with Google Play Games", game.Run("tap googleCloudAlert.showSignInAlert", "show"));
+		Assert.Contains("SignInAlert/cloudText: Sign in with Google Play Games", game.Run("tap googleCloudAlert.showSignInAlert", "show"));
 		game.Run("tap googleCloudAlert.CloseAlert");
 		datas.contestId = 9;
 		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", false);
 		game.Call("GooglePlus", "SignIn");
 		game.Run("frames 3");
-		Assert.DoesNotContain("SignInPrompt", game.Run("tap googleCloudAlert.showSignInAlert", "show"));
+		Assert.DoesNotContain("SignInAlert", game.Run("tap googleCloudAlert.showSignInAlert", "show"));
 	}
 }

@@ -142,9 +142,9 @@ public class CoinTests
 		using GameSession game = Online(server);
 		OfferTimed(game);
 		string popup = game.Run("tap MainMenuScript.openUpsellPopup", "wait 1", "show");
-		Assert.Contains("multipleUpsellOffers_panel/offer1/offer_price: $1.99", popup);
-		Assert.Contains("multipleUpsellOffers_panel/offer1/actual_price: " + Struck, popup);
-		Assert.Matches(@"multipleUpsellOffers_panel/offer1/time: 01:5\d:\d\d", popup);
+		Assert.Contains("MultipleUpsellOffers/offer1/offer_price: $1.99", popup);
+		Assert.Contains("MultipleUpsellOffers/offer1/actual_price: " + Struck, popup);
+		Assert.Matches(@"MultipleUpsellOffers/offer1/time: 01:5\d:\d\d", popup);
 		dynamic promo = game.Static("PromotionsManager", "instance");
 		StringWriter log = Log(game);
 		promo.BuySpecialOffer(promo.multipleOfferImage[0].gameObject);
@@ -175,8 +175,8 @@ public class CoinTests
 		Set(game, "PromotionsManager", "IngameImpressionCounter", 4);
 		game.Call("PromoCaching", "incrementPromoCounter");
 		string promo = game.Run("wait 1", "show");
-		Assert.Contains("PromotionsManager/iap_panel/IAPCOIN: 1000000", promo);
-		Assert.Contains("PromotionsManager/iap_panel/IAPPRIZE: $49.99", promo);
+		Assert.Contains("PromotionsManager/IAP/IAPCOIN: 1000000", promo);
+		Assert.Contains("PromotionsManager/IAP/IAPPRIZE: $49.99", promo);
 		game.Run("tap PromotionsManager.BuyPromotionOffer");
 		Assert.Contains("purchase of com.ralnovan.itfs.coinpack6 failed: PaymentDeclined", log.ToString());
 		Assert.Equal(512, Coins(game));

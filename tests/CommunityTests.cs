@@ -123,7 +123,7 @@ public class CommunityTests
 		using GameSession declined = new GameSession(server: server.Url);
 		Set(declined, "Prime31.PlayGameServices", "DeclineSignIn", true);
 		string popup = OpenVoteEvent(declined, 0);
-		Assert.Contains("PopUp/signInPanel", popup);
+		Assert.Contains("PopUp/SignInPanel", popup);
 		Assert.Contains("scenes: OnlineEventsLists, PopUp", popup);
 	}
 

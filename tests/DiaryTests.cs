@@ -22,8 +22,8 @@ public class DiaryTests
 		Assert.Contains("txtEvent: Beach Party", list);
 		Assert.Contains("txtDescription: Style Mia for the beach party.", list);
 		Assert.Equal(2, list.Split("inActivePanel").Length - 1);
-		Assert.DoesNotContain("oopsPanel", list);
-		Assert.Contains("OfflineEventsListsManager/oopsPanel", game.Run("tap EventButtonUtility#3.clickedButton", "show"));
+		Assert.DoesNotContain("OopsPanel", list);
+		Assert.Contains("OfflineEventsListsManager/OopsPanel", game.Run("tap EventButtonUtility#3.clickedButton", "show"));
 	}
 
 	[Fact]
@@ -88,7 +88,7 @@ public class DiaryTests
 		OpenDiary(game, 2);
 		string shown = game.Run("tap InGameScript.SendToClient", "wait 3", "show");
 		Assert.Contains("scenes: Ingame", shown);
-		Assert.Contains("InGame/finishStylingPopUp", shown);
+		Assert.Contains("InGame/FinishStylingPanel", shown);
 	}
 
 	[Fact]
@@ -96,7 +96,7 @@ public class DiaryTests
 	{
 		using GameSession game = new GameSession();
 		OpenDiary(game, 2);
-		Assert.Contains("InGame/permissionPopup", game.Run("tap InGameScript.onclickCameraBtn", "show"));
+		Assert.Contains("InGame/Permission_Write_Poup", game.Run("tap InGameScript.onclickCameraBtn", "show"));
 		game.Run("tap InGameScript.ShowNativePermissionPopup", "tap InGameScript.onclickCameraBtn", "wait 1");
 		string gallery = ((System.Collections.Generic.IReadOnlyDictionary<string, string>)game.Static("UnityEngine.EngineHost", "LastNotices"))["gallery"];
 		Assert.Matches(@"ITFS_Gallery/ITFS_[-\d_]+\.png$", gallery);

@@ -43,7 +43,7 @@ public class EventTests
 		Assert.Contains("StyleEventButton(Clone)/txtEvent: Pool Party", list);
 		Assert.Contains("StyleEventButton(Clone)/txtDescription: Style Grace for the red carpet.", list);
 		Assert.Equal(3, list.Split("inActivePanel").Length - 1);
-		Assert.Contains("OnlineEventsListsManager/oopsPanel", game.Run("tap StyleEventUtility#1.clickedButton", "show"));
+		Assert.Contains("OnlineEventsListsManager/OopsPanel", game.Run("tap StyleEventUtility#1.clickedButton", "show"));
 	}
 
 	[Fact]
@@ -152,7 +152,7 @@ public class EventTests
 		dynamic pants = All(game, "BuyBotLook").First(b => ((string)b.itemImage.sprite.name).StartsWith("bottom"));
 		int price = int.Parse(pants.coins.text);
 		Press(game, pants);
-		Assert.Contains("AssetPurchase/enoughCoinPopup/coinBalanceText: This item costs " + price + " coins. Buy more?", game.Run("show"));
+		Assert.Contains("AssetPurchase/EnoughCoinAlert/coinBalanceText: This item costs " + price + " coins. Buy more?", game.Run("show"));
 		Assert.NotEmpty(All(game, "CoinPackHandler"));
 		game.Call("RALVENIXGameConstants", "set_coinBalance", 1000);
 		Press(game, pants);

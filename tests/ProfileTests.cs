@@ -84,7 +84,7 @@ public class ProfileTests
 		OpenProfile(game);
 		string page = game.Run("tap ProfilePage.openLooks", "wait 3", "show");
 		Assert.Equal(new[] { "Score: 8", "Score: 7", "Score: 6", "Score: 5" }, Scores(page, "ParentOutfitHolderStyleDiary"));
-		Assert.Contains("ProfileCanvas/btnLoadMore/Label: Load More", page);
+		Assert.Contains("ProfilePanel/btnLoadMore/Label: Load More", page);
 		Assert.Contains("ParentOutfitHolderStyleDiary/3/EventName_Text: Morning Jog", page);
 		string more = game.Run("tap ProfilePage.LoadMoreEvents", "wait 3", "show");
 		Assert.Equal("Score: 4", Scores(more, "ParentOutfitHolderStyleDiary").Last());
@@ -99,8 +99,8 @@ public class ProfileTests
 		PlayDiary(game);
 		OpenProfile(game);
 		string full = game.Run("tap ProfilePage.openLooks", "wait 3", "tap CreationScript.openFullScreenView", "show");
-		Assert.Contains("sharePanel/styleDiarySharePanelScore: Score: 4/10", full);
-		Assert.Contains("sharePanel/styleDiaryName: Gala Night", full);
+		Assert.Contains("ProfileSharePanel/styleDiarySharePanelScore: Score: 4/10", full);
+		Assert.Contains("ProfileSharePanel/styleDiaryName: Gala Night", full);
 		Assert.Contains("shareImageDisplay/2(Clone)/EventName_Header: Gala Night", full);
 		Assert.Contains("last alert: Sorry! | This feature is currently not available for your device.", game.Run("tap ProfilePage.ShowNativeShare", "show"));
 		game.Run("tap ProfilePage.SocialShareFacebook");
@@ -180,8 +180,8 @@ public class ProfileTests
 		Assert.Contains("ParentOutfitHolderStyleEvent/0/EventName_Text: Wedding Guest", events);
 		string score = Scores(events, "ParentOutfitHolderStyleEvent").Single();
 		string full = game.Run("tap CreationScript.openFullScreenView", "show");
-		Assert.Contains("sharePanel/styleDiarySharePanelScore: " + score + "/10", full);
-		Assert.Contains("sharePanel/styleEventName: Wedding Guest", full);
+		Assert.Contains("ProfileSharePanel/styleDiarySharePanelScore: " + score + "/10", full);
+		Assert.Contains("ProfileSharePanel/styleEventName: Wedding Guest", full);
 		Assert.False(Active(game, "ProfilePage").btnReplay.activeSelf);
 		string designs = game.Run("tap ProfilePage.closeSharePanel", "tap ProfilePage.openLooks", "wait 3", "tap CreationScript.openFullScreenView", "tap ProfilePage.MoreDesigns", "wait 1", "show");
 		Assert.Contains("MoreDesigns/eventName: Gala Night", designs);

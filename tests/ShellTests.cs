@@ -140,6 +140,33 @@ public class ShellTests
 	}
 
 	[Fact]
+	public void BackKeyClosesALevelsPanelsThenGoesToTheLevelListTheMenuAndTheIntro()
+	{
+		using GameSession game = new GameSession();
+		OpenDiary(game, 2);
+		game.Run("key Escape", "tap InGameScript.onClickPreviewButton");
+		Assert.Null(game.Call("UnityEngine.GameObject", "Find", "TipPanel"));
+		Assert.Contains("scenes: Ingame (active", game.Run("key Escape", "show"));
+		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "Ingame_UIPanel"));
+		Assert.Contains("scenes: OfflineEventsLists (active", game.Run("key Escape", "wait 2", "show"));
+		Assert.Contains("scenes: MainMenu (active", game.Run("key Escape", "wait 2", "show"));
+		Assert.Contains("scenes: Intro (active", game.Run("key Escape", "wait 2", "show"));
+	}
+
+	[Fact]
+	public void BackKeyClosesAPopupFirstAndFromAStyleEventsEndScreenGoesToTheEventList()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		Assert.Contains("scenes: MainMenu (active", game.Run(Menu, "tap MainMenuScript.openStore", "wait 1", "key Escape", "show"));
+		game.Run("tap MainMenuScript.onClickOnlineEvents", "tap PopUp.onClickUnlockStyleEvent", "wait 2", "tap StyleEventUtility#0.clickedButton", "wait 2", "tap SearchOpponent.CallGameplayScene", "wait 2");
+		DressFree(game, "dress_thumb");
+		game.Run("tap InGameScript.SendToClient", "tap InGameScript.onClickSendToClient", "wait 9", "tap CompareScreen.ShowEndScreen", "wait 3");
+		Assert.Contains("scenes: OnlineEventsLists (active", game.Run("key Escape", "wait 2", "show"));
+		Assert.Contains("scenes: MainMenu (active", game.Run("key Escape", "wait 2", "show"));
+	}
+
+	[Fact]
 	public void BackKeyClosesTheTopmostLayerThenLeavesTheMenu()
 	{
 		using GameSession game = new GameSession();
