@@ -24,6 +24,10 @@ public class CoinTests
 		return game;
 	}
 
+	// Boots, then opens and closes the store: the offer's timer comes from the world clock, which answers a frame after the
+	// store asks, so only a later screen of the session shows the running offer (as Store.Start says).
+	static void OfferTimed(GameSession game) => game.Run("wait 10", "tap MainMenuScript.openStore", "wait 1", "tap Store.closeStore", "wait 1");
+
 	[Fact]
 	public void UnlockingStyleEventsTakesTheCostOnceAndRecordsIt()
 	{
@@ -61,7 +65,7 @@ public class CoinTests
 	{
 		using StandInServer server = Server();
 		using GameSession game = Online(server);
-		game.Run("wait 10");
+		OfferTimed(game);
 		Set(game, "RALVENIXGameConstants", "StoreOrderData", "store_steal,store_budget,store_noads");
 		string store = game.Run("tap MainMenuScript.openStore", "wait 1", "show");
 		Assert.Contains("otherPacks/slot_steal/coins: 30,000\n  StoreShuffle/MainHolder/otherPacks/slot_steal/price: $4.99", store.Replace("\r", ""));
@@ -152,10 +156,11 @@ public class CoinTests
 	{
 		using StandInServer server = Server();
 		using GameSession game = Online(server);
-		string popup = game.Run("wait 10", "tap MainMenuScript.openUpsellPopup", "wait 1", "show");
-		Assert.Contains("multipleUpsellOffers_panel/offer1/offer_price: $1.99", popup);
-		Assert.Contains("multipleUpsellOffers_panel/offer1/actual_price: " + Struck, popup);
-		Assert.Matches(@"multipleUpsellOffers_panel/offer1/time: 01:5\d:\d\d", popup);
+		OfferTimed(game);
+		string popup = game.Run("tap MainMenuScript.openUpsellPopup", "wait 1", "show");
+		Assert.Contains("MultipleUpsellOffers/offer1/offer_price: $1.99", popup);
+		Assert.Contains("MultipleUpsellOffers/offer1/actual_price: " + Struck, popup);
+		Assert.Matches(@"MultipleUpsellOffers/offer1/time: 01:5\d:\d\d", popup);
 		dynamic promo = game.Static("PromotionsManager", "instance");
 		StringWriter log = Log(game);
 		promo.BuySpecialOffer(promo.multipleOfferImage[0].gameObject);
@@ -186,8 +191,8 @@ public class CoinTests
 		Set(game, "PromotionsManager", "IngameImpressionCounter", 4);
 		game.Call("PromoCaching", "incrementPromoCounter");
 		string promo = game.Run("wait 1", "show");
-		Assert.Contains("PromotionsManager/iap_panel/IAPCOIN: 1000000", promo);
-		Assert.Contains("PromotionsManager/iap_panel/IAPPRIZE: $49.99", promo);
+		Assert.Contains("PromotionsManager/IAP/IAPCOIN: 1000000", promo);
+		Assert.Contains("PromotionsManager/IAP/IAPPRIZE: $49.99", promo);
 		game.Run("tap PromotionsManager.BuyPromotionOffer");
 		Assert.Contains("purchase of com.ralnovan.itfs.coinpack6 failed: PaymentDeclined", log.ToString());
 		Assert.Equal(512, Coins(game));

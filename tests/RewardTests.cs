@@ -54,8 +54,7 @@ public class RewardTests
 	{
 		game.Run("wait 1", "tap RewardButton.OpenRewardScreen", "wait 2");
 		dynamic box = ((dynamic)game.Static("RewardInterface", "instance")).Rboxes[0];
-		Press(game, box);
-		game.Run("wait 1");
+		Press(game, box.BoxButton, 20);
 		return box;
 	}
 

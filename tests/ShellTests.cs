@@ -19,6 +19,7 @@ public class ShellTests
 			Assert.Equal(1, game.Static("RALVENIXGameConstants", "currentLanguage"));
 			Assert.Contains("scenes: MainMenu (active: MainMenu)", menu);
 			Assert.Contains("MainMenu/btnOnline/Label: ÉVÉNEMENTS MODE", menu);
+			Assert.Contains("SettingsPanel/languageSelected/Label: Français", game.Run("tap MainMenuScript.onClickSettingBtn", "show"));
 			data = game.DataDir;
 		}
 		using GameSession again = new GameSession(dataDir: data);
@@ -50,7 +51,10 @@ public class ShellTests
 		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
 		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Settings.openFeedBack");
-		game.Run("tap InputField#0.set_text Lovely", "tap Dropdown#1.set_value 2", "tap Dropdown#2.set_value 3", "tap InputField#1.set_text Great");
+		string chosen = game.Run("tap InputField#0.set_text Lovely", "tap Dropdown#1.set_value 2", "tap Dropdown#2.set_value 3", "show");
+		Assert.Contains("PopUp/feedBack/gender/Label: Boy", chosen);
+		Assert.Contains("PopUp/feedBack/age/Label: 17-20", chosen);
+		game.Run("tap InputField#1.set_text Great");
 		Press(game, Active(game, "Feedback").submitButton);
 		Assert.Equal("game_id=ifs_android&feedback=Great&age_group=NONE&gender=X&v=2.4&device=Stand-in%20Phone", Assert.Single(server.Kept("feedback")));
 		Press(game, Member(game.Static("PopUp", "instance"), "submitButton"));
@@ -137,6 +141,33 @@ public class ShellTests
 	}
 
 	[Fact]
+	public void BackKeyClosesALevelsPanelsThenGoesToTheLevelListTheMenuAndTheIntro()
+	{
+		using GameSession game = new GameSession();
+		OpenDiary(game, 2);
+		game.Run("key Escape", "tap InGameScript.onClickPreviewButton");
+		Assert.Null(game.Call("UnityEngine.GameObject", "Find", "TipPanel"));
+		Assert.Contains("scenes: Ingame (active", game.Run("key Escape", "show"));
+		Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "Ingame_UIPanel"));
+		Assert.Contains("scenes: OfflineEventsLists (active", game.Run("key Escape", "wait 2", "show"));
+		Assert.Contains("scenes: MainMenu (active", game.Run("key Escape", "wait 2", "show"));
+		Assert.Contains("scenes: Intro (active", game.Run("key Escape", "wait 2", "show"));
+	}
+
+	[Fact]
+	public void BackKeyClosesAPopupFirstAndFromAStyleEventsEndScreenGoesToTheEventList()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		Assert.Contains("scenes: MainMenu (active", game.Run(Menu, "tap MainMenuScript.openStore", "wait 1", "key Escape", "show"));
+		game.Run("tap MainMenuScript.onClickOnlineEvents", "tap PopUp.onClickUnlockStyleEvent", "wait 2", "tap StyleEventUtility#0.clickedButton", "wait 2", "tap SearchOpponent.CallGameplayScene", "wait 2");
+		DressFree(game, "dress_thumb");
+		game.Run("tap InGameScript.SendToClient", "tap InGameScript.onClickSendToClient", "wait 9", "tap CompareScreen.ShowEndScreen", "wait 3");
+		Assert.Contains("scenes: OnlineEventsLists (active", game.Run("key Escape", "wait 2", "show"));
+		Assert.Contains("scenes: MainMenu (active", game.Run("key Escape", "wait 2", "show"));
+	}
+
+	[Fact]
 	public void BackKeyClosesTheTopmostLayerThenLeavesTheMenu()
 	{
 		using GameSession game = new GameSession();
@@ -149,9 +180,8 @@ public class ShellTests
 	[Fact]
 	public void ByteBufferSampleCreatesOneSpritePerSampleImage()
 	{
-		using GameSession game = new GameSession();
-		// No script loads the sample scene; it is opened as Unity's editor would.
-		game.Call("UnityEngine.SceneManagement.SceneManager", "LoadScene", "ByteBufferSample", 0);
+		// No script loads the sample scene; it is opened first, as Unity's editor would.
+		using GameSession game = new GameSession(scene: "ByteBufferSample");
 		game.Run("frames 2", "gui Set Buffer size", "gui Init Buffer", "gui Create Sprites");
 		Assert.True((bool)game.Static("ByteBuffer", "_isInited"));
 		object holder = game.Call("UnityEngine.GameObject", "Find", "Sprites");
@@ -214,5 +244,20 @@ public class ShellTests
 		Assert.Equal(new[] { false, false, true, false }, ends.Select(end => end.Contains("ScoreHandler/AppRateBox")));
 		Assert.Contains("last url: " + game.Static("RALVENIXGameConstants", "AppRateURL"), game.Run("tap ScoreHandlerScript.onRateClick", "show"));
 		Assert.True((bool)game.Static("RALVENIXGameConstants", "RateUsDone"));
+	}
+
+	[Fact]
+	public void APressOnAButtonNotInteractableDoesNothingAndAListenersExceptionIsLoggedAndTheGameGoesOn()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		game.Run(Menu, "tap MainMenuScript.onClickOnlineEvents");
+		dynamic unlock = ((dynamic)game.Static("PopUp", "instance")).unlockNowButton;
+		unlock.interactable = false;
+		Press(game, unlock);
+		Assert.Equal(500, Coins(game));
+		StringWriter log = Log(game);
+		Assert.Contains("PopUp/unlockStyleEvent", game.Run("tap CanvasCategory.onClick", "show"));
+		Assert.Contains("NullReferenceException", log.ToString());
 	}
 }
