@@ -12,18 +12,6 @@ public class CoinTests
 
 	static void Approve(GameSession game) => game.Call("UnityEngine.Purchasing.StandardPurchasingModule", "ApproveNextPurchaseForTest");
 
-	// A game on the stand-in server whose Remote Config carries one running upsell offer: coin pack 3 sold as "offers", two hours left.
-	static GameSession Online(StandInServer server)
-	{
-		GameSession game = new GameSession(server: server.Url);
-		string image = "https://cdn.stylegame.example/promotions/upsell/offer_1.png";
-		string offer = "{\"1\":{\"promoted_iap\":\"store_steal\",\"promoted_iap_id\":\"com.ralnovan.itfs.coinpack3\",\"promoted_iap_cost\":\"com.ralnovan.itfs.offers\",\"end_time\":\""
-			+ DateTime.Now.AddHours(2).ToString("yyyy-MM-dd HH:mm:ss") + "\",\"creative_url\":\"" + image + "\",\"store_creative_url\":\"" + image
-			+ "\",\"offer_button_creative_url\":\"" + image + "\",\"upsellyoyo_creative_url\":\"" + image + "\",\"ingame_offer_creative_url\":\"" + image + "\"}}";
-		Set(game, "PromotionsManager", "UpsellIAPData", offer);
-		return game;
-	}
-
 	[Fact]
 	public void UnlockingStyleEventsTakesTheCostOnceAndRecordsIt()
 	{
@@ -60,7 +48,7 @@ public class CoinTests
 	public void StoreListsThePacksInOrderWithTheRunningOfferAndBillingDeclines()
 	{
 		using StandInServer server = Server();
-		using GameSession game = Online(server);
+		using GameSession game = new GameSession(server: server.Url);
 		game.Run("wait 10");
 		Set(game, "RALVENIXGameConstants", "StoreOrderData", "store_steal,store_budget,store_noads");
 		string store = game.Run("tap MainMenuScript.openStore", "wait 1", "show");
@@ -71,12 +59,29 @@ public class CoinTests
 		Assert.Contains("special_offer/specialPack: 30000", store);
 		Assert.Contains("special_offer/offer_price: $1.99", store);
 		Assert.Contains("special_offer/actual_price: " + Struck, store);
-		Assert.Matches(@"special_offer/timerText: 01:5\d:\d\d", store);
+		Assert.Matches(@"special_offer/timerText: \d+ Days", store);
 		dynamic shuffle = game.Static("StoreShuffle", "instance");
 		Assert.Equal(0f, shuffle.slot_steal.anchoredPosition.y);
 		Assert.Equal(-200f, shuffle.slot_budget.anchoredPosition.y);
-		Assert.Contains("Store/coinText: 500", game.Run("tap Store.buyProduct 3", "show"));
+		StringWriter log = Log(game);
+		Assert.Contains("Store/coinText: 500", game.Run("tap Store.buyProduct 3", "tap Store.buyProduct 10", "show"));
+		Assert.Contains("purchase of com.ralnovan.itfs.offers failed: PaymentDeclined", log.ToString());
 		Assert.Equal(500, Coins(game));
+	}
+
+	[Fact]
+	public void TheFetchedRemoteConfigIsKeptForAnOfflineStart()
+	{
+		string data;
+		using (StandInServer server = Server())
+		using (GameSession online = new GameSession(server: server.Url))
+		{
+			online.Run("wait 5");
+			data = online.DataDir;
+		}
+		using GameSession game = new GameSession(dataDir: data);
+		game.Run("wait 5");
+		Assert.Equal("com.ralnovan.itfs.coinpack3", (string)((dynamic)game.Static("PromotionsManager", "UpsellSequence"))["1"]["promoted_iap_id"]);
 	}
 
 	[Fact]
@@ -116,7 +121,7 @@ public class CoinTests
 	public void TheInGameTrayListsItsPacksAndBuysThroughBilling()
 	{
 		using StandInServer server = Server();
-		using GameSession game = Online(server);
+		using GameSession game = new GameSession(server: server.Url);
 		OpenDiary(game, 2, 10);
 		TapThumbnail(game, "dress_thumb_1");
 		Set(game, "RALVENIXGameConstants", "coinBalance", 50);
@@ -135,11 +140,11 @@ public class CoinTests
 	public void ThePromotionPopupShowsTheRunningOfferAndBuysThroughBilling()
 	{
 		using StandInServer server = Server();
-		using GameSession game = Online(server);
+		using GameSession game = new GameSession(server: server.Url);
 		string popup = game.Run("wait 10", "tap MainMenuScript.openUpsellPopup", "wait 1", "show");
 		Assert.Contains("multipleUpsellOffers_panel/offer1/offer_price: $1.99", popup);
 		Assert.Contains("multipleUpsellOffers_panel/offer1/actual_price: " + Struck, popup);
-		Assert.Matches(@"multipleUpsellOffers_panel/offer1/time: 01:5\d:\d\d", popup);
+		Assert.Matches(@"multipleUpsellOffers_panel/offer1/time: \d+ Days", popup);
 		dynamic promo = game.Static("PromotionsManager", "instance");
 		StringWriter log = Log(game);
 		promo.BuySpecialOffer(promo.multipleOfferImage[0].gameObject);
@@ -157,12 +162,12 @@ public class CoinTests
 	public void TheEndScreenOffersInRotationAndPromotesAfterTheImpressions()
 	{
 		using StandInServer server = Server();
-		using GameSession game = Online(server);
+		using GameSession game = new GameSession(server: server.Url);
 		Set(game, "AlsoPlayManager", "EndScreenCounter", 1);
 		string end = EndScreen(game, 10);
 		Assert.Contains("offerSinglePlayer/offline_offer_price: $1.99", end);
 		Assert.Contains("offerSinglePlayer/offline_actual_price: " + Struck, end);
-		Assert.Matches(@"offerSinglePlayer/timerTextOffline: 01:5\d:\d\d", end);
+		Assert.Matches(@"offerSinglePlayer/timerTextOffline: \d+ Days", end);
 		StringWriter log = Log(game);
 		game.Run("tap EndScreenOffer.buyProduct");
 		Assert.Contains("purchase of com.ralnovan.itfs.offers failed: PaymentDeclined", log.ToString());
@@ -175,6 +180,25 @@ public class CoinTests
 		game.Run("tap PromotionsManager.BuyPromotionOffer");
 		Assert.Contains("purchase of com.ralnovan.itfs.coinpack6 failed: PaymentDeclined", log.ToString());
 		Assert.Equal(512, Coins(game));
+	}
+
+	[Fact]
+	public void LaterEndScreensRotateTheServedOffersAndTheCrossPromotion()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		EndScreen(game, 10);
+		StringWriter log = Log(game);
+		string[] ends = Enumerable.Range(2, 3).Select(_ =>
+		{
+			game.Run("tap ScoreHandlerScript.onClickReplay", "wait 3");
+			TapThumbnail(game, "dress_thumb_1");
+			return game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
+		}).ToArray();
+		Assert.Contains("offerSinglePlayer/offline_offer_price: $1.99", ends[0]);
+		Assert.Contains("alsoplay_endscreen{action=shown, alsoplay=alsoplay_2", log.ToString());
+		Assert.Contains("offerSinglePlayer/offline_offer_price: $2.99", ends[2]);
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]

@@ -1,9 +1,15 @@
-// Stand-in for Firebase Remote Config (plain, not rebuilt): no remote values; every fetch succeeds and GetValue returns the defaults the game set.
+// Stand-in for Firebase Remote Config (plain, not rebuilt): FetchAsync fetches the project's values through the engine's network
+// (GAME_SERVER: the stand-in server serves www/remote_config.json) unless the last fetch is younger than the cache expiration;
+// ActivateFetched puts them in force; both sets are kept in <data>/remote-config.json for the next start, as the device keeps them.
+// GetValue returns the active value, else the default the game set.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Text.Json;
 using System.Threading.Tasks;
 using UnityEngine;
+using UnityEngine.Networking;
 
 namespace Firebase.RemoteConfig
 {
@@ -76,11 +82,16 @@ namespace Firebase.RemoteConfig
 
 	public static class FirebaseRemoteConfig
 	{
+		const string FetchUrl = "https://firebaseremoteconfig.googleapis.com/remote_config.json";
 		static readonly object gate = new object();
 		static readonly Dictionary<string, string> defaults = new Dictionary<string, string>();
 		static readonly ConfigSettings settings = new ConfigSettings();
 		static LastFetchStatus lastFetchStatus = LastFetchStatus.Pending;
 		static DateTime fetchTime;
+		static Dictionary<string, string> fetched, active;
+		static bool loaded;
+
+		static string FilePath => Path.Combine(EngineHost.DataDir, "remote-config.json");
 
 		public static ConfigSettings Settings
 		{
@@ -105,26 +116,93 @@ namespace Firebase.RemoteConfig
 			Debug.Log("Firebase Remote Config: " + defaults.Count + " defaults set");
 		}
 
+		// The values this device fetched and activated on an earlier start.
+		static void Load()
+		{
+			if (loaded || !File.Exists(FilePath))
+			{
+				loaded = true;
+				return;
+			}
+			loaded = true;
+			using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(FilePath));
+			fetchTime = doc.RootElement.GetProperty("fetchTime").GetDateTime();
+			fetched = Values(doc.RootElement.GetProperty("fetched"));
+			active = Values(doc.RootElement.GetProperty("active"));
+		}
+
+		static void Save()
+		{
+			File.WriteAllText(FilePath, JsonSerializer.Serialize(new { fetchTime, fetched, active }));
+		}
+
+		// A parameter's value is a string; a JSON value in the file stands for its text.
+		static Dictionary<string, string> Values(JsonElement entries)
+		{
+			Dictionary<string, string> values = new Dictionary<string, string>();
+			if (entries.ValueKind == JsonValueKind.Object)
+			{
+				foreach (JsonProperty p in entries.EnumerateObject())
+				{
+					values[p.Name] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : p.Value.GetRawText();
+				}
+			}
+			return values;
+		}
+
 		public static Task FetchAsync(TimeSpan cacheExpiration)
 		{
-			lastFetchStatus = LastFetchStatus.Success;
-			fetchTime = DateTime.UtcNow;
-			Debug.Log("Firebase Remote Config: fetched (no remote values; cache " + cacheExpiration.TotalSeconds + " s)");
-			return Task.CompletedTask;
+			lock (gate)
+			{
+				Load();
+				if (fetched != null && DateTime.UtcNow - fetchTime < cacheExpiration)
+				{
+					lastFetchStatus = LastFetchStatus.Success;
+					Debug.Log("Firebase Remote Config: fetch served from the cache of " + fetchTime.ToString("u"));
+					return Task.CompletedTask;
+				}
+				NetworkSetting.Response response = NetworkSetting.Send("GET", FetchUrl, null, null, null);
+				if (response.error != null)
+				{
+					lastFetchStatus = LastFetchStatus.Failure;
+					Debug.Log("Firebase Remote Config: fetch failed: " + response.error);
+					return Task.FromException(new Exception("Remote Config fetch failed: " + response.error));
+				}
+				using JsonDocument doc = JsonDocument.Parse(response.text);
+				fetched = Values(doc.RootElement.GetProperty("entries"));
+				fetchTime = DateTime.UtcNow;
+				lastFetchStatus = LastFetchStatus.Success;
+				Save();
+				Debug.Log("Firebase Remote Config: fetched " + fetched.Count + " values");
+				return Task.CompletedTask;
+			}
 		}
 
 		public static bool ActivateFetched()
 		{
-			Debug.Log("Firebase Remote Config: activated (defaults stay in force)");
-			return false;
+			lock (gate)
+			{
+				if (fetched == null || fetched == active)
+				{
+					return false;
+				}
+				active = fetched;
+				Save();
+				Debug.Log("Firebase Remote Config: " + active.Count + " fetched values activated");
+				return true;
+			}
 		}
 
 		public static ConfigValue GetValue(string key)
 		{
 			lock (gate)
 			{
+				Load();
 				string value;
-				defaults.TryGetValue(key, out value);
+				if (active == null || !active.TryGetValue(key, out value))
+				{
+					defaults.TryGetValue(key, out value);
+				}
 				return new ConfigValue(value);
 			}
 		}
