@@ -125,6 +125,19 @@ public class ShellTests
 	}
 
 	[Fact]
+	public void AcceptingThePrivacyPopupOnlineAsksMoPubConsentAndRecordsIt()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		StringWriter log = Log(game);
+		game.Run(Menu, "tap PrivacyPolicyScript.AcceptRALVENIXPrivayPolicy", "wait 2");
+		Assert.Contains("[consent] MoPub consent dialog shown (status Unknown)", log.ToString());
+		Assert.Contains("ironSource: consent True", log.ToString());
+		Assert.Equal("Consented", game.Static("MoPubAndroid", "CurrentConsentStatus").ToString());
+		Assert.True((bool)game.Static("RALVENIXGameConstants", "MopubGDPRConsentDone"));
+	}
+
+	[Fact]
 	public void ClosingThePrivacyPopupRefusesIronSourceConsent()
 	{
 		using GameSession game = new GameSession();

@@ -1,6 +1,8 @@
-// Stand-in for the MoPub Unity SDK (plain, not rebuilt): initialisation succeeds, banners and interstitials load and are "shown" (printed), consent status and dialog.
+// Stand-in for the MoPub Unity SDK (plain, not rebuilt): initialisation succeeds, banners and interstitials load and are "shown" (printed);
+// GDPR applies once initialised; the consent dialog records the player's consent in <data>/mopub-consent.txt, as the SDK keeps it on the device.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 public class MoPubBase
@@ -14,7 +16,8 @@ public class MoPubBase
 	{
 		public enum Status
 		{
-			Unknown
+			Unknown,
+			Consented
 		}
 	}
 }
@@ -25,8 +28,10 @@ public class MoPubAndroid : MoPubBase
 
 	public static readonly Dictionary<string, bool> Banners = new Dictionary<string, bool>();
 	public static bool IsSdkInitialized { get; private set; }
-	public static bool? IsGdprApplicable { get { return IsSdkInitialized ? false : (bool?)null; } }
-	public static Consent.Status CurrentConsentStatus { get { return Consent.Status.Unknown; } }
+	public static bool? IsGdprApplicable { get { return IsSdkInitialized ? true : (bool?)null; } }
+	public static Consent.Status CurrentConsentStatus { get { return File.Exists(ConsentFile) ? Consent.Status.Consented : Consent.Status.Unknown; } }
+
+	static string ConsentFile => Path.Combine(EngineHost.DataDir, "mopub-consent.txt");
 
 	// Succeeds at once; the event is raised on the next frame, since the helper subscribes after calling this.
 	public static void InitializeSdk(string adUnitId)
@@ -96,9 +101,16 @@ public class MoPubAndroid : MoPubBase
 		Debug.Log("MoPub: consent dialog loaded");
 	}
 
+	// The player consents in the dialog: the SDK records it and raises the change on the next frame.
 	public static void ShowConsentDialog()
 	{
-		EngineHost.Notice("consent", "MoPub consent dialog shown (status " + CurrentConsentStatus + ")");
+		Consent.Status old = CurrentConsentStatus;
+		EngineHost.Notice("consent", "MoPub consent dialog shown (status " + old + ")");
+		if (old != Consent.Status.Consented)
+		{
+			File.WriteAllText(ConsentFile, Consent.Status.Consented.ToString());
+			ServiceLater.Run(() => MoPubManager.RaiseConsentStatusChanged(old, Consent.Status.Consented, true));
+		}
 	}
 }
 

@@ -23,6 +23,11 @@ public static class MoPubManager
 		if (OnSdkInitializedEvent != null) OnSdkInitializedEvent(adUnitId);
 	}
 
+	internal static void RaiseConsentStatusChanged(MoPubBase.Consent.Status oldStatus, MoPubBase.Consent.Status newStatus, bool canCollectPersonalInfo)
+	{
+		if (OnConsentStatusChangedEvent != null) OnConsentStatusChangedEvent(oldStatus, newStatus, canCollectPersonalInfo);
+	}
+
 	internal static void RaiseAdLoaded(string adUnitId, float height)
 	{
 		if (OnAdLoadedEvent != null) OnAdLoadedEvent(adUnitId, height);
