@@ -92,15 +92,24 @@ public class DiaryTests
 	}
 
 	[Fact]
-	public void ThePhotoGoesToTheGalleryOnceStorageIsAllowed()
+	public void ThePhotoGoesToTheGalleryOnceStorageIsAllowedAndOnLaterStarts()
 	{
-		using GameSession game = new GameSession();
-		OpenDiary(game, 2);
-		Assert.Contains("InGame/permissionPopup", game.Run("tap InGameScript.onclickCameraBtn", "show"));
-		game.Run("tap InGameScript.ShowNativePermissionPopup", "tap InGameScript.onclickCameraBtn", "wait 1");
-		string gallery = ((System.Collections.Generic.IReadOnlyDictionary<string, string>)game.Static("UnityEngine.EngineHost", "LastNotices"))["gallery"];
-		Assert.Matches(@"ITFS_Gallery/ITFS_[-\d_]+\.png$", gallery);
+		string data;
+		using (GameSession game = new GameSession())
+		{
+			OpenDiary(game, 2);
+			Assert.Contains("InGame/permissionPopup", game.Run("tap InGameScript.onclickCameraBtn", "show"));
+			game.Run("tap InGameScript.ShowNativePermissionPopup", "tap InGameScript.onclickCameraBtn", "wait 1");
+			Assert.Matches(@"ITFS_Gallery/ITFS_[-\d_]+\.png$", Gallery(game));
+			data = game.DataDir;
+		}
+		using GameSession again = new GameSession(dataDir: data);
+		Assert.Contains("scenes: Ingame", OpenDiary(again, 1));
+		Assert.DoesNotContain("permissionPopup", again.Run("tap InGameScript.onclickCameraBtn", "wait 1", "show"));
+		Assert.Matches(@"ITFS_Gallery/ITFS_[-\d_]+\.png$", Gallery(again));
 	}
+
+	static string Gallery(GameSession game) => ((System.Collections.Generic.IReadOnlyDictionary<string, string>)game.Static("UnityEngine.EngineHost", "LastNotices"))["gallery"];
 
 	[Fact]
 	public void CategoryTabsShowTheShopAndClosetItemsAndClearAndRefuseTakeThemOff()

@@ -1,4 +1,4 @@
-// Stand-in for Prime31's Etcetera Android plug-in (plain, not rebuilt): toasts, alerts, progress dialogs, local notifications, share, permissions, gallery; recorded and printed.
+// Stand-in for Prime31's Etcetera Android plug-in (plain, not rebuilt): toasts, alerts, progress dialogs, local notifications, share, permissions (granted ones kept in <data>/permissions.txt, as the device keeps them), gallery; recorded and printed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,7 +19,7 @@ namespace Prime31
 		}
 
 		public static readonly List<Notification> ScheduledNotifications = new List<Notification>();
-		public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();
+		static string PermissionsFile => Path.Combine(EngineHost.DataDir, "permissions.txt");
 		public static string ProgressDialog;
 
 		public static void showToast(string text, bool displayAsLongToast)
@@ -90,7 +90,7 @@ namespace Prime31
 
 		public static bool checkSelfPermission(string permission)
 		{
-			return GrantedPermissions.Contains(permission);
+			return File.Exists(PermissionsFile) && Array.IndexOf(File.ReadAllLines(PermissionsFile), permission) >= 0;
 		}
 
 		public static bool shouldShowRequestPermissionRationale(string permission)
@@ -101,10 +101,7 @@ namespace Prime31
 		// The player answers "Allow": every permission requested is granted from then on.
 		public static void requestPermissions(string[] permissions, int requestCode)
 		{
-			foreach (string permission in permissions)
-			{
-				GrantedPermissions.Add(permission);
-			}
+			File.AppendAllLines(PermissionsFile, permissions);
 			Debug.Log("Etcetera: permissions requested (" + requestCode + ") and granted: " + string.Join(", ", permissions));
 		}
 	}
