@@ -54,11 +54,9 @@ public class CloudTests
 	public void SignInFromSettingsKeepsThePlayer()
 	{
 		using StandInServer server = Server();
-		using GameSession game = new GameSession(server: server.Url);
-		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", true);
+		using GameSession game = SignedOut(server.Url);
 		game.Run("wait 20");
 		Assert.False(SignedIn(game));
-		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", false);
 		game.Run("tap MainMenuScript.onClickSettingBtn", "tap Settings.SignIn");
 		Assert.True(SignedIn(game));
 		Assert.Equal("player1", game.Static("RALVENIXGameConstants", "googlePlayerId"));
@@ -97,10 +95,9 @@ public class CloudTests
 			Assert.Contains("last toast: No Internet Connection", offline.Run("wait 20", "tap MainMenuScript.showAchievements", "show"));
 		}
 		using StandInServer server = Server();
-		using GameSession game = new GameSession(server: server.Url);
-		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", true);
+		using GameSession game = SignedOut(server.Url);
 		game.Run("wait 20");
-		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", false);
+		Assert.False(SignedIn(game));
 		game.Run("tap MainMenuScript.showAchievements");
 		Assert.True(SignedIn(game));
 		game.Run("tap MainMenuScript.showAchievements");
@@ -168,8 +165,7 @@ public class CloudTests
 	[Fact]
 	public void EndScreenPromptsSignInAtMilestonesOnlyWhenSignedOut()
 	{
-		using GameSession game = new GameSession();
-		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", true);
+		using GameSession game = SignedOut();
 		Assert.Contains("scenes: ScoreScene", EndScreen(game));
 		Assert.DoesNotContain("SignInPrompt", game.Run("show"));
 		dynamic datas = Datas(game);
@@ -177,7 +173,6 @@ public class CloudTests
 		Assert.Contains("SignInPrompt/cloudText: Sign in with Google Play Games", game.Run("tap googleCloudAlert.showSignInAlert", "show"));
 		game.Run("tap googleCloudAlert.CloseAlert");
 		datas.contestId = 9;
-		Set(game, "Prime31.PlayGameServices", "DeclineSignIn", false);
 		game.Call("GooglePlus", "SignIn");
 		game.Run("frames 3");
 		Assert.DoesNotContain("SignInPrompt", game.Run("tap googleCloudAlert.showSignInAlert", "show"));

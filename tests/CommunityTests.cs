@@ -94,8 +94,7 @@ public class CommunityTests
 		{
 			Assert.Contains("PopUp/NoImageToVotePanel", OpenVoteEvent(game, 1));
 		}
-		using GameSession declined = new GameSession(server: server.Url);
-		Set(declined, "Prime31.PlayGameServices", "DeclineSignIn", true);
+		using GameSession declined = SignedOut(server.Url);
 		string popup = OpenVoteEvent(declined, 0);
 		Assert.Contains("PopUp/signInPanel", popup);
 		Assert.Contains("scenes: OnlineEventsLists, PopUp", popup);

@@ -13,6 +13,20 @@ public static class Helpers
 	// A stand-in server on a free port with the default content, keeping its state in that folder (a new temporary one by default).
 	public static StandInServer Server(string state = null) => new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), state ?? TempDir());
 
+	// A game whose player declines the Play Games sign-in that the start asks for (the start setting GAME_DECLINE_SIGNIN).
+	public static GameSession SignedOut(string server = null)
+	{
+		Environment.SetEnvironmentVariable("GAME_DECLINE_SIGNIN", "1");
+		try
+		{
+			return new GameSession(server: server);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_DECLINE_SIGNIN", null);
+		}
+	}
+
 	public static int Coins(GameSession game) => (int)game.Static("RALVENIXGameConstants", "coinBalance");
 
 	public static dynamic Datas(GameSession game) => game.Static("GameDatas", "instance");

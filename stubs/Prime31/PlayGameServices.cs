@@ -1,4 +1,5 @@
-// Stand-in for Prime31's Play Game Services plug-in (plain, not rebuilt): one local player signs in, achievements are recorded, snapshots are files under <DataDir>/cloud/.
+// Stand-in for Prime31's Play Game Services plug-in (plain, not rebuilt): one local player signs in (with the setting GAME_DECLINE_SIGNIN
+// the player declines the sign-in the start asks for, and later ones succeed), achievements are recorded, snapshots are files under <DataDir>/cloud/.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,8 +21,8 @@ namespace Prime31
 		};
 		static bool signedIn;
 
-		// Test side: the player dismisses the sign-in dialog (every sign-in fails) while this is set.
-		public static bool DeclineSignIn;
+		// Start setting: the player dismisses the first sign-in of the run.
+		static bool declineAtStart = !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_DECLINE_SIGNIN"));
 
 		public static readonly List<string> UnlockedAchievements = new List<string>();
 
@@ -50,8 +51,9 @@ namespace Prime31
 
 		static void SignIn()
 		{
-			if (DeclineSignIn)
+			if (declineAtStart)
 			{
+				declineAtStart = false;
 				Debug.Log("PlayGames: sign-in declined by the player");
 				GPGManager.RaiseAuthenticationFailed("sign-in declined");
 				return;
