@@ -51,16 +51,13 @@ public class CommunityTests
 	[Fact]
 	public void AWonEventIsListedAndCreditedOnce()
 	{
-		string state = TempDir();
-		Directory.CreateDirectory(Path.Combine(state, "wins"));
-		File.WriteAllText(Path.Combine(state, "wins", "player1.xml"), "<data><event><id>11</id><name>Garden</name><rank>2</rank><score>41</score><reward>150</reward></event></data>");
-		using StandInServer server = Server(state);
+		using StandInServer server = Server();
 		string data;
 		int credited;
 		using (GameSession game = new GameSession(server: server.Url))
 		{
 			string menu = game.Run("wait 10", "show");
-			Assert.Contains("winnerList/resultHolder/resultHolder item at (0,1)/eventNameText: Garden", menu);
+			Assert.Single(menu.Split('\n'), line => line.EndsWith("winnerList/resultHolder/resultHolder item at (0,1)/eventNameText: Garden"));
 			Assert.Contains("item at (0,1)/coinText: 150", menu);
 			int before = Coins(game);
 			game.Run("tap PopUp.getReward");

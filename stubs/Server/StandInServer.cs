@@ -163,8 +163,8 @@ public class StandInServer : IDisposable
 	/// <summary>A 1x1 transparent PNG: the placeholder art.</summary>
 	public static readonly byte[] BlankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
 
-	/// <summary>The online-contest API: contest lists and leaderboards from www/contests/, a player's wins and looks
-	/// from the state folder (wins/&lt;user_id&gt;.xml, looks/&lt;user_id&gt;.xml), registrations and votes kept.</summary>
+	/// <summary>The online-contest API: contest lists, leaderboards and a player's wins (wins_&lt;user_id&gt;.xml) from
+	/// www/contests/, a player's looks from the state folder (looks/&lt;user_id&gt;.xml), registrations and votes kept.</summary>
 	private bool HandleContest(HttpListenerContext context, string path, byte[] body)
 	{
 		Dictionary<string, string> query = Form(context.Request.Url.Query.TrimStart('?'));
@@ -197,9 +197,13 @@ public class StandInServer : IDisposable
 		{
 			list = Xml(Path.Combine(ContentDir, "contests", path.Substring(path.LastIndexOf('/') + 1) + "_" + Path.GetFileName(contest) + ".xml"));
 		}
-		else if (path.EndsWith("/users/wins") || path.EndsWith("/users/looks"))
+		else if (path.EndsWith("/users/wins"))
 		{
-			list = Xml(Path.Combine(StateDir, path.Substring(path.LastIndexOf('/') + 1), user + ".xml"));
+			list = Xml(Path.Combine(ContentDir, "contests", "wins_" + user + ".xml"));
+		}
+		else if (path.EndsWith("/users/looks"))
+		{
+			list = Xml(Path.Combine(StateDir, "looks", user + ".xml"));
 		}
 		if (list == null)
 		{
