@@ -49,7 +49,7 @@ public class ShellTests
 	{
 		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
-		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Settings.openFeedBack");
+		game.Run(Menu, "tap PopUp.getReward", "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Settings.openFeedBack");
 		game.Run("tap InputField#0.set_text Lovely", "tap Dropdown#1.set_value 2", "tap Dropdown#2.set_value 3", "tap InputField#1.set_text Great", "tap Feedback.feedback");
 		Assert.Equal("game_id=ifs_android&feedback=Great&age_group=NONE&gender=X&v=2.4&device=Stand-in%20Phone", Assert.Single(server.Kept("feedback")));
 		string shown = game.Run("tap PopUp.feedbacSubmitClick", "show");
