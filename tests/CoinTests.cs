@@ -189,12 +189,7 @@ public class CoinTests
 		using GameSession game = new GameSession(server: server.Url);
 		EndScreen(game, 10);
 		StringWriter log = Log(game);
-		string[] ends = Enumerable.Range(2, 3).Select(_ =>
-		{
-			game.Run("tap ScoreHandlerScript.onClickReplay", "wait 3");
-			TapThumbnail(game, "dress_thumb_1");
-			return game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
-		}).ToArray();
+		string[] ends = Enumerable.Range(2, 3).Select(_ => Replay(game)).ToArray();
 		Assert.Contains("offerSinglePlayer/offline_offer_price: $1.99", ends[0]);
 		Assert.Contains("alsoplay_endscreen{action=shown, alsoplay=alsoplay_2", log.ToString());
 		Assert.Contains("offerSinglePlayer/offline_offer_price: $2.99", ends[2]);

@@ -114,4 +114,12 @@ public static class Helpers
 		TapThumbnail(game, "dress_thumb_1");
 		return game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
 	}
+
+	// From the end screen, the same level replayed in dress_1 to the end screen again; returns what `show` printed.
+	public static string Replay(GameSession game)
+	{
+		game.Run("tap ScoreHandlerScript.onClickReplay", "wait 3");
+		TapThumbnail(game, "dress_thumb_1");
+		return game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
+	}
 }

@@ -157,12 +157,12 @@ public class ProfileTests
 	public void FourLooksFillOnePageWithoutLoadMore()
 	{
 		using GameSession game = new GameSession();
-		game.Run("wait 8");
-		for (int i = 0; i < 4; i++)
+		EndScreen(game);
+		for (int i = 1; i < 4; i++)
 		{
-			SaveLook(game, "SinglePlayer", "ITFS_" + i + "_5_" + (i + 1), i);
+			Replay(game);
 		}
-		OpenProfile(game);
+		OpenProfile(game, "tap ScoreHandlerScript.onClickHome", "wait 8");
 		string page = game.Run("tap ProfilePage.openLooks", "wait 3", "show");
 		Assert.Equal(4, Scores(page, "ParentOutfitHolderStyleDiary").Length);
 		Assert.DoesNotContain("Load More", page);
