@@ -49,25 +49,16 @@ public class CommunityTests
 		Assert.Contains("scenes: OnlineEventsLists", game.Run("tap WinnerDetail.goBack", "wait 8", "show"));
 	}
 
-	// A server state folder where the player has won one event (Garden, 150 coins).
-	static string WonGarden()
-	{
-		string state = TempDir();
-		Directory.CreateDirectory(Path.Combine(state, "wins"));
-		File.WriteAllText(Path.Combine(state, "wins", "player1.xml"), "<data><event><id>11</id><name>Garden</name><rank>2</rank><score>41</score><reward>150</reward></event></data>");
-		return state;
-	}
-
 	[Fact]
 	public void AWonEventIsListedAndCreditedOnce()
 	{
-		using StandInServer server = Server(WonGarden());
+		using StandInServer server = Server();
 		string data;
 		int credited;
 		using (GameSession game = new GameSession(server: server.Url))
 		{
 			string menu = game.Run("wait 10", "show");
-			Assert.Contains("winnerList/resultHolder/resultHolder item at (0,1)/eventNameText: Garden", menu);
+			Assert.Single(menu.Split('\n'), line => line.EndsWith("winnerList/resultHolder/resultHolder item at (0,1)/eventNameText: Garden"));
 			Assert.Contains("item at (0,1)/coinText: 150", menu);
 			int before = Coins(game);
 			game.Run("tap PopUp.getReward");
@@ -84,7 +75,7 @@ public class CommunityTests
 	[Fact]
 	public void OnTheFourthStartTheWonEventsCloseTheUnlockPromotionAndPayOnce()
 	{
-		using StandInServer server = Server(WonGarden());
+		using StandInServer server = Server();
 		string data = TempDir();
 		for (int i = 0; i < 3; i++)
 		{
@@ -120,8 +111,7 @@ public class CommunityTests
 		{
 			Assert.Contains("PopUp/NoImageToVotePanel", OpenVoteEvent(game, 1));
 		}
-		using GameSession declined = new GameSession(server: server.Url);
-		Set(declined, "Prime31.PlayGameServices", "DeclineSignIn", true);
+		using GameSession declined = SignedOut(server.Url);
 		string popup = OpenVoteEvent(declined, 0);
 		Assert.Contains("PopUp/SignInPanel", popup);
 		Assert.Contains("scenes: OnlineEventsLists, PopUp", popup);

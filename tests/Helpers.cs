@@ -13,6 +13,20 @@ public static class Helpers
 	// A stand-in server on a free port with the default content, keeping its state in that folder (a new temporary one by default).
 	public static StandInServer Server(string state = null) => new StandInServer(Program.FreePort(), StandInServer.DefaultContentDir(), state ?? TempDir());
 
+	// A game whose player declines the Play Games sign-in that the start asks for (the start setting GAME_DECLINE_SIGNIN).
+	public static GameSession SignedOut(string server = null)
+	{
+		Environment.SetEnvironmentVariable("GAME_DECLINE_SIGNIN", "1");
+		try
+		{
+			return new GameSession(server: server);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_DECLINE_SIGNIN", null);
+		}
+	}
+
 	public static int Coins(GameSession game) => (int)game.Static("RALVENIXGameConstants", "coinBalance");
 
 	public static dynamic Datas(GameSession game) => game.Static("GameDatas", "instance");
@@ -97,6 +111,14 @@ public static class Helpers
 	public static string EndScreen(GameSession game, int boot = 8)
 	{
 		OpenDiary(game, 2, boot);
+		TapThumbnail(game, "dress_thumb_1");
+		return game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
+	}
+
+	// From the end screen, the same level replayed in dress_1 to the end screen again; returns what `show` printed.
+	public static string Replay(GameSession game)
+	{
+		game.Run("tap ScoreHandlerScript.onClickReplay", "wait 3");
 		TapThumbnail(game, "dress_thumb_1");
 		return game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
 	}

@@ -50,7 +50,7 @@ public class ShellTests
 	{
 		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
-		game.Run(Menu, "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Settings.openFeedBack");
+		game.Run(Menu, "tap PopUp.getReward", "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.onClickSettingBtn", "tap Settings.openFeedBack");
 		string chosen = game.Run("tap InputField#0.set_text Lovely", "tap Dropdown#1.set_value 2", "tap Dropdown#2.set_value 3", "show");
 		Assert.Contains("PopUp/feedBack/gender/Label: Boy", chosen);
 		Assert.Contains("PopUp/feedBack/age/Label: 17-20", chosen);
@@ -130,6 +130,19 @@ public class ShellTests
 	}
 
 	[Fact]
+	public void AcceptingThePrivacyPopupOnlineAsksMoPubConsentAndRecordsIt()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		StringWriter log = Log(game);
+		game.Run(Menu, "tap PrivacyPolicyScript.AcceptRALVENIXPrivayPolicy", "wait 2");
+		Assert.Contains("[consent] MoPub consent dialog shown (status Unknown)", log.ToString());
+		Assert.Contains("ironSource: consent True", log.ToString());
+		Assert.Equal("Consented", game.Static("MoPubAndroid", "CurrentConsentStatus").ToString());
+		Assert.True((bool)game.Static("RALVENIXGameConstants", "MopubGDPRConsentDone"));
+	}
+
+	[Fact]
 	public void ClosingThePrivacyPopupRefusesIronSourceConsent()
 	{
 		using GameSession game = new GameSession();
@@ -159,7 +172,7 @@ public class ShellTests
 	{
 		using StandInServer server = Server();
 		using GameSession game = new GameSession(server: server.Url);
-		Assert.Contains("scenes: MainMenu (active", game.Run(Menu, "tap MainMenuScript.openStore", "wait 1", "key Escape", "show"));
+		Assert.Contains("scenes: MainMenu (active", game.Run(Menu, "tap PopUp.getReward", "tap MainMenuScript.openStore", "wait 1", "key Escape", "show"));
 		game.Run("tap MainMenuScript.onClickOnlineEvents", "tap PopUp.onClickUnlockStyleEvent", "wait 2", "tap StyleEventUtility#0.clickedButton", "wait 2", "tap SearchOpponent.CallGameplayScene", "wait 2");
 		DressFree(game, "dress_thumb");
 		game.Run("tap InGameScript.SendToClient", "tap InGameScript.onClickSendToClient", "wait 9", "tap CompareScreen.ShowEndScreen", "wait 3");
