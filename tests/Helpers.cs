@@ -111,14 +111,19 @@ public static class Helpers
 	public static string EndScreen(GameSession game, int boot = 8)
 	{
 		OpenDiary(game, 2, boot);
-		TapThumbnail(game, "dress_thumb_1");
-		return game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
+		return DressAndSend(game);
 	}
 
 	// From the end screen, the same level replayed in dress_1 to the end screen again; returns what `show` printed.
 	public static string Replay(GameSession game)
 	{
 		game.Run("tap ScoreHandlerScript.onClickReplay", "wait 3");
+		return DressAndSend(game);
+	}
+
+	// The open level dressed in dress_1 and sent, to the end screen; returns what `show` printed.
+	static string DressAndSend(GameSession game)
+	{
 		TapThumbnail(game, "dress_thumb_1");
 		return game.Run("tap InGameScript.onClickPreviewButton", "tap InGameScript.SendToClient", "wait 3", "show");
 	}
