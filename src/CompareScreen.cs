@@ -569,7 +569,7 @@ public class CompareScreen : MonoBehaviour
                         BotbeachSprite.sprite = ResourceLoader.loadPersistantFile(filePath9, BotbeachSprite);
                         // If a downloaded beach image fails to load, the player's beach sprite is
                         // used, and its name is used for the coordinate lookup.
-                        if (BotbeachSprite.sprite == null)
+                        if (BotbeachSprite.sprite == null && beachSprite.sprite != null)
                         {
                             BotbeachSprite.sprite = beachSprite.sprite;
                             fileName9 = beachSprite.sprite.name;
@@ -608,7 +608,7 @@ public class CompareScreen : MonoBehaviour
                         BotdressSprite.sprite = ResourceLoader.loadPersistantFile(filePath9, BotdressSprite);
                         // If a downloaded dress fails to load, the player's dress is used instead,
                         // and its placement is looked up by that dress's name.
-                        if (BotdressSprite.sprite == null)
+                        if (BotdressSprite.sprite == null && dressSprite.sprite != null)
                         {
                             BotdressSprite.sprite = dressSprite.sprite;
                             RALVENIXGameConstants.ShowLog("fileName::::::::::::::::::::" + fileName9);
@@ -711,7 +711,7 @@ public class CompareScreen : MonoBehaviour
                         else
                         {
                             BotpantSprite.sprite = ResourceLoader.loadPersistantFile(filePath9, BotpantSprite);
-                            if (BotpantSprite.sprite == null)
+                            if (BotpantSprite.sprite == null && pantSprite.sprite != null)
                             {
                                 BotpantSprite.sprite = pantSprite.sprite;
                                 fileName9 = pantSprite.sprite.name;
@@ -727,7 +727,7 @@ public class CompareScreen : MonoBehaviour
                         else
                         {
                             BotpantSkirtSprite.sprite = ResourceLoader.loadPersistantFile(filePath9, BotpantSkirtSprite);
-                            if (BotpantSkirtSprite.sprite == null)
+                            if (BotpantSkirtSprite.sprite == null && pantSkirtSprite.sprite != null)
                             {
                                 BotpantSkirtSprite.sprite = pantSkirtSprite.sprite;
                                 fileName9 = pantSkirtSprite.sprite.name;
@@ -829,7 +829,7 @@ public class CompareScreen : MonoBehaviour
                     else
                     {
                         BottopSprite.sprite = ResourceLoader.loadPersistantFile(filePath9, BottopSprite);
-                        if (BottopSprite.sprite == null)
+                        if (BottopSprite.sprite == null && topSprite.sprite != null)
                         {
                             BottopSprite.sprite = topSprite.sprite;
                             fileName9 = topSprite.sprite.name;
