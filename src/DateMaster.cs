@@ -110,6 +110,9 @@ public class DateMaster : MonoBehaviour {
 			{
 				isErrorConnect = true;
 				currentDate = DateTime.Now;
+				if (!PlayerPrefs.HasKey ("DateString"))
+					PlayerPrefs.SetString("DateString", currentDate.ToBinary().ToString());
+				oldDate = DateTime.FromBinary (Convert.ToInt64 (PlayerPrefs.GetString ("DateString", System.DateTime.Now.ToBinary().ToString())));
 				errorMessage = www.error;
 				isInitialized = true;
 				now = DateTime.Now;
