@@ -159,11 +159,11 @@ public class DownloadingContent : MonoBehaviour
             TextWriter tw = new StreamWriter(path);
 
             tw.WriteLine("<data>");
-            // Devices with 1280 MB of RAM or less keep only LowEndDeviceEventCount events; if the
-            // server sends fewer, indexing past the end throws and the catch drops the rest.
+            // Devices with 1280 MB of RAM or less keep at most LowEndDeviceEventCount events; if the
+            // server sends fewer, all of them are kept.
             if (SystemInfo.systemMemorySize <= SYSTEM_MEMORY_SIZE) 
             {
-                totalMultiplayerEventCount = RALVENIXGameConstants.LowEndDeviceEventCount;
+                totalMultiplayerEventCount = Mathf.Min(RALVENIXGameConstants.LowEndDeviceEventCount, data["result"].Count);
             } 
             else 
             {
