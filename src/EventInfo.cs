@@ -241,8 +241,7 @@ public class EventInfo {
 				PlayerPrefs.SetString ("Event-brandName-" + eventID + "-bag", brandName);
 				Bag_brand = PlayerPrefs.GetString ("Event-brandName-" + eventID + "-bag");
 			} else if (cat == MyGame.Category.Hair) {
-				// Hair and prop keep no brand, and jewellery's brand is reloaded but not written
-				// here.
+				// Hair and prop keep no brand.
 				PlayerPrefs.SetInt ("Event-" + type + "-" + eventID + "-hair", ind);
 				Hair = PlayerPrefs.GetInt ("Event-" + type + "-" + eventID + "-hair");
 
@@ -264,6 +263,7 @@ public class EventInfo {
 			} else if (cat == MyGame.Category.Jewellery) {
 				PlayerPrefs.SetInt ("Event-" + type + "-" + eventID + "-jewellery", ind);
 				Jewellery = PlayerPrefs.GetInt ("Event-" + type + "-" + eventID + "-jewellery");
+				PlayerPrefs.SetString ("Event-brandName-" + eventID + "-jewellery", brandName);
 				Jewellery_brand = PlayerPrefs.GetString ("Event-brandName-" + eventID + "-jewellery");
 			} else if (cat == MyGame.Category.Prop) {
 				PlayerPrefs.SetInt ("Event-" + type + "-" + eventID + "-prop", ind);
