@@ -165,9 +165,11 @@ public class Feedback : MonoBehaviour {
 			Close ();
 		} else {
 			RALVENIXGameConstants.ShowLog ("WWW Error: " + www.error);
+			EtceteraAndroid.showToast("Your Feedback could not be sent. Please try again.", false);
+			yield break;
 		}
 
-		// Text is cleared and analytics sent whether or not the upload succeeded.
+		// Text is cleared and analytics sent only after a successful upload.
 		feedbackText.text = string.Empty;
 		GAHelper.LogEvent("Feedback - Submit", "Gender",genderValue,1);
 		GAHelper.LogEvent("Feedback - Submit", "Age",ageValue,1);
