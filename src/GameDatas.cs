@@ -456,7 +456,7 @@ public class GameDatas : MonoBehaviour {
 
 		if (RALVENIXGameConstants.V1_3_ContentUpdated == true && !UserPrefs.isFirstRun())
 		{
-			float app_version = float.Parse (Application.version);
+			float app_version = float.Parse (Application.version, System.Globalization.CultureInfo.InvariantCulture);
 
 			//need to copy color and items database here && populate closet from the 1.2 items
 			if (RALVENIXGameConstants.INSTALLED_VERSION < app_version) {
