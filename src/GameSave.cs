@@ -119,6 +119,16 @@ public class GameSave : MonoBehaviour
 		gameSaveData.SaveKey(key);
 	}
 	
+	private static bool IsIntPref(string key)
+	{
+		return PlayerPrefs.GetInt(key, 0) != 0 || PlayerPrefs.GetInt(key, 1) != 1;
+	}
+
+	private static bool IsFloatPref(string key)
+	{
+		return PlayerPrefs.GetFloat(key, 0f) != 0f || PlayerPrefs.GetFloat(key, 1f) != 1f;
+	}
+
 	public Dictionary<string,object> GetGameValueTable()
 	{
 		return gameSaveData.gameValues;
@@ -132,9 +142,11 @@ public class GameSave : MonoBehaviour
 				return (T)(gameSaveData.gameValues[key]);
 			} else if (PlayerPrefs.HasKey(key)) {
 				try {
+					if (!IsIntPref(key)) throw new InvalidCastException();
 					return (T)Convert.ChangeType (PlayerPrefs.GetInt (key), typeof(T));
 				} catch (Exception ex) {
 					try {
+						if (!IsFloatPref(key)) throw new InvalidCastException();
 						return (T)Convert.ChangeType (PlayerPrefs.GetFloat (key), typeof(T));
 					} catch (Exception exX) {
 						try {
@@ -161,9 +173,11 @@ public class GameSave : MonoBehaviour
 				return (T)(gameSaveData.gameValues[key]);
 			} else if (PlayerPrefs.HasKey(key)) {
 				try {
+					if (!IsIntPref(key)) throw new InvalidCastException();
 					return (T)Convert.ChangeType (PlayerPrefs.GetInt (key), typeof(T));
 				} catch (Exception ex) {
 					try {
+						if (!IsFloatPref(key)) throw new InvalidCastException();
 						return (T)Convert.ChangeType (PlayerPrefs.GetFloat (key), typeof(T));
 					} catch (Exception exX) {
 						try {
@@ -193,9 +207,11 @@ public class GameSave : MonoBehaviour
 				string key = gameSaveData.keys [i];
 
 				try {
+					if (PlayerPrefs.HasKey (key) && !IsIntPref (key)) throw new InvalidCastException();
 					ob = PlayerPrefs.GetInt (key, 0);
 				} catch (Exception ex) {
 					try {
+						if (!IsFloatPref (key)) throw new InvalidCastException();
 						ob = PlayerPrefs.GetFloat (key, 0f);
 					} catch (Exception exX) {
 						try {
