@@ -3820,8 +3820,13 @@ public class InGameScript : MonoBehaviour
         RALVENIXGameConstants.ShowLog("loadIndividualImage: " + RALVENIXGameConstants.DownloadableContentURL + "allAssets_v1/" + ResourceLoader.imageName + ".png.bytes");
 
         laod_Outfit = new WWW(RALVENIXGameConstants.DownloadableContentURL + "allAssets_v1/" + ResourceLoader.imageName + ".png.bytes");
-        RALVENIXGameConstants.ShowLog("LOAD:" + laod_Outfit.bytes.Length);
         yield return laod_Outfit;
+        if (!string.IsNullOrEmpty(laod_Outfit.error))
+        {
+            RALVENIXGameConstants.ShowLog("loadIndividualImage error: " + laod_Outfit.error);
+            yield break;
+        }
+        RALVENIXGameConstants.ShowLog("LOAD:" + laod_Outfit.bytes.Length);
 
         RALVENIXGameConstants.ShowLog("LOAD:" + laod_Outfit.bytes.Length);
 
