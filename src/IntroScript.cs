@@ -76,6 +76,7 @@ public class IntroScript : MonoBehaviour
 		{
 			exitPanel.SetActive(true);
 		}
+		bExitPopupShown = exitPanel.activeSelf;
 		RALVENIXAdHelper.ToggleExitBanner(false);
 	}
 
