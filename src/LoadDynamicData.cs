@@ -244,7 +244,7 @@ public class LoadDynamicData : MonoBehaviour
 			json_multiplayer_outfit_category = JSONMapFile.text;
 		}
 
-        // The special event data is downloaded and saved here, but populateValues never parses it
+        // The special event data is downloaded and saved here, and populateValues parses it
         // into dynamic_special_event_Data.
         yield return www_SE;
         if ((www_SE.isDone) && www_SE.error == null)
@@ -334,6 +334,7 @@ public class LoadDynamicData : MonoBehaviour
 			if (dynamic_singleplayer_levelOrder ["version"].AsFloat > RALVENIXGameConstants.SinglePlayerLevelOrderDataVersion) {
 				RALVENIXGameConstants.SinglePlayerLevelOrderDataVersion = dynamic_singleplayer_levelOrder ["version"].AsFloat;
 			}
+			dynamic_special_event_Data = JSON.Parse (json_special_event_data);
 		}
 		catch { }
         loadTargetsCoinage();
@@ -351,8 +352,8 @@ public class LoadDynamicData : MonoBehaviour
 		GameDatas.instance.offlineOutFitCategory = dynamic_outfit_category_Data;
 		GameDatas.instance.multiplayerOutFitCategory = dynamic_multiplayer_outfit_category_Data;
 		GameDatas.instance.multiplayerCoinMultiplier = dynamic_multiplayercoinMultiplier_Data;
-		// No code shown here ever assigns dynamic_special_event_Data, so this passes on whatever
-		// the field already holds.
+		// dynamic_special_event_Data is set by populateValues from the saved or downloaded
+		// special event text.
 		GameDatas.instance.specialEventData = dynamic_special_event_Data;
         GameDatas.instance.multiplayerOfflineScoreMap = dynamic_multiplayer_score_mapping;
     }
