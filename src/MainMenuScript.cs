@@ -1063,6 +1063,7 @@ public class MainMenuScript : MonoBehaviour
 			return;
 		}
 		Destroy(GOB);
+		eventsList.Remove(GOB);
 		ScrollerClass.instance.itemCount--;
 		ScrollerClass.instance.rowRectTransform = voteButtonPrefab.GetComponent<RectTransform>();
 		float num = ScrollerClass.instance.containerRectTransform.rect.width / (float)ScrollerClass.instance.columnCount;
