@@ -274,6 +274,10 @@ public class OfflineEventsListsManager : MonoBehaviour {
             return;
         }
         MainMenuScript.instance.processTheXml();
+        if (RALVENIXGameConstants.LevelsPlayed >= GameDatas.instance.xmls.Count)
+        {
+            return;
+        }
         // The level index is LevelsPlayed, so the xml list must hold more than LevelsPlayed
         // entries. Child 2 supplies the name that is logged.
         string day_name = GameDatas.instance.xmls[(RALVENIXGameConstants.LevelsPlayed)].ChildNodes.Item(2).InnerText.Trim();
