@@ -181,10 +181,10 @@ public class ProfilePageMoreDesigns : MonoBehaviour {
 		
 	/// <summary>
 	/// Returns the model to its base look: clothing layers are emptied, the default hair and base
-	/// shoe and underwear layers come back. propSprite is not cleared here, so a prop stays until
-	/// another outfit sets one.
+	/// shoe and underwear layers come back. The prop layer is emptied as well.
 	/// </summary>
 	public void removeAssets(){
+		propSprite.sprite = null;
 		accessorySprite.sprite = null;
 		accessoryBodySprite.sprite = null;
 		accessoryFaceSprite.sprite = null;
