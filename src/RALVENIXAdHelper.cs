@@ -210,7 +210,7 @@ public class RALVENIXAdHelper : MonoBehaviour {
 	/// <summary>
 	/// Reads the Google Play advertising ID and the limit-tracking flag through JNI. The call to
 	/// getAdvertisingIdInfo blocks, and it throws when Play Services is missing. That exception is
-	/// not caught here, so it would stop Awake before the MoPub coroutine starts.
+	/// caught and logged here, leaving advertisingID empty, so Awake still starts the MoPub coroutine.
 	/// </summary>
 	void Ad_ID()
 	{
@@ -223,11 +223,18 @@ public class RALVENIXAdHelper : MonoBehaviour {
 		AndroidJavaClass aic = new AndroidJavaClass("com.google.android.gms.ads.identifier.AdvertisingIdClient");
 
 		// execute getAdvertisingIdInfo from instance of AdvertisingIdClient with thr current activity instance as parameter
-		AndroidJavaObject adInfo = aic.CallStatic<AndroidJavaObject>("getAdvertisingIdInfo",new object[] { currentActivity });
+		try
+		{
+			AndroidJavaObject adInfo = aic.CallStatic<AndroidJavaObject>("getAdvertisingIdInfo",new object[] { currentActivity });
 
-		// store the info
-		advertisingID = adInfo.Call<string>("getId").ToString();
-		limitTracking = adInfo.Call<bool>("isLimitAdTrackingEnabled");
+			// store the info
+			advertisingID = adInfo.Call<string>("getId").ToString();
+			limitTracking = adInfo.Call<bool>("isLimitAdTrackingEnabled");
+		}
+		catch (Exception ex)
+		{
+			Debug.Log("CAUGHT EXCEPTION: " + ex.Message);
+		}
 		AndroidJavaObject applicationContext = null;
 		try
 		{
@@ -632,8 +639,9 @@ public class RALVENIXAdHelper : MonoBehaviour {
 
         Debug.Log("onInterstitialExpiredEvent: " + adUnitId);
 
-        // The flags are not cleared here, so this call only shows an ad if the timer allows it. It
-        // does not issue a new request.
+        // Clearing both flags lets this call issue a new request in place of the expired ad.
+        RALVENIXGameConstants.isInterstitialLoaded = false;
+        RALVENIXGameConstants.isInterstitialRequested = false;
         RALVENIXAdHelper.CheckForInterstitial();
 
     }
@@ -852,7 +860,7 @@ SoundManager.ToggleSound(true);
     private void OnConsentStatusChangedEvent(MoPubBase.Consent.Status oldStatus, MoPubBase.Consent.Status newStatus, bool canCollectPersonalInfo)
     {
         Debug.Log("OnConsentStatusChangedEvent:::::::::::::::");
-        IronSource.Agent.setConsent(true);
+        IronSource.Agent.setConsent(canCollectPersonalInfo);
        
        
 
