@@ -18,6 +18,7 @@ public static class Commands
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		System.Threading.SynchronizationContext.SetSynchronizationContext(EngineHost.MainThread);
 		SceneTable.Register();
 		SceneManager.LoadScene(scene ?? "Preloader");
 	}

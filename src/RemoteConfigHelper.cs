@@ -204,7 +204,7 @@ public class RemoteConfigHelper : MonoBehaviour {
 			defaults.Add ("additional_multiplayer_timecost", RALVENIXGameConstants.additionalMultiplayerTimeCost);
 			defaults.Add ("additional_multiplayer_seconds", RALVENIXGameConstants.additionalMultiplayerSeconds);
 			defaults.Add ("multiplayer_response_time", RALVENIXGameConstants.ResponseTimeForMultiplayer);
-			defaults.Add ("mainmenu_position", RALVENIXGameConstants.MainmenuPosition);
+			defaults.Add ("mainmenu_position", RALVENIXGameConstants.MainmenuPositionList);
 			defaults.Add ("ingame_coinpack_order", RALVENIXGameConstants.IngameCoinPackOrder);
 			defaults.Add ("reward_box_coin_multiplier", RALVENIXGameConstants.RewardBoxCoinList);
 			defaults.Add ("SinglePlayeUnlock", RALVENIXGameConstants.SinglePlayeUnlock);
@@ -241,7 +241,7 @@ public class RemoteConfigHelper : MonoBehaviour {
 		// A zero cacheTime forces a server request. Otherwise cached values younger than cacheTime
 		// are reused.
 		Task fetchTask = FirebaseRemoteConfig.FetchAsync(cacheTime);
-		fetchTask.ContinueWith(FetchComplete);
+		fetchTask.ContinueWith(FetchComplete, TaskScheduler.FromCurrentSynchronizationContext());
 	}
 
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -29,6 +30,21 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		static readonly List<string> guiLabels = new List<string>();
 		static readonly Dictionary<string, string> notices = new Dictionary<string, string>();
+		// Unity's main-thread synchronization context: what is posted to it runs in the next frame, after Update.
+		public static readonly SynchronizationContext MainThread = new FrameContext();
+		static readonly Queue<(SendOrPostCallback call, object state)> posts = new Queue<(SendOrPostCallback, object)>();
+
+		sealed class FrameContext : SynchronizationContext
+		{
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				lock (posts)
+				{
+					posts.Enqueue((d, state));
+				}
+			}
+		}
+
 		internal static int deferDepth;
 		internal static bool inFrame, inEndOfFrame;
 
@@ -185,6 +201,7 @@ namespace UnityEngine
 				Each(h => h.FixedUpdate);
 				Each(h => h.Update);
 				RunInvokes();
+				RunPosts();
 				RunCoroutines(false);
 				Each(h => h.LateUpdate);
 				Each(h => h.OnGUI);
@@ -223,6 +240,7 @@ namespace UnityEngine
 			building.Clear();
 			invokes.Clear();
 			destroys.Clear();
+			posts.Clear();
 			keys.Clear();
 			guiLabels.Clear();
 			notices.Clear();
@@ -306,6 +324,27 @@ namespace UnityEngine
 				}
 			}
 			invokes.RemoveAll(e => e.cancelled);
+		}
+
+		static void RunPosts()
+		{
+			(SendOrPostCallback call, object state)[] due;
+			lock (posts)
+			{
+				due = posts.ToArray();
+				posts.Clear();
+			}
+			foreach ((SendOrPostCallback call, object state) in due)
+			{
+				try
+				{
+					call(state);
+				}
+				catch (Exception e)
+				{
+					LogException(e);
+				}
+			}
 		}
 
 		static void RunInvokes()
