@@ -144,8 +144,8 @@ public class ScoreCalculator : MonoBehaviour
 		// Multiplier and bot controller are keyed by EventCount + 1; a non-numeric EventCount
 		// throws.
 		int num = int.Parse(GameDatas.instance.EventCount) + 1;
-		// AsInt truncates a fractional multiplier; 0 is replaced with 1 below.
-		this.scoreMultiplier = GameDatas.instance.multiplayerScoreMultiplier[num.ToString()]["score_multiplier_per_level"].AsInt;
+		// A multiplier of 0 is replaced with 1 below.
+		this.scoreMultiplier = GameDatas.instance.multiplayerScoreMultiplier[num.ToString()]["score_multiplier_per_level"].AsFloat;
 		float num2 = 0f;
 		this.myScores = this.getScoreFromXml();
 		for (int i = 0; i < InGameScript.instance.ItemCategory.Count; i++)
