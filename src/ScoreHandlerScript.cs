@@ -75,6 +75,7 @@ public class ScoreHandlerScript : MonoBehaviour {
 	public TextAsset OnlinexmlFile;
 	private double timeDiff;
 	private DateTime now;
+	private int connectrionRetries = 0;
 	public GameObject scorePatch;
 	public static int EndscreenTextCounter;
 	private Sprite mySprite;
@@ -552,7 +553,6 @@ public class ScoreHandlerScript : MonoBehaviour {
 		while (!www.isDone) {
 			yield return null;
 		}
-		int connectrionRetries = 0;
 		int maxRetries = 3;
 		string errorMessage = string.Empty;
 		// The feed format only has minutes, which is why the local clock's seconds are added after
