@@ -176,7 +176,7 @@ public class StoreShuffle : MonoBehaviour
 		catch
 		{
 			// All seven packs are shown, placed by whatever indices are stored, including ones set
-			// before the failure.
+			// before the failure; a slot whose index is out of range keeps its current place.
 			slot_buyAll.gameObject.SetActive(true);
 			slot_valuePack.gameObject.SetActive(true);
 			slot_superSale.gameObject.SetActive(true);
@@ -185,16 +185,22 @@ public class StoreShuffle : MonoBehaviour
 			slot_bargain.gameObject.SetActive(true);
 			slot_budget.gameObject.SetActive(true);
 
-			slot_buyAll.anchoredPosition = allSlotPositions[RALVENIXGameConstants.store_buyallPosition];
-			slot_valuePack.anchoredPosition = allSlotPositions[RALVENIXGameConstants.store_valuepackPosition];
-			slot_superSale.anchoredPosition = allSlotPositions[RALVENIXGameConstants.store_supersalePosition];
-			slot_hotDeal.anchoredPosition = allSlotPositions[RALVENIXGameConstants.store_hotdealPosition];
-			slot_steal.anchoredPosition = allSlotPositions[RALVENIXGameConstants.store_stealPosition];
-			slot_bargain.anchoredPosition = allSlotPositions[RALVENIXGameConstants.store_bargainPosition];
-			slot_budget.anchoredPosition = allSlotPositions[RALVENIXGameConstants.store_budgetPosition];
-			slot_noAds.anchoredPosition = allSlotPositions[RALVENIXGameConstants.store_noadsPosition];
-			slot_moreOffer.anchoredPosition = allSlotPositions[RALVENIXGameConstants.store_moreOfferPosition];
+			PlaceSlot(slot_buyAll, RALVENIXGameConstants.store_buyallPosition);
+			PlaceSlot(slot_valuePack, RALVENIXGameConstants.store_valuepackPosition);
+			PlaceSlot(slot_superSale, RALVENIXGameConstants.store_supersalePosition);
+			PlaceSlot(slot_hotDeal, RALVENIXGameConstants.store_hotdealPosition);
+			PlaceSlot(slot_steal, RALVENIXGameConstants.store_stealPosition);
+			PlaceSlot(slot_bargain, RALVENIXGameConstants.store_bargainPosition);
+			PlaceSlot(slot_budget, RALVENIXGameConstants.store_budgetPosition);
+			PlaceSlot(slot_noAds, RALVENIXGameConstants.store_noadsPosition);
+			PlaceSlot(slot_moreOffer, RALVENIXGameConstants.store_moreOfferPosition);
 		}
+	}
+
+	private void PlaceSlot(RectTransform slot, int index)
+	{
+		if (index >= 0 && index < allSlotPositions.Length)
+			slot.anchoredPosition = allSlotPositions[index];
 	}
 
 	static Dictionary<string, int> ur;
