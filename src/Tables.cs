@@ -227,7 +227,6 @@ public class OfflineContest {
     public OfflineContest() {
     }
 
-    [AutoIncrement]
     public int id { get; set; }
 
     [PrimaryKey]
