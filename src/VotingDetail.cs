@@ -26,6 +26,7 @@ public class VotingDetail : MonoBehaviour {
 	public List<Image> voteSelectedState;
 	public int currentPage = 1;
 	public string voteList = string.Empty;
+	private int lastVotedModel;
 	public static VotingDetail instance;
 
 	void Start () 
@@ -109,10 +110,11 @@ public class VotingDetail : MonoBehaviour {
 			}
 		}
 
-		// With no images the popup opens, but loadModelImage below still runs.
+		// With no images the popup opens and no image is loaded.
 		if (modelImageCount<=0)
 		{
 			GameMethods.loadAdditive ("PopUp", "NoImageToVotePanel");
+			return;
 		}
 		loadModelImage ();
 		// The first image is loaded here, so the label starts at "1/total".
@@ -185,7 +187,11 @@ public class VotingDetail : MonoBehaviour {
 			print("str::::::::::" + str);
 			// Each vote adds four comma-separated fields, so two votes of 3 and 5 hearts give
 			// "image_id,a,vote,3,image_id,b,vote,5," with a trailing comma.
-			voteList = voteList + "image_id," + str + ",vote," + noOfHeart + ",";
+			if (currentModel > lastVotedModel)
+			{
+				voteList = voteList + "image_id," + str + ",vote," + noOfHeart + ",";
+				lastVotedModel = currentModel;
+			}
 			print("voteList:::::::::::" + voteList);
 
 			GAHelper.LogFireBaseEvent("start_vote", "event_name", GameDatas.instance.eventName);
