@@ -1322,7 +1322,7 @@ public class PopUp : MonoBehaviour
 
 	/// <summary>
 	/// Waits for the WWW request to finish. Only on success (error == null) is a toast shown and
-	/// the popup closed. On failure the popup stays open, but the text is still cleared.
+	/// the popup closed. On failure the popup stays open and keeps the text.
 	/// </summary>
 	private IEnumerator startupdating(WWW www)
 	{
@@ -1333,6 +1333,11 @@ public class PopUp : MonoBehaviour
 			// Close also stops asset downloads and logs asset-bundle "later" events, the same as
 			// when the download popup is dismissed.
 			Close();
+		}
+		else
+		{
+			EtceteraAndroid.showToast("Your Feedback could not be sent. Please try again.", displayAsLongToast: false);
+			yield break;
 		}
 		feedbackText.text = string.Empty;
 		GAHelper.LogEvent("Feedback - Submit", "Gender", GetGender());
