@@ -491,7 +491,7 @@ public class MainMenuScript : MonoBehaviour
 			float result = 2.8f;
 			// If the app version cannot be parsed as a float, 2.8 is used. Example: "3.1" parses
 			// to 3.1, but "3.1.2" fails and is treated as 2.8.
-			bool flag = float.TryParse(Application.version, out result);
+			bool flag = float.TryParse(Application.version, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result);
 			float num = 2.8f;
 			if (flag)
 			{

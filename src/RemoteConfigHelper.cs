@@ -413,7 +413,7 @@ public class RemoteConfigHelper : MonoBehaviour {
 		RALVENIXGameConstants.RewardCoinMultiplier = new float[rewardCoinMultiplierString.Length];
 		for (int i = 0; i < rewardCoinMultiplierString.Length; i++) {
 			float coinMultiplier2;
-			if(float.TryParse(rewardCoinMultiplierString[i],out coinMultiplier2))
+			if(float.TryParse(rewardCoinMultiplierString[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out coinMultiplier2))
 				RALVENIXGameConstants.RewardCoinMultiplier[i] = coinMultiplier2;
 		}
 
@@ -421,7 +421,7 @@ public class RemoteConfigHelper : MonoBehaviour {
 		float coinInterval;
 
 		// A value that does not parse leaves RewardIntervalTime at its previous value.
-		if (float.TryParse (MoreGameSeconds, out coinInterval))
+		if (float.TryParse (MoreGameSeconds, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out coinInterval))
 			RALVENIXGameConstants.RewardIntervalTime = coinInterval;
 
 		string multiplayerCoinMultiplier = FetchLink("multiplayer_coin_multiplier_url");
@@ -534,7 +534,7 @@ public class RemoteConfigHelper : MonoBehaviour {
 		// This runs before latest_version is replaced below, so anything it reads from there is
 		// still the previous value.
 		LoadDynamicData.dynamicData.updateMethod();
-		if (float.TryParse (MoreGameSeconds, out coinInterval)){
+		if (float.TryParse (MoreGameSeconds, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out coinInterval)){
 			RALVENIXGameConstants.latest_version = coinInterval;
 			UnityEngine.Debug.Log("latest version "+RALVENIXGameConstants.latest_version);
 		}
