@@ -482,6 +482,10 @@ public class OnlineEventsListsManager : MonoBehaviour
     {
         oopsPanel.SetActive(false);
         MainMenuScript.instance.processTheXml();
+        if (RALVENIXGameConstants.MultiPlayerLevelsPlayed >= GameDatas.instance.xmls.Count)
+        {
+            return;
+        }
         // The xml list must hold more than MultiPlayerLevelsPlayed entries; child 2 supplies the
         // event name.
         string day_name = GameDatas.instance.xmls[(RALVENIXGameConstants.MultiPlayerLevelsPlayed)].ChildNodes.Item(2).InnerText.Trim();
