@@ -80,6 +80,22 @@ public class ShellTests
 	}
 
 	[Fact]
+	public void FeedbackThatCannotBeSentIsKeptAndThePlayerIsTold()
+	{
+		StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		game.Run(Menu, "tap PopUp.getReward", "tap PrivacyPolicyScript.closePrivacyPopup", "tap MainMenuScript.openFeedBack", "tap InputField.set_text ok");
+		server.Dispose();
+		Press(game, Member(game.Static("PopUp", "instance"), "submitButton"));
+		string shown = game.Run("show");
+		Assert.Contains("last toast: Your Feedback could not be sent. Please try again.", shown);
+		Assert.Contains("feedBack/feedbackText [input]: ok", shown);
+		game.Run("tap PopUp.feedbackLaterClick", "tap MainMenuScript.onClickSettingBtn", "tap Settings.openFeedBack", "tap InputField#1.set_text Great");
+		Press(game, Active(game, "Feedback").submitButton);
+		Assert.Contains("FeedbackForm/feedbackText [input]: Great", game.Run("show"));
+	}
+
+	[Fact]
 	public void LinksOpenOnlyWithTheNetwork()
 	{
 		using (GameSession offline = new GameSession())
