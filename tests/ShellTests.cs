@@ -276,6 +276,15 @@ public class ShellTests
 	}
 
 	[Fact]
+	public void WithoutTheTimeServerTheDayIsCountedFromTheDeviceClock()
+	{
+		using GameSession game = new GameSession();
+		EndScreen(game);
+		Replay(game);
+		Assert.Contains("ScoreHandler/AppRateBox", Replay(game));
+	}
+
+	[Fact]
 	public void APressOnAButtonNotInteractableDoesNothingAndAListenersExceptionIsLoggedAndTheGameGoesOn()
 	{
 		using StandInServer server = Server();
