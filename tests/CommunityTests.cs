@@ -34,6 +34,20 @@ public class CommunityTests
 	}
 
 	[Fact]
+	public void AVoteSentAgainAfterTheNetworkWasLostCountsOnce()
+	{
+		using StandInServer server = Server();
+		using GameSession game = new GameSession(server: server.Url);
+		OpenVoteEvent(game, 0);
+		game.Run("tap VotingDetail.onVoteScoreClick 4", "tap VotingDetail.showNextImage", "tap VotingDetail.onVoteScoreClick 2", "tap VotingDetail.showNextImage", "tap VotingDetail.onVoteScoreClick 5");
+		Environment.SetEnvironmentVariable("GAME_SERVER", null);
+		game.Run("tap VotingDetail.showNextImage");
+		Environment.SetEnvironmentVariable("GAME_SERVER", server.Url);
+		game.Run("tap VotingDetail.showNextImage", "wait 1");
+		Assert.Equal(new[] { 4, 2, 5 }, new[] { "2001", "2002", "2003" }.Select(server.Votes));
+	}
+
+	[Fact]
 	public void WinnersListTheLeaderboardFromTheServerAndGoBackToTheList()
 	{
 		using StandInServer server = Server();
