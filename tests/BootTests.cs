@@ -1,4 +1,4 @@
-// Boot to the main menu: Preloader, Intro, MainMenu (issue "Boot to the main menu").
+// Boot to the main menu: Preloader, Intro, MainMenu.
 using System.IO;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Sign-in, achievements, cloud save and reset (issue "Sign-in, achievements, cloud save and reset").
+// Sign-in, achievements, cloud save and reset.
 using System;
 using System.Collections;
 using System.Collections.Generic;

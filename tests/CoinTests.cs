@@ -1,4 +1,4 @@
-// Coins: unlocking modes, the coin store, in-game coin packs, offers, cross-promotion, level bonus (issue 9).
+// Coins: unlocking modes, the coin store, in-game coin packs, offers, cross-promotion, level bonus.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Voting, winners, won events and registration against the stand-in server (issue 8).
+// Voting, winners, won events and registration against the stand-in server.
 using System;
 using System.IO;
 using System.Linq;

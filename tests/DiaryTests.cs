@@ -1,4 +1,4 @@
-// Style Diary: the level list, dressing the model, buying a locked item, submitting the look, the end screen (issue 6).
+// Style Diary: the level list, dressing the model, buying a locked item, submitting the look, the end screen.
 using System.IO;
 using System.Linq;
 using Xunit;

@@ -1,4 +1,4 @@
-// Style Events: the event list, the opponent search, the timed round, the compare screen, buying the opponent's look (issue 7).
+// Style Events: the event list, the opponent search, the timed round, the compare screen, buying the opponent's look.
 using System;
 using System.Collections;
 using System.IO;

@@ -1,4 +1,4 @@
-// Content packs (issue 13): download on start, the pack items in the shop, a pack that fails or is missing.
+// Content packs: download on start, the pack items in the shop, a pack that fails or is missing.
 using System;
 using System.IO;
 using System.Linq;

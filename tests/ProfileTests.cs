@@ -1,4 +1,4 @@
-// Profile: stats, closet, saved looks, full view and share, replay, the five best designs (issue 11).
+// Profile: stats, closet, saved looks, full view and share, replay, the five best designs.
 using System;
 using System.Collections.Generic;
 using System.IO;

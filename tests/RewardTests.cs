@@ -1,4 +1,4 @@
-// Free gift box and rewarded videos on the end screen (issue 10).
+// Free gift box and rewarded videos on the end screen.
 using System.Reflection;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// The shell around the game: language, sound, feedback, links, tutorial, privacy consent, back key, notifications, rate prompt (issue 14).
+// The shell around the game: language, sound, feedback, links, tutorial, privacy consent, back key, notifications, rate prompt.
 using System.IO;
 using System.Linq;
 using Xunit;
