@@ -1604,17 +1604,17 @@ public class PopUp : MonoBehaviour
 
 	public void onclickPlayNow()
 	{
-		// Chained assignment: every flag below is cleared to false before the one navigation flag
+		// Every flag below is cleared to false before the one navigation flag
 		// is set again. Without this, flags left over from an earlier choice could steer the menu
 		// to the wrong screen.
-		bool flag = (MainMenuScript.doOpenWinner = false);
-		flag = (MainMenuScript.doOpenVoting = flag);
-		flag = (MainMenuScript.doOpenStyleEvent = flag);
-		flag = (MainMenuScript.doOpenStyleDiary = flag);
-		flag = (G2WGameConstants.clickedOnStyleEvent = flag);
-		flag = (G2WGameConstants.clickedOnStyleDiary = flag);
-		flag = (G2WGameConstants.clickedOnVoteOtherEvent = flag);
-		G2WGameConstants.clickedOnWinners = flag;
+		MainMenuScript.doOpenWinner = false;
+		MainMenuScript.doOpenVoting = false;
+		MainMenuScript.doOpenStyleEvent = false;
+		MainMenuScript.doOpenStyleDiary = false;
+		G2WGameConstants.clickedOnStyleEvent = false;
+		G2WGameConstants.clickedOnStyleDiary = false;
+		G2WGameConstants.clickedOnVoteOtherEvent = false;
+		G2WGameConstants.clickedOnWinners = false;
 		MainMenuScript.fromIngame = true;
 		GameDatas.instance.onlineContest = true;
 		G2WGameConstants.clickedOnStyleEvent = true;
@@ -1626,14 +1626,14 @@ public class PopUp : MonoBehaviour
 		GameDatas.instance.onlineContest = false;
 		// Clears all navigation flags first; clickedOnStyleDiary and doOpenStyleDiary are set to
 		// true afterwards, so the order matters.
-		bool flag = (MainMenuScript.doOpenWinner = false);
-		flag = (MainMenuScript.doOpenVoting = flag);
-		flag = (MainMenuScript.doOpenStyleEvent = flag);
-		flag = (MainMenuScript.doOpenStyleDiary = flag);
-		flag = (G2WGameConstants.clickedOnStyleEvent = flag);
-		flag = (G2WGameConstants.clickedOnStyleDiary = flag);
-		flag = (G2WGameConstants.clickedOnVoteOtherEvent = flag);
-		G2WGameConstants.clickedOnWinners = flag;
+		MainMenuScript.doOpenWinner = false;
+		MainMenuScript.doOpenVoting = false;
+		MainMenuScript.doOpenStyleEvent = false;
+		MainMenuScript.doOpenStyleDiary = false;
+		G2WGameConstants.clickedOnStyleEvent = false;
+		G2WGameConstants.clickedOnStyleDiary = false;
+		G2WGameConstants.clickedOnVoteOtherEvent = false;
+		G2WGameConstants.clickedOnWinners = false;
 		G2WGameConstants.clickedOnStyleDiary = true;
 		MainMenuScript.doOpenStyleDiary = true;
 		// The score scene is unloaded before the scene change so that it does not stay loaded
@@ -1652,14 +1652,14 @@ public class PopUp : MonoBehaviour
 		GAHelper.LogEvent("Select Level", "Tap");
 		GameDatas.instance.onlineContest = false;
 		// Clears every navigation flag before setting the Style Diary ones.
-		bool flag = (MainMenuScript.doOpenWinner = false);
-		flag = (MainMenuScript.doOpenVoting = flag);
-		flag = (MainMenuScript.doOpenStyleEvent = flag);
-		flag = (MainMenuScript.doOpenStyleDiary = flag);
-		flag = (G2WGameConstants.clickedOnStyleEvent = flag);
-		flag = (G2WGameConstants.clickedOnStyleDiary = flag);
-		flag = (G2WGameConstants.clickedOnVoteOtherEvent = flag);
-		G2WGameConstants.clickedOnWinners = flag;
+		MainMenuScript.doOpenWinner = false;
+		MainMenuScript.doOpenVoting = false;
+		MainMenuScript.doOpenStyleEvent = false;
+		MainMenuScript.doOpenStyleDiary = false;
+		G2WGameConstants.clickedOnStyleEvent = false;
+		G2WGameConstants.clickedOnStyleDiary = false;
+		G2WGameConstants.clickedOnVoteOtherEvent = false;
+		G2WGameConstants.clickedOnWinners = false;
 		G2WGameConstants.clickedOnStyleDiary = true;
 		GameMethods.unloadAdditive("PopUp");
 		MainMenuScript.doOpenStyleDiary = true;
@@ -1671,14 +1671,14 @@ public class PopUp : MonoBehaviour
 		GAHelper.LogEvent("Select Level", "Tap");
 		GameDatas.instance.onlineContest = true;
 		// Clears every navigation flag before setting the event ones.
-		bool flag = (MainMenuScript.doOpenWinner = false);
-		flag = (MainMenuScript.doOpenVoting = flag);
-		flag = (MainMenuScript.doOpenStyleEvent = flag);
-		flag = (MainMenuScript.doOpenStyleDiary = flag);
-		flag = (G2WGameConstants.clickedOnStyleEvent = flag);
-		flag = (G2WGameConstants.clickedOnStyleDiary = flag);
-		flag = (G2WGameConstants.clickedOnVoteOtherEvent = flag);
-		G2WGameConstants.clickedOnWinners = flag;
+		MainMenuScript.doOpenWinner = false;
+		MainMenuScript.doOpenVoting = false;
+		MainMenuScript.doOpenStyleEvent = false;
+		MainMenuScript.doOpenStyleDiary = false;
+		G2WGameConstants.clickedOnStyleEvent = false;
+		G2WGameConstants.clickedOnStyleDiary = false;
+		G2WGameConstants.clickedOnVoteOtherEvent = false;
+		G2WGameConstants.clickedOnWinners = false;
 		// This sets the Style Diary flag even though Style Events are opened, while
 		// doOpenStyleEvent is set below. The menu reads both flags.
 		G2WGameConstants.clickedOnStyleDiary = true;

@@ -35,8 +35,7 @@ public class PreloaderScript : MonoBehaviour
 	{
 		PreloaderScript.instance = this;
 		// Devices reporting more than 1280 MB of memory run at 60 fps, the rest at 45.
-		bool flag = SystemInfo.systemMemorySize > 1280;
-		if (flag)
+		if (SystemInfo.systemMemorySize > 1280)
 		{
 			Application.targetFrameRate = 60;
 		}
@@ -68,22 +67,19 @@ public class PreloaderScript : MonoBehaviour
 	/// </summary>
 	public void OnNotificationReceived(string extras)
 	{
-		bool flag = extras == "dataForGA1";
-		if (flag)
+		if (extras == "dataForGA1")
 		{
 			GAHelper.LogEvent("Local PNS - App Open", "PNS Line", LocalNotificationManager.PNSLine1, 1L);
 		}
 		else
 		{
-			bool flag2 = extras == "dataForGA2";
-			if (flag2)
+			if (extras == "dataForGA2")
 			{
 				GAHelper.LogEvent("Local PNS - App Open", "PNS Line", LocalNotificationManager.PNSLine2, 1L);
 			}
 			else
 			{
-				bool flag3 = extras == "dataForGA3";
-				if (flag3)
+				if (extras == "dataForGA3")
 				{
 					GAHelper.LogEvent("Local PNS - App Open", "PNS Line", LocalNotificationManager.PNSLine3, 1L);
 				}
@@ -103,21 +99,18 @@ public class PreloaderScript : MonoBehaviour
 		RALVENIXGameConstants.sessionCount++;
 		// The grace-play "internet_on" event is logged only when that popup was shown earlier and
 		// the network is now reachable.
-		bool flag = PlayerPrefs.GetInt("GRACEPLAY_SHOWN") == 1 && EventButtonUtility.NetworkAvailable(false, "Please connect to the network and try again.", "OK");
-		if (flag)
+		if (PlayerPrefs.GetInt("GRACEPLAY_SHOWN") == 1 && EventButtonUtility.NetworkAvailable(false, "Please connect to the network and try again.", "OK"))
 		{
 			GAHelper.LogFireBaseEvent("graceplay_popup", "internet_on", "1", false);
 		}
 		GAHelper.LogFireBaseEvent("app_open");
 		GAHelper.LogFireBaseEvent("session_count", "Count", (float)RALVENIXGameConstants.sessionCount, false);
 		GAHelper.UserProperty("session_count", RALVENIXGameConstants.sessionCount);
-		bool flag2 = RALVENIXGameConstants.IAP_VIEW_COUNT > 0;
-		if (flag2)
+		if (RALVENIXGameConstants.IAP_VIEW_COUNT > 0)
 		{
 			GAHelper.UserProperty("IAP_viewed", 1);
 		}
-		bool flag3 = PlayerPrefs.GetInt("IAP_clicked") == 1;
-		if (flag3)
+		if (PlayerPrefs.GetInt("IAP_clicked") == 1)
 		{
 			GAHelper.UserProperty("intent_iap", 1);
 		}
@@ -127,37 +120,32 @@ public class PreloaderScript : MonoBehaviour
 		}
 		GAHelper.LogEvent("Sessions", "Count", RALVENIXGameConstants.sessionCount.ToString(), 1L);
 		// Seeds the last-played date on first run so the streak check below has a baseline.
-		bool flag4 = !PlayerPrefs.HasKey("lastSavedDateString");
-		if (flag4)
+		if (!PlayerPrefs.HasKey("lastSavedDateString"))
 		{
 			PlayerPrefs.SetString("lastSavedDateString", DateTime.Now.Date.ToBinary().ToString());
 		}
 		// A gap of exactly one day extends the streak; a gap over one day reports the old streak
 		// as days since last play and resets it to 0. A same-day relaunch changes neither.
-		bool flag5 = DateMaster.instance.ConsecutiveDays() == 1.0;
-		if (flag5)
+		if (DateMaster.instance.ConsecutiveDays() == 1.0)
 		{
 			RALVENIXGameConstants.ConsecutiveDay++;
 			GAHelper.UserProperty("consec_days_played", RALVENIXGameConstants.ConsecutiveDay);
 			// Dates are stored as the binary form of today's date at midnight, so any relaunch on
 			// the same day compares equal.
-			bool flag6 = PlayerPrefs.GetString("lastSavedDateString") != DateTime.Now.Date.ToBinary().ToString();
-			if (flag6)
+			if (PlayerPrefs.GetString("lastSavedDateString") != DateTime.Now.Date.ToBinary().ToString())
 			{
 				PlayerPrefs.SetString("lastSavedDateString", DateTime.Now.Date.ToBinary().ToString());
 			}
 		}
 		else
 		{
-			bool flag7 = DateMaster.instance.ConsecutiveDays() > 1.0;
-			if (flag7)
+			if (DateMaster.instance.ConsecutiveDays() > 1.0)
 			{
 				GAHelper.UserProperty("days_since_lastplay", RALVENIXGameConstants.ConsecutiveDay);
 				RALVENIXGameConstants.ConsecutiveDay = 0;
 			}
 		}
-		bool flag8 = RALVENIXGameConstants.multiPlayer_Unlocked == 1;
-		if (flag8)
+		if (RALVENIXGameConstants.multiPlayer_Unlocked == 1)
 		{
 			GAHelper.UserProperty("unlock_style_event", 1);
 		}
@@ -178,8 +166,7 @@ public class PreloaderScript : MonoBehaviour
 		GameDatas.instance.handleFlashUpdateScenario();
 		SoundManager.Instance.GetComponent<AudioSource>().loop = true;
 		SoundManager.PlaySound(GameSounds.title);
-		bool flag9 = !RALVENIXGameConstants.isSoundOn;
-		if (flag9)
+		if (!RALVENIXGameConstants.isSoundOn)
 		{
 			SoundManager.ToggleSound(false);
 		}

@@ -38,8 +38,7 @@ public class PrivacyPolicyScript : MonoBehaviour
 	{
 		// The in-game popup shows only while consent is still unknown and it has not been shown
 		// before; otherwise the MoPub dialog is shown directly.
-		bool flag = MoPubAndroid.CurrentConsentStatus == MoPub.Consent.Status.Unknown && !RALVENIXGameConstants.MopubGDPRPopupShown;
-		if (flag)
+		if (MoPubAndroid.CurrentConsentStatus == MoPub.Consent.Status.Unknown && !RALVENIXGameConstants.MopubGDPRPopupShown)
 		{
 			this.isPolicyPopupShowing = true;
 			GAHelper.LogFireBaseEvent("gdpr_popup_shown", "shown", "shown", false);
@@ -57,8 +56,7 @@ public class PrivacyPolicyScript : MonoBehaviour
 	{
 		GAHelper.LogFireBaseEvent("gdpr_popup_accept", "tap", "tap", false);
 		// The first-time ad-permission event fires once, guarded by the stored flag.
-		bool flag = RALVENIXGameConstants.ftue_ad_permission != 1;
-		if (flag)
+		if (RALVENIXGameConstants.ftue_ad_permission != 1)
 		{
 			GAHelper.LogFireBaseEvent("ftue_ad_permission", "tap", "tap", false);
 			RALVENIXGameConstants.ftue_ad_permission = 1;
@@ -80,8 +78,7 @@ public class PrivacyPolicyScript : MonoBehaviour
 	{
 		// The MoPub dialog needs all three: network, GDPR applicability and consent still unknown.
 		// Failing any one skips it silently.
-		bool flag = EventButtonUtility.NetworkAvailable(false, "Please connect to the network and try again.", "OK") && RALVENIXAdHelper.IsGDPRApplicable() && MoPubAndroid.CurrentConsentStatus == MoPub.Consent.Status.Unknown;
-		if (flag)
+		if (EventButtonUtility.NetworkAvailable(false, "Please connect to the network and try again.", "OK") && RALVENIXAdHelper.IsGDPRApplicable() && MoPubAndroid.CurrentConsentStatus == MoPub.Consent.Status.Unknown)
 		{
 			MoPubAndroid.ShowConsentDialog();
 		}
@@ -92,15 +89,14 @@ public class PrivacyPolicyScript : MonoBehaviour
 		GAHelper.LogFireBaseEvent("install_day_count", "count", (int)DateMaster.instance.returnInstallationDay(), false);
 		GAHelper.LogEvent("Start Game", "Tap");
 		GAHelper.LogRichEvent("Start Game", new string[0]);
-		// One false value resets every main-menu deep-link flag so the menu opens in its default
+		// Every main-menu deep-link flag is reset so the menu opens in its default
 		// state.
-		bool flag = false;
-		MainMenuScript.fromIngame = flag;
-		MainMenuScript.doOpenWinner = flag;
-		MainMenuScript.doOpenVoting = flag;
-		MainMenuScript.doOpenStyleEvent = flag;
-		MainMenuScript.doOpenStyleDiary = flag;
-		GameDatas.isSetting = flag;
+		MainMenuScript.fromIngame = false;
+		MainMenuScript.doOpenWinner = false;
+		MainMenuScript.doOpenVoting = false;
+		MainMenuScript.doOpenStyleEvent = false;
+		MainMenuScript.doOpenStyleDiary = false;
+		GameDatas.isSetting = false;
 		GameMethods.changeScene("MainMenu", "Intro", "Scene");
 		RALVENIXAdHelper.ToggleBanner(true);
 		RALVENIXAdHelper.ToggleExitBanner(false);
@@ -110,8 +106,7 @@ public class PrivacyPolicyScript : MonoBehaviour
 	public void openPrivayPolicyURL()
 	{
 		GAHelper.LogFireBaseEvent("gdpr_popup_pp", "tap", "tap", false);
-		bool flag = EventButtonUtility.NetworkAvailable(true, "Please connect to the network and try again.", "OK");
-		if (flag)
+		if (EventButtonUtility.NetworkAvailable(true, "Please connect to the network and try again.", "OK"))
 		{
 			Application.OpenURL(this.privacyUrl);
 		}
@@ -120,8 +115,7 @@ public class PrivacyPolicyScript : MonoBehaviour
 	public void openTermsOfServiceURL()
 	{
 		GAHelper.LogFireBaseEvent("gdpr_popup_tos", "tap", "tap", false);
-		bool flag = EventButtonUtility.NetworkAvailable(true, "Please connect to the network and try again.", "OK");
-		if (flag)
+		if (EventButtonUtility.NetworkAvailable(true, "Please connect to the network and try again.", "OK"))
 		{
 			Application.OpenURL(this.termsOfServiceUrl);
 		}

@@ -38,8 +38,7 @@ public class ScoreCalculator : MonoBehaviour
 		float num = 0f;
 		float num2 = 0f;
 		List<int> list = new List<int>();
-		bool flag = GameDatas.instance.specialEventData[GameDatas.instance.contestId.ToString()]["Score"] != null;
-		if (flag)
+		if (GameDatas.instance.specialEventData[GameDatas.instance.contestId.ToString()]["Score"] != null)
 		{
 			string text = (string)GameDatas.instance.specialEventData[GameDatas.instance.contestId.ToString()]["Score"];
 			string[] array = text.Split(new char[]
@@ -72,11 +71,9 @@ public class ScoreCalculator : MonoBehaviour
 			}
 			int myScore = this.myScores[j];
 			string text2 = InGameScript.instance.ItemCategory[j].ToString().ToLower();
-			bool flag2 = !num3.Equals(-1);
-			if (flag2)
+			if (!num3.Equals(-1))
 			{
-				bool flag3 = InGameScript.instance.ItemCategory[j].ToString().Equals("Hair");
-				if (flag3)
+				if (InGameScript.instance.ItemCategory[j].ToString().Equals("Hair"))
 				{
 					// Hair adds to num, which is never returned, so hair never counts in the
 					// special score.
@@ -94,8 +91,7 @@ public class ScoreCalculator : MonoBehaviour
 					});
 					for (int k = 0; k < array2.Length; k++)
 					{
-						bool flag4 = array2[k] == dressId;
-						if (flag4)
+						if (array2[k] == dressId)
 						{
 							num2 += (float)myScore;
 						}
@@ -110,8 +106,7 @@ public class ScoreCalculator : MonoBehaviour
 						});
 						for (int l = 0; l < array2.Length; l++)
 						{
-							bool flag5 = array2[l] == dressId;
-							if (flag5)
+							if (array2[l] == dressId)
 							{
 								// Integer math: base 25 in tier 7 gives 25*7*10/100 = 17.
 								num2 += (float)(myScore * tier * 10 / 100);
@@ -122,8 +117,7 @@ public class ScoreCalculator : MonoBehaviour
 					}
 					// The 10% fallback applies only while the running total is still zero, so it
 					// counts at most once, for the first unmatched item.
-					bool flag6 = !matched && num2 <= 0f;
-					if (flag6)
+					if (!matched && num2 <= 0f)
 					{
 						num2 += (float)(myScore * 10 / 100);
 					}
@@ -131,8 +125,7 @@ public class ScoreCalculator : MonoBehaviour
 			}
 		}
 		float num21 = num2 * 1f;
-		bool flag19 = num21 >= 100f;
-		if (flag19)
+		if (num21 >= 100f)
 		{
 			num21 = 100f;
 		}
@@ -159,8 +152,7 @@ public class ScoreCalculator : MonoBehaviour
 			{
 				num3 = InGameScript.instance.myEvent.getDressIndex(InGameScript.instance.ItemCategory[i]);
 			}
-			bool flag = num3 == -1;
-			if (flag)
+			if (num3 == -1)
 			{
 				this.applied_Item = string.Empty;
 			}
@@ -180,8 +172,7 @@ public class ScoreCalculator : MonoBehaviour
 				}, StringSplitOptions.None);
 				for (int k = 0; k < array.Length; k++)
 				{
-					bool flag3 = array[k] == this.applied_Item;
-					if (flag3)
+					if (array[k] == this.applied_Item)
 					{
 						// Tier j gives base*j/10 in integer math: base 25 in tier 7 gives 17.
 						num2 += (float)(myScore * j / 10);
@@ -190,25 +181,21 @@ public class ScoreCalculator : MonoBehaviour
 					}
 				}
 			}
-			bool flag7 = !matched && num2 <= 0f;
-			if (flag7)
+			if (!matched && num2 <= 0f)
 			{
 				num2 += (float)(myScore * 10 / 100);
 			}
 		}
-		bool flag8 = this.scoreMultiplier == 0f;
-		if (flag8)
+		if (this.scoreMultiplier == 0f)
 		{
 			this.scoreMultiplier = 1f;
 		}
 		float num4 = num2 * this.scoreMultiplier;
-		bool flag9 = num4 >= 100f;
-		if (flag9)
+		if (num4 >= 100f)
 		{
 			num4 = 100f;
 		}
-		bool flag10 = IsBotScore;
-		if (flag10)
+		if (IsBotScore)
 		{
 			float @float = GameDatas.instance.bot_score_controller[num.ToString()]["bot_score_controller"].AsFloat;
 			RALVENIXGameConstants.ShowLog(string.Concat(new object[]
@@ -223,8 +210,7 @@ public class ScoreCalculator : MonoBehaviour
 				num
 			}));
 			// Bot factors outside (0,1) become 1, so a bot never scores above the player formula.
-			bool flag11 = @float <= 0f || @float >= 1f;
-			if (flag11)
+			if (@float <= 0f || @float >= 1f)
 			{
 				@float = 1f;
 			}
@@ -292,8 +278,7 @@ public class ScoreCalculator : MonoBehaviour
 				}, StringSplitOptions.None);
 				for (int k = 0; k < array.Length; k++)
 				{
-					bool flag2 = array[k] == this.applied_Item;
-					if (flag2)
+					if (array[k] == this.applied_Item)
 					{
 						num += (float)(myScore * j / 10);
 						matched = true;
@@ -301,21 +286,18 @@ public class ScoreCalculator : MonoBehaviour
 					}
 				}
 			}
-			bool flag6 = !matched && num <= 0f;
-			if (flag6)
+			if (!matched && num <= 0f)
 			{
 				num += (float)(myScore * 10 / 100);
 			}
 		}
-		bool flag7 = this.scoreMultiplier == 0f;
-		if (flag7)
+		if (this.scoreMultiplier == 0f)
 		{
 			this.scoreMultiplier = 1f;
 		}
 		float num2 = num * this.scoreMultiplier;
 		RALVENIXGameConstants.ShowLog("scoreMultiplier:::::" + this.scoreMultiplier + ":::" + num2);
-		bool flag8 = num2 >= 100f;
-		if (flag8)
+		if (num2 >= 100f)
 		{
 			num2 = 100f;
 		}
@@ -334,8 +316,7 @@ public class ScoreCalculator : MonoBehaviour
 		for (int i = 0; i < xmls.Count; i++)
 		{
 			string text = xmls[i].ChildNodes.Item(0).InnerText.Trim();
-			bool flag = GameDatas.instance.SinglePlayerEventID == int.Parse(text);
-			if (flag)
+			if (GameDatas.instance.SinglePlayerEventID == int.Parse(text))
 			{
 				string text2 = xmls[i].ChildNodes.Item(9).InnerText.Trim();
 				string[] array = text2.Split(new char[]
