@@ -35,7 +35,7 @@ public class PreloaderScript : MonoBehaviour
 	{
 		PreloaderScript.instance = this;
 		// Devices reporting more than 1280 MB of memory run at 60 fps, the rest at 45.
-		if (SystemInfo.systemMemorySize > 1280)
+		if (SystemInfo.systemMemorySize > DownloadingContent.SYSTEM_MEMORY_SIZE)
 		{
 			Application.targetFrameRate = 60;
 		}
