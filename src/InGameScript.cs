@@ -2695,7 +2695,7 @@ public class InGameScript : MonoBehaviour
 			{
 				Table t = y[i];
 				//thumb prefab
-				GameObject buttObj = Instantiate(lowerThumbPrefab, ThumbcontentHolderArr[panelCounter].transform)as GameObject;
+				GameObject buttObj = Instantiate(lowerThumbPrefab, ThumbcontentHolderArr[panelCounter].transform);
 				buttObj.name = i.ToString();
 				thumbnailsGameObject.Add(buttObj);
 
@@ -3114,7 +3114,7 @@ public class InGameScript : MonoBehaviour
 		Color [] colors = getColors(table);
 		for (int i = 0; i < items; i++)
 		{
-			GameObject buttObj = Instantiate(lowerThumbPrefab, multiColorContent.transform)as GameObject;
+			GameObject buttObj = Instantiate(lowerThumbPrefab, multiColorContent.transform);
 			ThumbnailScript scri = buttObj.GetComponent<ThumbnailScript>();
 			scri.initObject(table, colors[i], i);
 		}
@@ -3125,7 +3125,7 @@ public class InGameScript : MonoBehaviour
 	}
 	CanvasOptions addSideButton(Category cat, int id)
 	{
-		GameObject buttObj = Instantiate(sideButtonPrefab, sidePanel.transform) as GameObject;
+		GameObject buttObj = Instantiate(sideButtonPrefab, sidePanel.transform);
 		CanvasOptions temp_canvas = buttObj.GetComponent<CanvasOptions>();
 		switch (cat)
 		{
@@ -3164,7 +3164,7 @@ public class InGameScript : MonoBehaviour
 	}
 	CanvasCategory addLowerButton(SubCategory cat)
 	{
-		GameObject buttObj = Instantiate(lowerTabPrefab, lowerTabPanel.transform) as GameObject;
+		GameObject buttObj = Instantiate(lowerTabPrefab, lowerTabPanel.transform);
 		CanvasCategory temp_canvas = buttObj.GetComponent<CanvasCategory>();
 		
 		//ON CLICK PREVIEW LOCK

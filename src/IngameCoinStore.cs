@@ -62,15 +62,15 @@ public class IngameCoinStore : MonoBehaviour {
                 {
                     if (GameDatas.instance.sideCanvasSelected.getMe().ToString() == "Shoes" || GameDatas.instance.sideCanvasSelected.getMe().ToString() == "Prop")
                     {
-                        ingameCoinPack = Instantiate(coinPackPrefab, ingameStoreShoePatch.transform) as GameObject;
+                        ingameCoinPack = Instantiate(coinPackPrefab, ingameStoreShoePatch.transform);
                     }
                     else
                     {
-                        ingameCoinPack = Instantiate(coinPackPrefab, ingameStorePatch.transform) as GameObject;
+                        ingameCoinPack = Instantiate(coinPackPrefab, ingameStorePatch.transform);
                     }
                 }else
                 {
-                    ingameCoinPack = Instantiate(coinPackPrefab, ingameStorePatch.transform) as GameObject;
+                    ingameCoinPack = Instantiate(coinPackPrefab, ingameStorePatch.transform);
                 }
 
                 ingameCoinPack.name = packOrderArr[i];

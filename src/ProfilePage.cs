@@ -430,7 +430,7 @@ public class ProfilePage : MonoBehaviour {
                 {
                     if (ResourceLoader.loadProfile(filePaths[i]) != null)
                     {
-                        GameObject collection = Instantiate(CreationPrefab, ParentOutfitHolderStyleDiary.transform) as GameObject;
+                        GameObject collection = Instantiate(CreationPrefab, ParentOutfitHolderStyleDiary.transform);
                         // The object name is the second '_'-separated part of the file name, so a
                         // file name needs at least one '_'.
                         string[] sButton = filePaths[i].Split(new char[] { '/' });
@@ -543,7 +543,7 @@ public class ProfilePage : MonoBehaviour {
                 {
                     if (ResourceLoader.loadProfile(filePaths[i]) != null)
                     {
-                        GameObject collection = Instantiate(CreationPrefab, ParentOutfitHolderStyleEvent.transform) as GameObject;
+                        GameObject collection = Instantiate(CreationPrefab, ParentOutfitHolderStyleEvent.transform);
                         string[] sButton = filePaths[i].Split(new char[] { '/' });
                         string[] nString = sButton[sButton.Length - 1].Split(new char[] { '_' });
                         collection.name = nString[1];
@@ -626,7 +626,7 @@ public class ProfilePage : MonoBehaviour {
                         // Only images larger than 8x8 pixels are added.
                         if (ResourceLoader.loadProfile(location) != null && ResourceLoader.loadProfile(location).texture != null && ResourceLoader.loadProfile(location).texture != null && ResourceLoader.loadProfile(location).texture.width > 8 && ResourceLoader.loadProfile(location).texture.height > 8)
                         {
-                            GameObject collection = Instantiate(CreationPrefab, ParentOutfitHolderStyleEvent.transform) as GameObject;
+                            GameObject collection = Instantiate(CreationPrefab, ParentOutfitHolderStyleEvent.transform);
                             collection.transform.localScale = Vector2.one * 0.2f;
                             CreationScript cs = collection.GetComponent<CreationScript>();
                             cs.initObject(location, scoreForEvent, theme, predefineText, winEvent);
@@ -861,7 +861,7 @@ public class ProfilePage : MonoBehaviour {
         {
             if (ResourceLoader.loadProfile(location) != null && ResourceLoader.loadProfile(location).texture != null && ResourceLoader.loadProfile(location).texture != null && ResourceLoader.loadProfile(location).texture.width > 8 && ResourceLoader.loadProfile(location).texture.height > 8)
             {
-                GameObject collection = Instantiate(CreationPrefab, ParentOutfitHolderStyleEvent.transform) as GameObject;
+                GameObject collection = Instantiate(CreationPrefab, ParentOutfitHolderStyleEvent.transform);
                 collection.transform.localScale = Vector2.one * 0.2f;
                 CreationScript cs = collection.GetComponent<CreationScript>();
                 cs.init(location, theme, score, bgURL, isWon);
@@ -931,7 +931,7 @@ public class ProfilePage : MonoBehaviour {
 
         // currentSelected must be set before this is called, and the clone needs the child objects
         // named below, or Find returns null and throws.
-        GameObject collection = Instantiate(currentSelected, shareImageDisplay.transform) as GameObject;
+        GameObject collection = Instantiate(currentSelected, shareImageDisplay.transform);
         collection.transform.localScale = Vector2.one * 1f;
         collection.GetComponentInChildren<RectTransform>().Find("EventName_Text").gameObject.SetActive(false);
         collection.GetComponentInChildren<RectTransform>().Find("EventName_Multiplayer").gameObject.SetActive(false);

@@ -76,7 +76,7 @@ public class ScrollerClass : MonoBehaviour
 			{
 				row++;
 			}
-			GameObject item = Instantiate(prefab, holder.transform) as GameObject;
+			GameObject item = Instantiate(prefab, holder.transform);
 			item.name = holder.name + " item at (" + i + "," + row + ")";
 			RectTransform rectTransform = item.GetComponent<RectTransform>();
 			float x = -this.containerRectTransform.rect.width / 2f + width * (float)(i % this.columnCount);
@@ -128,7 +128,7 @@ public class ScrollerClass : MonoBehaviour
 		for (int i = startVal; i < endVal; i++)
 		{
 			int slot = i - startVal;
-			GameObject card = slot < content.childCount ? content.GetChild(slot).gameObject : Instantiate(prefab, content) as GameObject;
+			GameObject card = slot < content.childCount ? content.GetChild(slot).gameObject : Instantiate(prefab, content);
 			card.SetActive(true);
 			RectTransform rectTransform = card.GetComponent<RectTransform>();
 			rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, -levelRowHeight * (float)i);

@@ -129,7 +129,7 @@ public class VotingDetail : MonoBehaviour {
 			Destroy(child.gameObject);
 		}
 
-		GameObject voteImg = Instantiate (voteImgPrefab, winnerContentHolder.transform) as GameObject;
+		GameObject voteImg = Instantiate (voteImgPrefab, winnerContentHolder.transform);
 
 		// Null entries in onlineVoting are skipped by advancing counter and recursing, so the
 		// shown image number can lag behind counter. The recursion relies on a non-null entry
@@ -340,7 +340,7 @@ public class VotingDetail : MonoBehaviour {
 
 		for (int i = 0; i < GameDatas.instance.onlineVoting.Count; i++) 
 		{
-			GameObject voteImg = Instantiate (voteImgPrefab, winnerContentHolder.transform) as GameObject;
+			GameObject voteImg = Instantiate (voteImgPrefab, winnerContentHolder.transform);
 			RALVENIXGameConstants.ShowLog("go:::::::"+voteImg);
 			print(GameDatas.instance.onlineVoting [i]);
 			voteImg.GetComponent<Image> ().sprite = GameDatas.instance.onlineVoting [i];

@@ -109,7 +109,7 @@ public class WinnerDetail : MonoBehaviour {
 		for (int i = 1; i <= GameDatas.instance.onlineWinner.Count; i++) 
 		{
 			// instantiate prefab here
-			GameObject go = Instantiate(winnerImagePrefab, winnerContentHolder.transform) as GameObject;
+			GameObject go = Instantiate(winnerImagePrefab, winnerContentHolder.transform);
 
 
 			RALVENIXGameConstants.ShowLog("go:::::::"+go);
