@@ -28,7 +28,7 @@ public class EndScreenOffer : MonoBehaviour {
         if (DateMaster.specialOfferSeconds[currentOffer - 1] > 0) {
 
             DateMaster.specialOfferSeconds[currentOffer - 1] -= Time.deltaTime;
-            TimeSpan t = TimeSpan.FromSeconds((double)DateMaster.specialOfferSeconds[currentOffer - 1]);
+            TimeSpan t = TimeSpan.FromSeconds(DateMaster.specialOfferSeconds[currentOffer - 1]);
             string answer = string.Empty;
             if (t.Days > 0) {
                 if (t.Days == 1)

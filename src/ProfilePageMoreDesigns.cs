@@ -193,7 +193,7 @@ public class ProfilePageMoreDesigns : MonoBehaviour {
 		inner_top.enabled = true;
 		inner_bottom.enabled = true;
 		dressSprite.sprite = null;
-		hairSprite.sprite = ResourceLoader.Load("Hair/Hair_1") as Sprite;
+		hairSprite.sprite = ResourceLoader.Load("Hair/Hair_1");
 		default_hair.enabled=true;
 		jewellerySprite.sprite = null;
 		pantSprite.sprite = null;

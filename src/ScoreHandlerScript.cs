@@ -1704,7 +1704,7 @@ public class ScoreHandlerScript : MonoBehaviour {
 		// The cached avatar file is named after the last path segment of the avatar URL. If no
 		// cached file loads, the current images are kept.
 		string googlePlayerImageName = RALVENIXGameConstants.googlePlayerAvatarUrl.Substring(RALVENIXGameConstants.googlePlayerAvatarUrl.LastIndexOf('/') + 1);
-		if ((Sprite) ResourceLoader.loadProfile(Application.persistentDataPath + "/" + googlePlayerImageName) != null) {
+		if (ResourceLoader.loadProfile(Application.persistentDataPath + "/" + googlePlayerImageName) != null) {
 			Sprite spt = ResourceLoader.loadProfile(Application.persistentDataPath + "/" + googlePlayerImageName);
 			googlePlayerImage.sprite = spt;
 			googlePlayerTutorial.sprite = spt;
