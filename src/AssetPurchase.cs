@@ -54,11 +54,11 @@ public class AssetPurchase : MonoBehaviour {
 
 		thumbnailsGameObject = new List<GameObject>();
 		// Only the first group of purchasable items is shown.
-		foreach (var becky in GameDatas.instance.purchasableItems[0])
+		foreach (var purchasableItem in GameDatas.instance.purchasableItems[0])
 		{
-			if (becky.getCategory() != MyGame.Category.Hair)
+			if (purchasableItem.getCategory() != MyGame.Category.Hair)
 			{
-				string thumbnailPath = becky.getThumbnailPath();
+				string thumbnailPath = purchasableItem.getThumbnailPath();
 				string[] indexTemp = thumbnailPath.Split('_');
 				// The last underscore field of the thumbnail path must be an integer, or int.Parse
 				// throws and the list stops building.
@@ -99,7 +99,7 @@ public class AssetPurchase : MonoBehaviour {
 
 				// The item id joins the first and third underscore fields of the second path
 				// segment. Example: "x/top_a_7" gives "top_7". A path with fewer parts throws.
-				string[] paths = becky.getThumbnailPath().Split('/');
+				string[] paths = purchasableItem.getThumbnailPath().Split('/');
 				String path = paths[1];
 				string[] paths2 = path.Split('_');
 				string ItemId = string.Empty;
@@ -110,7 +110,7 @@ public class AssetPurchase : MonoBehaviour {
 				int currentIndex = int.Parse(paths2[2]);
 
 				lockValue = getUnLockValue(itemID);
-				becky.score = lockValue;
+				purchasableItem.score = lockValue;
                 GameObject lockedItem = Instantiate(lockedItemPrefab, itemContainer.transform);
 
                 thumbnailsGameObject.Add(lockedItem);

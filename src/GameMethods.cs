@@ -151,8 +151,8 @@ public class GameMethods
         float totalScore = 0;
         for (int i = 0; i < 99; i++)
         {
-            EventInfo becky = new EventInfo(cat, i);
-            totalScore += becky.score;
+            EventInfo eventInfo = new EventInfo(cat, i);
+            totalScore += eventInfo.score;
         }
 
         return (int)Mathf.Ceil(totalScore);

@@ -308,12 +308,12 @@ public class OfflineEventsListsManager : MonoBehaviour {
         // category entry, recommended and mustHave keep their previous values.
         if (GameDatas.instance.offlineOutFitCategory[(GameDatas.instance.SinglePlayerEventID + 1).ToString()] != null)
         {
-            string mycombo = (string)GameDatas.instance.offlineOutFitCategory[(GameDatas.instance.SinglePlayerEventID + 1).ToString()]["Hot"];
-            String[] AgesInputs = mycombo.Split(new Char[] { ',' });
-            GameDatas.instance.recommended = AgesInputs;
-            mycombo = (string)GameDatas.instance.offlineOutFitCategory[(GameDatas.instance.SinglePlayerEventID + 1).ToString()]["Perfect"];
-            String[] AgesInputs1 = mycombo.Split(new Char[] { ',' });
-            GameDatas.instance.mustHave = AgesInputs1;
+            string itemList = (string)GameDatas.instance.offlineOutFitCategory[(GameDatas.instance.SinglePlayerEventID + 1).ToString()]["Hot"];
+            String[] recommendedItems = itemList.Split(new Char[] { ',' });
+            GameDatas.instance.recommended = recommendedItems;
+            itemList = (string)GameDatas.instance.offlineOutFitCategory[(GameDatas.instance.SinglePlayerEventID + 1).ToString()]["Perfect"];
+            String[] mustHaveItems = itemList.Split(new Char[] { ',' });
+            GameDatas.instance.mustHave = mustHaveItems;
         }
 
         string BGImageBG = "BGS/backgrounds_" + (string)GameDatas.instance.singleplayer_bg_map[(GameDatas.instance.SinglePlayerEventID + 1).ToString()]["bg_no"] + ".jpg";

@@ -143,8 +143,8 @@ public class RemoteConfigHelper : MonoBehaviour {
 		try {
 			ConfigSettings settings = FirebaseRemoteConfig.Settings;
 			// Developer mode drops the cache window to 0, so every fetch goes to the server.
-			bool cashSlow = settings.IsDeveloperMode;
-			if (cashSlow == true){
+			bool isDeveloperMode = settings.IsDeveloperMode;
+			if (isDeveloperMode == true){
 				cacheExpiration=0;
 
 			}

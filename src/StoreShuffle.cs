@@ -100,10 +100,10 @@ public class StoreShuffle : MonoBehaviour
 			slot_budget.gameObject.SetActive(false);
 			slot_noAds.gameObject.SetActive(false);
 			
-			string LaneLengthOrder = RALVENIXGameConstants.StoreOrderData;
+			string storeOrder = RALVENIXGameConstants.StoreOrderData;
 			// None keeps empty entries, so "a,,b" gives three items; an empty one matches nothing
 			// but still uses up an index.
-			string[] split = LaneLengthOrder.Split(new string[] { "," }, StringSplitOptions.None);
+			string[] split = storeOrder.Split(new string[] { "," }, StringSplitOptions.None);
 			if (split.Length > 0)
 			{
 				for (int i = 0; i < split.Length; i++)

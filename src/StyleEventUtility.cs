@@ -134,8 +134,8 @@ public class StyleEventUtility : MonoBehaviour {
 				GAHelper.LogEvent("SE Start - Event "+ (GameDatas.instance.MultiPlayerEventID +1), "Tap");
 				// Only the file name after the last '/' of the avatar URL is used. The avatar is
 				// read from persistentDataPath under that name.
-				string lStrFileNameArr1 = RALVENIXGameConstants.googlePlayerAvatarUrl.Substring (RALVENIXGameConstants.googlePlayerAvatarUrl.LastIndexOf ('/') + 1);
-				Sprite playerAvatrSpt = ResourceLoader.loadProfile (Application.persistentDataPath + "/" + lStrFileNameArr1);
+				string avatarFileName = RALVENIXGameConstants.googlePlayerAvatarUrl.Substring (RALVENIXGameConstants.googlePlayerAvatarUrl.LastIndexOf ('/') + 1);
+				Sprite playerAvatrSpt = ResourceLoader.loadProfile (Application.persistentDataPath + "/" + avatarFileName);
 				SearchOpponent.SetPlayerDetails (playerAvatrSpt, RALVENIXGameConstants.googlePlayerName);
 				SearchOpponent.SetEventDetails (GameDatas.instance.MultiPlayerEventID.ToString (), GameDatas.instance.MultiPlayerEventID.ToString (), txtEvent.text, txtEvent.text, mySprite.sprite);
 				GameDatas.mainEventHeaderSprite = mySprite.sprite;

@@ -427,19 +427,19 @@ public class VotingDetail : MonoBehaviour {
 		RALVENIXGameConstants.ShowLog ("list;::::::::::::::::::::::::::::::" + xmls.Count);
         if (xmls.Count > 0) {
 			for (int i = 0; i < xmls.Count; i++) {
-				XmlNodeList Votching = xmls [i].ChildNodes;
+				XmlNodeList eventFields = xmls [i].ChildNodes;
             
 				// Child 0 holds the contest id, child 1 the event name and child 6 the background,
 				// so int.Parse throws if child 0 is not numeric.
-				int contestID = int.Parse (Votching.Item (0).InnerText.Trim ());
+				int contestID = int.Parse (eventFields.Item (0).InnerText.Trim ());
 				if (GameDatas.instance.contestId == contestID) {
 					// When the current contest is last in the list, there is no next event and the
 					// screen goes back instead.
 					if (i < xmls.Count - 1) {
-						XmlNodeList Votching1 = xmls [i + 1].ChildNodes;
-						GameDatas.instance.contestId = int.Parse (Votching1.Item (0).InnerText.Trim ());
-						GameDatas.instance.onlineInGameBG = Votching1.Item (6).InnerText.Trim ();
-						GameDatas.instance.eventName = Votching1.Item (1).InnerText.Trim ();
+						XmlNodeList nextEventFields = xmls [i + 1].ChildNodes;
+						GameDatas.instance.contestId = int.Parse (nextEventFields.Item (0).InnerText.Trim ());
+						GameDatas.instance.onlineInGameBG = nextEventFields.Item (6).InnerText.Trim ();
+						GameDatas.instance.eventName = nextEventFields.Item (1).InnerText.Trim ();
                         RALVENIXGameConstants.ShowLog ("<color=yellow>GameDatas.instance.eventName::::::::::::::::::</color>" + GameDatas.instance.contestId+"DLDKLD:::"+GameDatas.instance.eventName +GameDatas.instance.onlineInGameBG);
                         // The next event's images are fetched from the first page.
                         RALVENIXGameConstants.pageNum = 1;
