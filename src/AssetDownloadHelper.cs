@@ -494,7 +494,7 @@ public class AssetDownloadHelper : MonoBehaviour
 
 					if (InGameScript.instance != null)
 					{
-						var category = GameDatas.instance.sideCanvasSelected.getMe();
+						var category = GameDatas.instance.sideCanvasSelected.getCategory();
 						InGameScript.instance.performSideCanvasClick(category);
 					}
 				}

@@ -44,7 +44,7 @@ public class CanvasCategory : MonoBehaviour {
 	/// Gets my category.
 	/// </summary>
 	/// <returns>The me.</returns>
-	public MyGame.SubCategory getMe() {
+	public MyGame.SubCategory getSubCategory() {
 		return myCat;
 	}
 

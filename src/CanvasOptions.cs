@@ -53,7 +53,7 @@ public class CanvasOptions : MonoBehaviour {
 	/// Gets my category.
 	/// </summary>
 	/// <returns>The me.</returns>
-	public MyGame.Category getMe() {
+	public MyGame.Category getCategory() {
 		return myCat;
 	}
 

@@ -2268,8 +2268,8 @@ public class InGameScript : MonoBehaviour
 
 	void loadMyThumbNails()
 	{
-		SubCategory subcategory = GameDatas.instance.lowerCanvasSelected.getMe();
-		Category thumbcategory = GameDatas.instance.sideCanvasSelected.getMe();
+		SubCategory subcategory = GameDatas.instance.lowerCanvasSelected.getSubCategory();
+		Category thumbcategory = GameDatas.instance.sideCanvasSelected.getCategory();
 		SubCategory _sc = SubCategory.Casual;
 		bool isShop = false;
 
@@ -3252,7 +3252,7 @@ public class InGameScript : MonoBehaviour
 		switch (cat)
 		{
 			case SubCategory.Casual:
-				if (GameDatas.instance.sideCanvasSelected.getMe().ToString() == "Hair")
+				if (GameDatas.instance.sideCanvasSelected.getCategory().ToString() == "Hair")
 				{
 					temp_canvas.initObject("HAIRSTYLE", cat, this);
 				}
@@ -3466,7 +3466,7 @@ public class InGameScript : MonoBehaviour
     }
     public void unlockSpecificItem()
 	{
-		MyGame.Category curCategory = GameDatas.instance.sideCanvasSelected.getMe();
+		MyGame.Category curCategory = GameDatas.instance.sideCanvasSelected.getCategory();
 		GAHelper.LogFireBaseEvent("assets", "buy_now", 1);
 		if (GameDatas.instance.onlineContest)
         {

@@ -60,7 +60,7 @@ public class IngameCoinStore : MonoBehaviour {
                 // Shoes or Prop, otherwise to the main container.
                 if (SceneManager.GetActiveScene().name == "Ingame")
                 {
-                    if (GameDatas.instance.sideCanvasSelected.getMe().ToString() == "Shoes" || GameDatas.instance.sideCanvasSelected.getMe().ToString() == "Prop")
+                    if (GameDatas.instance.sideCanvasSelected.getCategory().ToString() == "Shoes" || GameDatas.instance.sideCanvasSelected.getCategory().ToString() == "Prop")
                     {
                         ingameCoinPack = Instantiate(coinPackPrefab, ingameStoreShoePatch.transform);
                     }

@@ -296,7 +296,7 @@ public static class TableUtilities {
             } else {
                 // When the Hair side canvas is selected, every item is listed regardless of lock
                 // state.
-                if(GameDatas.instance.sideCanvasSelected.getMe().ToString() == "Hair") {
+                if(GameDatas.instance.sideCanvasSelected.getCategory().ToString() == "Hair") {
                     myObj.setPaths();// must be done as soon as you creat a new item
                     newList.Add(myObj);
                 }else {

@@ -139,7 +139,7 @@ public class EventTests
 		}
 		Assert.Contains("InGame/txtEventNameOnline: Shopping Spree", game.Run("tap SearchOpponent.CallGameplayScene", "wait 2", "show"));
 		DressFree(game, "top_thumb");
-		Press(game, All(game, "CanvasOptions").First(c => c.getMe().ToString() == "Pant"));
+		Press(game, All(game, "CanvasOptions").First(c => c.getCategory().ToString() == "Pant"));
 		DressFree(game, "bottom_thumb");
 		Assert.Contains("scenes: CompareScreen", Submit(game));
 		// The buy button shows when the round's time is over (the scores show then).
