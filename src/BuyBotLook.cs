@@ -49,10 +49,6 @@ public class BuyBotLook : MonoBehaviour {
 	/// The button.
 	/// </summary>
 	private Button button;
-	/// <summary>
-	/// The vs.
-	/// </summary>
-	private static Dictionary<string, int> vs;
 
 	/// <summary>
 	/// Start this instance.

@@ -23,7 +23,6 @@ public class RemoteConfigHelper : MonoBehaviour {
 
 	//delegates
 	public static event System.Action OnFirebaseInitedAction;
-	private static Action<System.Threading.Tasks.Task <Firebase.DependencyStatus>> rf;
 
 	/// <summary>
 	/// Dictionary.Add throws on a repeated key. A second InitializerFirebaseData call on the same

@@ -203,8 +203,6 @@ public class StoreShuffle : MonoBehaviour
 			slot.anchoredPosition = allSlotPositions[index];
 	}
 
-	static Dictionary<string, int> ur;
-
     void Update()
 	{
 	}

@@ -8,7 +8,6 @@ public class UnlockOutfitScript : MonoBehaviour {
 	public Image itemImage;
 	public Text coins;
 	Table table;
-	private static Dictionary<string, int> zm;
 	private List<Table> outfitList = new List<Table>();
 	
 	void Start () {
