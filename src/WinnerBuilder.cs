@@ -27,7 +27,7 @@ public class WinnerBuilder : MonoBehaviour {
 		// int.Parse throws if child 1 is not an integer. The parsed value is not used after this
 		// line.
 		int rankId = int.Parse (node.Item (1).InnerText.Trim ());
-		// onlineWinner is read at index + 1, so it needs at least index + 2 entries.
+		// onlineWinner is keyed from 1 (WinnerDetail.loadWinner passes i - 1 for key i), so row index reads key index + 1.
 		creation.sprite = GameDatas.instance.onlineWinner [index + 1];
 		creation.SetNativeSize ();
 	}
