@@ -1604,9 +1604,9 @@ public class PopUp : MonoBehaviour
 
 	public void onclickPlayNow()
 	{
-		// Every flag below is cleared to false before the one navigation flag
-		// is set again. Without this, flags left over from an earlier choice could steer the menu
-		// to the wrong screen.
+		// Every flag below is cleared to false before the one navigation flag is set again.
+		// Without this, flags left over from an earlier choice could steer the menu to the wrong
+		// screen.
 		MainMenuScript.doOpenWinner = false;
 		MainMenuScript.doOpenVoting = false;
 		MainMenuScript.doOpenStyleEvent = false;

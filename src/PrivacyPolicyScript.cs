@@ -89,8 +89,7 @@ public class PrivacyPolicyScript : MonoBehaviour
 		GAHelper.LogFireBaseEvent("install_day_count", "count", (int)DateMaster.instance.returnInstallationDay(), false);
 		GAHelper.LogEvent("Start Game", "Tap");
 		GAHelper.LogRichEvent("Start Game", new string[0]);
-		// Every main-menu deep-link flag is reset so the menu opens in its default
-		// state.
+		// Every main-menu deep-link flag is reset so the menu opens in its default state.
 		MainMenuScript.fromIngame = false;
 		MainMenuScript.doOpenWinner = false;
 		MainMenuScript.doOpenVoting = false;
